@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+using ToolMasters;
+using ToolMasters.Transcoding;
+
+namespace SyveNor
+{
+}

@@ -1,0 +1,70 @@
+using System.Security.Cryptography;
+using System.IO;
+
+namespace SyveNor
+{
+    public class AES : BaseEncryption
+    {
+    #region "singleton object"
+        
+        private AES()
+        {
+        }
+        private static AES mInstance;
+        public static AES Create()
+        {
+            if (mInstance == null)
+            {
+                mInstance = new AES();
+            }
+            return mInstance;
+        }
+    #endregion
+
+
+        #region "encryption object (singleton)"
+        private Aes m_CryptoAgent = Aes.Create();
+        #endregion
+
+        public override KeySizes[] LegalKeySizes
+        {
+            get { return m_CryptoAgent.LegalKeySizes; }
+        }
+        public override KeySizes[] LegalBlockSizes
+        {
+            get { return m_CryptoAgent.LegalBlockSizes; }
+        }
+        public override int BlockSize
+        {
+            get { return m_CryptoAgent.BlockSize; }
+        }
+        public override int KeySize
+        {
+            get { return m_CryptoAgent.KeySize; }
+        }
+
+        public override void Encrypt(string inputFilePath, string outputFilePath, string password)
+        {
+            ICryptoTransform encryptor = m_CryptoAgent.CreateEncryptor(GetKey(password), GetIV(password));
+            base.PerformEncryption(encryptor, inputFilePath, outputFilePath);
+        }
+
+        public override void Decrypt(string inputFilePath, string outputFilePath, string password)
+        {
+            ICryptoTransform decryptor = m_CryptoAgent.CreateDecryptor(GetKey(password), GetIV(password));
+            base.PerformDecryption(decryptor, inputFilePath, outputFilePath);
+        }
+
+        #region "helper methods"
+        private byte[] GetKey(string password)
+        {
+            return GetKey(password, 32);
+        }
+        private byte[] GetIV(string password)
+        {
+            return base.GetIV(password, 16);
+        }
+        #endregion
+    }
+
+}

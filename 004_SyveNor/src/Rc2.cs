@@ -1,0 +1,72 @@
+using System.Security.Cryptography;
+using System.IO;
+
+namespace SyveNor
+{
+    public class Rc2 : BaseEncryption
+    {
+    #region "singleton object"
+        
+        private Rc2()
+        {
+        }
+        private static Rc2 mInstance;
+        public static Rc2 Create()
+        {
+            if (mInstance == null)
+            {
+                mInstance = new Rc2();
+            }
+            return mInstance;
+        }
+
+    #endregion
+
+
+        #region "encryption object (singleton)"
+        private RC2 m_CryptoAgent = RC2.Create();
+        #endregion
+
+        public override KeySizes[] LegalKeySizes
+        {
+            get { return m_CryptoAgent.LegalKeySizes; }
+        }
+        public override KeySizes[] LegalBlockSizes
+        {
+            get { return m_CryptoAgent.LegalBlockSizes; }
+        }
+        public override int BlockSize
+        {
+            get { return m_CryptoAgent.BlockSize; }
+        }
+        public override int KeySize
+        {
+            get { return m_CryptoAgent.KeySize; }
+        }
+
+        public override void Encrypt(string inputFilePath, string outputFilePath, string password)
+        {
+            ICryptoTransform encryptor = m_CryptoAgent.CreateEncryptor(GetKey(password), GetIV(password));
+            base.PerformEncryption(encryptor, inputFilePath, outputFilePath);
+        }
+
+        public override void Decrypt(string inputFilePath, string outputFilePath, string password)
+        {
+            ICryptoTransform decryptor = m_CryptoAgent.CreateDecryptor(GetKey(password), GetIV(password));
+            base.PerformDecryption(decryptor, inputFilePath, outputFilePath);
+        }
+
+        #region "helper methods"
+
+        private byte[] GetKey(string password)
+        {
+            return GetKey(password, 16);
+        }
+        private byte[] GetIV(string password)
+        {
+            return GetIV(password, 16);
+        }
+        #endregion 
+    }
+
+}
