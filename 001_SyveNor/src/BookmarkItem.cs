@@ -1,7 +1,6 @@
 #region Using directives
 
 using System;
-using LogServices;
 
 #endregion
 

@@ -1,10 +1,3 @@
-using System;
-using System.Windows.Forms;
-
-using NumberConversion;
-using MemoryMappedFiles;
-using ToolMasters;
-
 namespace SyveNor
 {
     public enum AddressViewMode

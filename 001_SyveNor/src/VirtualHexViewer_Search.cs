@@ -1,8 +1,3 @@
-using System.Windows.Forms;
-
-using ToolMasters;
-using ToolMasters.Transcoding;
-
 namespace SyveNor
 {
 }

@@ -1,15 +1,9 @@
 using System;
-using System.Linq;
 using System.Windows.Forms;
 
-using System.Security;
 using System.Security.Cryptography;
 
 using System.IO;
-
-using SyveNor;
-
-using LogServices;
 
 namespace SyveNor.WinForms
 {

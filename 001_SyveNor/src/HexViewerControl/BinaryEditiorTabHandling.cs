@@ -1,8 +1,3 @@
-using System.Windows.Forms;
-
-using MemoryMappedFiles;
-using ToolMasters;
-
 namespace SyveNor.HexViewerControl
 {
     public enum BinaryEditiorTabHandling

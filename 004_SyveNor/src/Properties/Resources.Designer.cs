@@ -1,5 +1,4 @@
 namespace SyveNor.Properties {
-    using System.Reflection;
     
     
     /// <summary>
