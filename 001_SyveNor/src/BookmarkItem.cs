@@ -1,6 +1,7 @@
 #region Using directives
 
 using System;
+using System.Drawing;
 
 #endregion
 
@@ -75,6 +76,18 @@ namespace SyveNor
 				m_bookmarkName = value;
 			}
 		}
+
+		/// <summary>
+		/// Colour and alpha the bookmark is painted with.
+		/// </summary>
+		public Color Color { get; set; }
+
+		public byte Alpha { get; set; }
+
+		/// <summary>
+		/// Cleared once the view has painted the bookmark.
+		/// </summary>
+		public bool NeedsCacheRefresh { get; set; } = true;
 
 		public string Comment
 		{

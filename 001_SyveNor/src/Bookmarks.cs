@@ -3,6 +3,9 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
+using System.Collections.ObjectModel;
+using System.Drawing;
+using SyveNor.WinForms;
 
 #endregion
 
@@ -21,6 +24,7 @@ namespace SyveNor
 		List<BookmarkItem> m_BookmarksByStartAddress;
 		List<BookmarkItem> m_BookmarksByEndAddress;
 		Dictionary<string, BookmarkItem> m_BookmarksByName;
+		Dictionary<string, ObservableCollection<ScrollBarBookmark>> m_BookmarksForScrollBar = new Dictionary<string, ObservableCollection<ScrollBarBookmark>>();
 
 		#endregion class private fields
 
@@ -31,6 +35,17 @@ namespace SyveNor
 			get
 			{
 				return m_BookmarksByStartAddress;
+			}
+		}
+
+		/// <summary>
+		/// The scroll bar marks of each stream's bookmarks, by stream name.
+		/// </summary>
+		public Dictionary<string, ObservableCollection<ScrollBarBookmark>> BookmarksForScrollBar
+		{
+			get
+			{
+				return m_BookmarksForScrollBar;
 			}
 		}
 		#endregion
@@ -191,6 +206,17 @@ namespace SyveNor
 			}
 		}
 
+		/// <summary>
+		/// Adds a bookmark painted with the given colour and alpha.
+		/// </summary>
+		public BookmarkItem Add(string Name, string StreamName, Int64 StartAddress, int length, string Comment, Color color, byte alpha)
+		{
+			BookmarkItem item = Add(Name, StreamName, StartAddress, length, Comment);
+			item.Color = color;
+			item.Alpha = alpha;
+			return item;
+		}
+
 		public Dictionary<string, BookmarkItem>  BookmarksByName
 		{
 			get
@@ -236,6 +262,15 @@ namespace SyveNor
 				StartIdx++;
 			}
 			return ret;
+		}
+
+		/// <summary>
+		/// The markers of one stream in the address range, or null when there are none at all.
+		/// </summary>
+		public List<BookmarkItem> GetBookmarksPerAddressRange(Int64 StartAddress, Int64 EndAddress, string StreamName)
+		{
+			List<BookmarkItem> all = GetBookmarksPerAddressRange(StartAddress, EndAddress);
+			return all == null ? null : all.FindAll(b => b.StreamName == StreamName);
 		}
 
 		/// <summary>

@@ -292,13 +292,13 @@ namespace SyveNor
 						case HexViewerDataDispalyMode.Octal:
 							this.comboBoxFormatStyle.SelectedIndex=1;
 							break;
-						case HexViewerDataDispalyMode.AnsiText:
+						case HexViewerDataDispalyMode.Text_Ascii:
 							this.comboBoxFormatStyle.SelectedIndex=5;
 							break;
-						case HexViewerDataDispalyMode.UnicodeText:
+						case HexViewerDataDispalyMode.Text_Unicode:
 							this.comboBoxFormatStyle.SelectedIndex=6;
 							break;
-				        case HexViewerDataDispalyMode.Unsigned:
+				        case HexViewerDataDispalyMode.Decimal1:
 							this.comboBoxFormatStyle.SelectedIndex=3;
 							break;
 						default:
@@ -612,7 +612,7 @@ namespace SyveNor
 				string formatString;
 				if(m_FormatSetting.IncludeAddressColumn)
 				{
-					if(AddressViewMode==AddressViewMode.Hexadecimal)
+					if(AddressViewMode==AddressViewMode.Hex)
 					{
 						if(HexViewer.Settings.Instance.ShowHexInUpperCase)
 							formatString="{0:X"+(AddressLengthHex<<1).ToString()+"}";

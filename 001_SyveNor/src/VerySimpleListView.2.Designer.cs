@@ -1,5 +1,3 @@
-using BrightIdeasSoftware;
-
 namespace SyveNor
 {
     partial class VerySimpleListView
@@ -15,7 +13,7 @@ namespace SyveNor
             {
                 try
                 {
-                    Utils.OpenWith( m_FileSpec );
+                    HexViewer.Utils.OpenWith( m_FileSpec );
                 }
                 catch ( System.Exception ex )
                 {

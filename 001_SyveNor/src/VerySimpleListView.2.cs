@@ -1,17 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text;
 
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Globalization;
-using BrightIdeasSoftware;
-using System.Windows.Forms.VisualStyles;
 using System.Windows.Forms;
-using System.Security.Permissions;
-using Windows.Win32;
-using Windows32;
 using HexViewer;
 using SyveNor.WinForms;
 
@@ -553,7 +546,7 @@ namespace SyveNor
                         {
                             EndAddress = item.EndAddress,
                             StartAddress = item.StartAddress,
-                            Text = "Bookmark: " + item.Name + " at address: " +
+                            Text = "Bookmark: " + item.BookmarkName + " at address: " +
                                    string.Format("{0:X2}Hex/{0:###,##0}Dec", item.StartAddress)
                         };
                         m_ToolTippedAreas.Add(t);
@@ -897,7 +890,7 @@ namespace SyveNor
                 else
                 {
                     LogServices.Log.LogThis("SetViewModeThreadSafe - handle not created - cannot invoke",
-                        LogServices.eloglevel.Warning);
+                        LogServices.eloglevel.warning);
                 }
 
                 return;
@@ -951,10 +944,10 @@ namespace SyveNor
                         Settings.Instance.FirstColumnViewMode,
                         Settings.Instance.SecondColumnViewMode).Value.SizeInBytes)
                     {
-                        case 1: NewLength = LengthInBytes.eSingleByte; break;
-                        case 2: NewLength = LengthInBytes.eDoubleWord; break;
-                        case 4: NewLength = LengthInBytes.eQuadWord; break;
-                        case 8: NewLength = LengthInBytes.eOctoWord; break;
+                        case 1: NewLength = LengthInBytes.ONE; break;
+                        case 2: NewLength = LengthInBytes.TWO; break;
+                        case 4: NewLength = LengthInBytes.FOUR; break;
+                        case 8: NewLength = LengthInBytes.EIGHT; break;
                         default: throw new Exception("Invalid bytegroup length");
                     }
 

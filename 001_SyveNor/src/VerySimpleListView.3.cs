@@ -482,7 +482,7 @@ namespace SyveNor
             //Address
             var sb = new System.Text.StringBuilder();
             string format;
-            if (this.AddressViewMode == AddressViewMode.Hexadecimal)
+            if (this.AddressViewMode == AddressViewMode.Hex)
             {
                 //When upper-case is not specified for hex - the letters are not capitalized - we need to get it done in here too  / No - there is user in hexviewer ([0][0][0][a] in either case)
                 if (UseUpperCaseForHex == EditControlTextCasing.UpperCase)
@@ -507,7 +507,7 @@ namespace SyveNor
                 var context = ContextMenuStripColumnViewMode.Instance(i, HexViewer.Settings.Instance.FirstColumnViewMode, HexViewer.Settings.Instance.SecondColumnViewMode).Value;
                 switch (context.Mode)
                 {
-                    case HexViewerDataDispalyMode.Default:
+                    case HexViewerDataDispalyMode.Hexadecimal:
                         {
                             System.Text.StringBuilder sbx = new System.Text.StringBuilder();
                             // The loop steps by the element size, so 2-byte or 4-byte values take
@@ -552,7 +552,7 @@ namespace SyveNor
                         }
                         break;
 
-                    case HexViewerDataDispalyMode.Unsigned:
+                    case HexViewerDataDispalyMode.Decimal1:
                         {
                             System.Text.StringBuilder sbx = new System.Text.StringBuilder();
                             for (int x = 0; x < (int)this.BytesPerLine; x += context.SizeInBytes)
@@ -572,14 +572,14 @@ namespace SyveNor
                         }
                         break;
 
-                    case HexViewerDataDispalyMode.Oct:
+                    case HexViewerDataDispalyMode.Octal:
                         {
                             System.Text.StringBuilder sbx = new System.Text.StringBuilder();
                             for (int x = 0; x < (int)this.BytesPerLine; x += context.SizeInBytes)
                             {
                                 if (dataRow.Length > x + OffsetInData)
                                 {
-                                    sb.Append(Converters.toOctal(dataRow, x + OffsetInData, context.SizeInBytes, context.Endianness == Endianness.LittleEndian, UintFormat.ZeroLeading));
+                                    sb.Append(Converters.toOctal(dataRow, x + OffsetInData, context.SizeInBytes, context.Endianness == Endianness.LittleEndian, UintFormat.ZeroPadded));
                                     sb.Append(' ');
                                 }
                                 else
@@ -592,7 +592,7 @@ namespace SyveNor
                             sb.Append('\t');
                         }
                         break;
-                    case HexViewerDataDispalyMode.Ascii:
+                    case HexViewerDataDispalyMode.Text_Ascii:
                         {
                             var bArray = new System.Collections.BitArray((int)this.BytesPerLine);
                             for (int x = 0; x < this.BytesPerLine; x++)
@@ -628,7 +628,7 @@ namespace SyveNor
                             sb.Append('\t');
                         }
                         break;
-                    case HexViewerDataDispalyMode.EncodedText:
+                    case HexViewerDataDispalyMode.Text_Unicode:
                         {
                             var sbx = new System.Text.StringBuilder();
                             for (int x = 0; x < (int)this.BytesPerLine; x++)
@@ -871,7 +871,7 @@ namespace SyveNor
 
         private void contextMenuStrip1_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            hexadecimalToolStripMenuItem.Checked = m_AddressViewMode == AddressViewMode.Hexadecimal;
+            hexadecimalToolStripMenuItem.Checked = m_AddressViewMode == AddressViewMode.Hex;
             decimalToolStripMenuItem.Checked = m_AddressViewMode == AddressViewMode.Decimal;
 
             goToToolStripMenuItem.Enabled = HexViewer.Settings.Instance.IsFileOpen;

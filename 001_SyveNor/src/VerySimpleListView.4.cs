@@ -3,35 +3,20 @@ using System.Configuration;
 using System.IO;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Text;
 using System.Windows.Forms;
-using System.ComponentModel.Design.Serialization;
-using System.Linq;
 using LogServices;
-using LogServices.LogConfigUI;
-using Microsoft.Win32.SafeHandles;
-using MemoryMappedStreamSpace;
-using Common_Win32API;
-using HexOt.AsyncTextInputControl;
 using SyveNor.WinForms;
-using Common_Utils;
-using Common_EditControls;
-using static SyveNor.ExtendedNativeMethods;
-using Common_PrintMaster;
 using Common_Globalization;
-using Common_HV_DialogForms;
 using HexViewer;
 using BrightIdeasSoftware;
-using VSLV;
-using static VSLV.NativeMethods;
 
 namespace SyveNor {
 	public partial class VerySimpleListView : UserControl {
 
 		private void VerySimpleListView_Load(object sender, EventArgs e) {
 			ApplyLanguage();
-			m_ppw = new PopupForm();
+			m_ppw = new PopupWindow();
 
 			ApplyDataColumnsCount();
 			firstDataColumnViewModeToolStripMenuItem.DropDown = ContextMenuStripColumnViewMode.Instance(0, HexViewer.Settings.Instance.FirstColumnViewMode, HexViewer.Settings.Instance.SecondColumnViewMode);
@@ -298,7 +283,7 @@ namespace SyveNor {
 					    } else {
 					        ttext = matchingranges[0].Name;
 					    }
-						if (AddressViewMode == AddressViewMode.Hexadecimal) {
+						if (AddressViewMode == AddressViewMode.Hex) {
 							ttext = string.Format(CommonGlobalization.Instance.Translate("Address {0:X2} (hex) belongs to") + " " + ttext, address);}
 						else {
 						   ttext = string.Format(CommonGlobalization.Instance.Translate("Address {0:###,##0} (dec) belongs to") + " " + ttext, address);
@@ -319,7 +304,7 @@ namespace SyveNor {
 		}
 
 		private void hexadecimalToolStripMenuItem_Click(object sender, EventArgs e) {
-			this.AddressViewMode = AddressViewMode.Hexadecimal;
+			this.AddressViewMode = AddressViewMode.Hex;
 		}
 
 		private void decimalToolStripMenuItem_Click(object sender, EventArgs e) {

@@ -2,12 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using SyveNor.Win32API;
 using STR = System.String;
-using STR_CSharp;
-using STR_InfraStructure;
 using IO = System.IO;
-using STR_Win32;
 
 namespace SyveNor
 {

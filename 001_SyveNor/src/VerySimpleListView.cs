@@ -1,16 +1,9 @@
 using Common_Globalization;
-using Common_HV_Settings;
-using Common_PrintMaster;
-using Common_Utils;
-using Common_WindowsNativeAPI;
-using LogServices;
-using MemoryMappedStream;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.IO;
 using System.Text;
 using System.Threading;
@@ -49,13 +42,13 @@ namespace SyveNor
                         // Insert shifts the following bytes up, while Overwrite keeps the length.
                         // Both keep the selection where it is, because the box is placed again
                         // from SelectedRange.StartAddress below.
-                        if (HexViewer.Settings.Instance.EditMode == HexViewer.EditMode.Insert)
+                        if (HexViewer.Settings.Instance.EditMode == KeyboardEditMode.Insert)
                         {
                             mms.InsertValue(
                                 SelectedRange.StartAddress, //***!!! do not clear selection
                                 bytes, 1, "Typed/insert");
                         }
-                        else if (HexViewer.Settings.Instance.EditMode == HexViewer.EditMode.Overwrite)
+                        else if (HexViewer.Settings.Instance.EditMode == KeyboardEditMode.Overwrite)
                         {
                             mms.ReplaceValue(
                                 SelectedRange.StartAddress, //***!!! do not clear selection
@@ -304,7 +297,7 @@ namespace SyveNor
                 {
                     while ((numRead = fs.Read(this.TmpArr, 0, m_ChunkSize)) >= patternSize)
                     {
-                        int index = VerySimpleListView.isMatchCaseInsensitive(TmpArr, numRead, this.SearchForText, Encoding);
+                        int index = VerySimpleListView.isMatchCaseInsensitive(TmpArr, 0, numRead, this.SearchForText, Encoding);
 
                         if (index >= 0)
                         {
@@ -758,7 +751,7 @@ namespace SyveNor
             string l2;
             if (this.AddressViewMode == AddressViewMode.Hex)
             {
-                if (this.UseUpperCaseForHex == EditControlTextCasing.ForceUpper)
+                if (this.UseUpperCaseForHex == EditControlTextCasing.UpperCase)
                 {
                     // Two hex digits per address byte. Example: a length of 4 gives "{0:X8}",
                     // which shows address 255 as 000000FF.
@@ -788,7 +781,7 @@ namespace SyveNor
                 var l4 = ContextMenuStripColumnViewMode.Instance(colIdx, HexViewer.Settings.Instance.FirstColumnViewMode, HexViewer.Settings.Instance.SecondColumnViewMode).Value;
                 switch (l4.Mode)
                 {
-                    case HexViewerDataDispalyMode.Hex:
+                    case HexViewerDataDispalyMode.Hexadecimal:
                         // Steps by the value size. When the line length is not a multiple of that
                         // size, the last value can reach past RealNumnerOfBytes.
                         for (int i = 0; i < RealNumnerOfBytes; i += l4.SizeInBytes)
@@ -807,7 +800,7 @@ namespace SyveNor
                             l1[colIdx + 1].LineDecorationInfo.Add(tchi);
                         }
                         break;
-                    case HexViewerDataDispalyMode.Text_Binary:
+                    case HexViewerDataDispalyMode.Binary:
                         for (int i = 0; i < RealNumnerOfBytes; i++)
                         {
                             TextChunkInfo tchi;
@@ -824,7 +817,7 @@ namespace SyveNor
                             l1[colIdx + 1].LineDecorationInfo.Add(tchi);
                         }
                         break;
-                    case HexViewerDataDispalyMode.Integer:
+                    case HexViewerDataDispalyMode.Decimal1:
                         for (int i = 0; i < RealNumnerOfBytes; i += l4.SizeInBytes)
                         {
                             var int96 = Converters.toUint(dataRow, i + OffsetInData, l4.SizeInBytes,
@@ -853,7 +846,7 @@ namespace SyveNor
                             l1[colIdx + 1].LineDecorationInfo.Add(tchi);
                         }
                         break;
-                    case HexViewerDataDispalyMode.NonPrintable:
+                    case HexViewerDataDispalyMode.Text_Ascii:
                         BitArray l7 = new BitArray(RealNumnerOfBytes);
                         for (int i = 0; i < RealNumnerOfBytes; i++)
                         {
@@ -891,7 +884,7 @@ namespace SyveNor
                             l1[colIdx + 1].LineDecorationInfo.Add(tchi);
                         }
                         break;
-                    case HexViewerDataDispalyMode.Characters_16_bit:
+                    case HexViewerDataDispalyMode.Text_Unicode:
                         for (int i = 0; i < RealNumnerOfBytes; i++)
                         {
                             dataChunk[i] = dataRow[i + OffsetInData];

@@ -1,0 +1,769 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using HexViewer;
+
+namespace SyveNor
+{
+    //State, layout metrics, loading and the events the view raises
+    public partial class VerySimpleListView
+    {
+        #region State
+
+        private const string PHYSICAL_DRIVE_SIG = @"\\.\";
+        private const string VOLUME_SIG = @"\\?\";
+
+        /// <summary>The loaded data. Created by the loader thread on the first load.</summary>
+        private VeryGenericStream mms;
+
+        /// <summary>The cursor (StartAddress) and the selection.</summary>
+        internal gridPosition SelectedRange;
+
+        /// <summary>Formatted lines, by the address of the line's first byte.</summary>
+        private Dictionary<long, SubitemTextInfo[]> m_CachedTextLines = new Dictionary<long, SubitemTextInfo[]>();
+
+        private NumericEditBox m_dynamicEditBox;
+
+        /// <summary>0 is the address column, 1 and 2 the data columns.</summary>
+        private int ActiveColumn = 1;
+
+        private ushort m_BytesPerLine = 16;
+        private long m_VirtualListSize;
+        private float? m_ClipBoundsY;
+        private float m_LineHeight;
+        private AddressViewMode m_AddressViewMode = AddressViewMode.Hex;
+
+        /// <summary>Address width in bytes (two hex digits each) and in groups of three decimal digits.</summary>
+        private int m_AddressLengthHex = 4;
+        private int m_AddressLengthDec = 3;
+
+        /// <summary>For each data column: characters of one value, pixel width of one value and values per line.</summary>
+        private int[] m_CharacterGroupSize = new int[2];
+        private float[] m_CharacterGroupWidth = new float[2];
+        private int[] m_NumberOfCharacterGroupsPerLine = new int[2];
+
+        private SizeF m_SingleCharacterSzie;
+        private SizeF m_SingleCharacterSizeWithMargin;
+
+        private BackgroundWorker m_SaveToFileWorker;
+        private Dictionary<ColumnDisplayMode, Bitmap> m_HoverBitmapsCache = new Dictionary<ColumnDisplayMode, Bitmap>();
+
+        /// <summary>Set until Load has set the view up, so early size changes do not repaint.</summary>
+        private bool IgnoreEvents = true;
+        private bool ShowEdtBoxIgnoreEvents;
+
+        private string m_EmptyGridMessage;
+        private Font m_EmptyGridFont;
+        private Color m_EmptyGridTextColor;
+
+        private Dictionary<ByteType, Font> ByteTypeFonts = new Dictionary<ByteType, Font>();
+        private Dictionary<ByteType, Brush> ByteTypeBrushes = new Dictionary<ByteType, Brush>
+        {
+            { ByteType.None, new SolidBrush(Color.Black) },
+            { ByteType.Modified, new SolidBrush(Color.Red) },
+            { ByteType.NewSegment, new SolidBrush(Color.Blue) },
+        };
+
+        private List<ToolTippedDisplayArea> m_ToolTippedAreas = new List<ToolTippedDisplayArea>();
+        private bool m_noPaintFlag;
+        private BrightIdeasSoftware.TextOverlay m_textOverlay;
+        private BrightIdeasSoftware.ImageOverlay m_MouseHoverOverly = new BrightIdeasSoftware.ImageOverlay();
+
+        private GoToDialog m_GoToDialog;
+        private SearchForHexViewer m_FindDlg;
+        private InsertOverwriteDlg m_InsertOverwriteDlg;
+        private PopupWindow m_ppw;
+        private NamedAddressRanges m_NamedAddressRanges;
+
+        private Brush m_SelectedActiveCellsBgBrush;
+        private Brush m_SelectedInactiveCellsBgBrush;
+        /// <summary>Outline of the selection.</summary>
+        private Pen SelectedActiveCellBrush;
+
+        private long m_DragOverAddress = -1;
+        private long m_PreviousHoverAddress = -1;
+        private bool m_DragoverInProgress;
+        private string m_PrevText;
+        private DateTime lastTimeTooltip;
+        private bool m_DebugMessages;
+
+        private Dictionary<int, string> m_PrinterCashedLines = new Dictionary<int, string>();
+        private PrintMaster m_printMaster;
+        private FontLibrary.FontGlyphSet fgs;
+
+        /// <summary>Positions saved before each cursor move, newest on top.</summary>
+        private Stack<ReversibleAction> m_UndoStack = new Stack<ReversibleAction>();
+
+        private string m_FileSpec;
+        private long m_FileSize = -1;
+        private string m_ErrorMessage;
+        private bool IsCloned;
+        private bool m_Loaded;
+
+        // The loader thread, its pause flag and the signal it gives after each load.
+        private Thread loader;
+        private volatile bool suspendFlag;
+        private ManualResetEvent resetEvent = new ManualResetEvent(false);
+
+        // The buffer and the text of the file search in doesFileContainsBinaryPattern.
+        private byte[] m_TmpArr;
+        private string SearchForText = "";
+
+        private byte[] TmpArr
+        {
+            get { return m_TmpArr ?? (m_TmpArr = new byte[1024 * 1024]); }
+        }
+
+        #endregion State
+
+        #region Properties
+
+        /// <summary>
+        /// The file shown. Setting it loads the file on the loader thread: the first time the
+        /// thread is started, later it is woken from its sleep.
+        /// </summary>
+        public string FileSpec
+        {
+            get { return m_FileSpec; }
+            set
+            {
+                m_FileSpec = value;
+                FileSize = -1;
+                if (m_Loaded)
+                {
+                    StartLoading();
+                }
+            }
+        }
+
+        /// <summary>Size of the file, -1 while it is not known.</summary>
+        public long FileSize
+        {
+            get { return m_FileSize; }
+            private set { m_FileSize = value; }
+        }
+
+        /// <summary>The loaded stream, null before the first load.</summary>
+        public VeryGenericStream Stream
+        {
+            get { return mms; }
+        }
+
+        public bool CanBeClosed { get; set; } = true;
+
+        /// <summary>The host allows editing.</summary>
+        public bool Editable { get; set; } = true;
+
+        /// <summary>The host restricts the view to viewing (no editing, no file commands).</summary>
+        public bool LimitedEditing { get; set; }
+
+        public EditControlTextCasing UseUpperCaseForHex { get; set; } = EditControlTextCasing.UpperCase;
+
+        public ushort BytesPerLine
+        {
+            get { return m_BytesPerLine; }
+            set
+            {
+                if (value == m_BytesPerLine)
+                {
+                    return;
+                }
+                // The line that holds the top address stays on top.
+                long topAddress = TopLineIndex * m_BytesPerLine;
+                m_BytesPerLine = value;
+                SelectedRange.BytesPerLine = value;
+                if (mms != null)
+                {
+                    SetListViewDimensions(mms.Size, value);
+                }
+                else
+                {
+                    SetupCharacterGroupWidth();
+                }
+                TopLineIndex = topAddress / value;
+                OnBytesPerLineChanged(value);
+                RedrawItems();
+            }
+        }
+
+        public AddressViewMode AddressViewMode
+        {
+            get { return m_AddressViewMode; }
+            set
+            {
+                m_AddressViewMode = value;
+                m_CachedTextLines.Clear();
+                SetMinimumColumnSizes();
+                userDrawnObjectListView1.AllColumns[0].Width = userDrawnObjectListView1.AllColumns[0].MinimumWidth;
+                RedrawItems();
+                OnAddressColumnViewModeChanged(value);
+            }
+        }
+
+        /// <summary>Number of lines of data: the size divided by the bytes per line, rounded up.</summary>
+        public long VirtualListSize
+        {
+            get { return m_VirtualListSize; }
+        }
+
+        /// <summary>Pixel height of one line.</summary>
+        private float LineHeight
+        {
+            get { return m_LineHeight; }
+        }
+
+        /// <summary>The y of the first line: the bottom of the column headers.</summary>
+        private float ClipBoundsY
+        {
+            get
+            {
+                if (m_ClipBoundsY == null)
+                {
+                    m_ClipBoundsY = VSLV.NativeMethods.GetHeaderRectangle(userDrawnObjectListView1, 0).Bottom;
+                }
+                return m_ClipBoundsY.Value;
+            }
+        }
+
+        /// <summary>Number of whole lines that fit below the headers.</summary>
+        private int VisibleLines
+        {
+            get
+            {
+                if (m_LineHeight <= 0)
+                {
+                    return 0;
+                }
+                return Math.Max(0, (int)((userDrawnObjectListView1.ClientSize.Height - ClipBoundsY) / m_LineHeight));
+            }
+        }
+
+        public Color SelectedActiveCellsBgColor
+        {
+            get { return m_SelectedActiveCellsBgColor; }
+            set
+            {
+                m_SelectedActiveCellsBgColor = value;
+                m_SelectedActiveCellsBgBrush = new SolidBrush(Color.FromArgb(128, value));
+                SelectedActiveCellBrush = new Pen(value, 1);
+            }
+        }
+        private Color m_SelectedActiveCellsBgColor;
+
+        public Color SelectedInctiveCellsBgColor
+        {
+            get { return m_SelectedInctiveCellsBgColor; }
+            set
+            {
+                m_SelectedInctiveCellsBgColor = value;
+                m_SelectedInactiveCellsBgBrush = new SolidBrush(Color.FromArgb(128, value));
+            }
+        }
+        private Color m_SelectedInctiveCellsBgColor;
+
+        public Color SelectedActiveFirstCellColor { get; set; }
+        public Color SelectedActiveLastCellColor { get; set; }
+        public Color SelectedInactiveFirstCellColor { get; set; }
+        public Color SelectedInactiveLastCellColor { get; set; }
+
+        #endregion Properties
+
+        #region Loading
+
+        protected override void OnLoad(EventArgs e)
+        {
+            // Load suspends the loader; a file named before it is loaded from here on.
+            base.OnLoad(e);
+            m_Loaded = true;
+            if (m_FileSpec != null)
+            {
+                StartLoading();
+            }
+        }
+
+        /// <summary>
+        /// Empties the view and has the loader thread load m_FileSpec: a new thread loads at once,
+        /// a sleeping one is woken by Interrupt.
+        /// </summary>
+        private void StartLoading()
+        {
+            setVirtualListSize(0);
+            if (loader == null)
+            {
+                suspendFlag = false;
+                loader = new Thread(prepareData);
+                loader.IsBackground = true;
+                loader.Start();
+            }
+            else
+            {
+                loader.Interrupt();
+            }
+        }
+
+        /// <summary>
+        /// Sets the rows, the address width and the selection limits for a stream of the given
+        /// size. Called from the loader thread, so it runs on the UI thread.
+        /// </summary>
+        private void SetListViewDimensions(long Size, ushort BytesPerLine)
+        {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new SetListViewDimensionsDelegate(SetListViewDimensions), Size, BytesPerLine);
+                return;
+            }
+            long lastAddress = Math.Max(0, Size - 1);
+            m_AddressLengthHex = 4;
+            while (m_AddressLengthHex < 8 && (lastAddress >> (8 * m_AddressLengthHex)) != 0)
+            {
+                m_AddressLengthHex++;
+            }
+            m_AddressLengthDec = Math.Max(3, (lastAddress.ToString().Length + 2) / 3);
+            SelectedRange.MaxValue = Size - 1;
+            SelectedRange.BytesPerLine = BytesPerLine;
+            SetupCharacterGroupWidth();
+            userDrawnObjectListView1.AllColumns[0].Width = userDrawnObjectListView1.AllColumns[0].MinimumWidth;
+            setVirtualListSize((Size + BytesPerLine - 1) / BytesPerLine);
+        }
+
+        private void setVirtualListSize(long Size)
+        {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new setVirtualListSizeDelegate(setVirtualListSize), Size);
+                return;
+            }
+            m_VirtualListSize = Size;
+            m_CachedTextLines.Clear();
+            scrollBarEnhanced1.Maximum = Size;
+            if (scrollBarEnhanced1.Value > Size)
+            {
+                scrollBarEnhanced1.Value = 0;
+            }
+            ApplyEmptyGridMessage();
+            RedrawItems();
+        }
+
+        #endregion Loading
+
+        #region Layout
+
+        /// <summary>
+        /// Measures the font: the line height, the width of one character, and the fonts each
+        /// byte type is drawn with.
+        /// </summary>
+        private void RecalculateLineHeight()
+        {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new RecalculateLineHeighDelegate(RecalculateLineHeight));
+                return;
+            }
+            using (var bmp = new Bitmap(1, 1))
+            using (var g = Graphics.FromImage(bmp))
+            {
+                var one = g.MeasureString("0", Font);
+                var many = g.MeasureString(new string('0', 101), Font);
+                float width = (many.Width - one.Width) / 100;
+                m_SingleCharacterSzie = new SizeF(width, Font.GetHeight(g));
+                m_SingleCharacterSizeWithMargin = one;
+                m_LineHeight = (float)Math.Ceiling(Font.GetHeight(g)) + 1;
+            }
+            foreach (var font in ByteTypeFonts.Values)
+            {
+                font.Dispose();
+            }
+            ByteTypeFonts[ByteType.None] = new Font(Font, FontStyle.Regular);
+            ByteTypeFonts[ByteType.Modified] = new Font(Font, FontStyle.Bold);
+            ByteTypeFonts[ByteType.NewSegment] = new Font(Font, FontStyle.Bold);
+            m_CachedTextLines.Clear();
+            SetupCharacterGroupWidth();
+        }
+
+        /// <summary>
+        /// Takes each data column's value size and characters from its view mode, and sizes the
+        /// columns to fit a line. Text modes draw their characters without a gap.
+        /// </summary>
+        private void SetupCharacterGroupWidth()
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                var mode = ContextMenuStripColumnViewMode.Instance(i, Settings.Instance.FirstColumnViewMode, Settings.Instance.SecondColumnViewMode).Value;
+                bool text = mode.Mode == HexViewerDataDispalyMode.Text_Ascii || mode.Mode == HexViewerDataDispalyMode.Text_Unicode;
+                m_CharacterGroupSize[i] = mode.SizeInChars;
+                m_CharacterGroupWidth[i] = m_SingleCharacterSzie.Width * (mode.SizeInChars + (text ? 0 : 1));
+                m_NumberOfCharacterGroupsPerLine[i] = GetNumberOfGroupsPerLine(i);
+            }
+            m_CachedTextLines.Clear();
+            SetMinimumColumnSizes();
+            for (int i = 1; i < 3; i++)
+            {
+                userDrawnObjectListView1.AllColumns[i].Width = userDrawnObjectListView1.AllColumns[i].MinimumWidth;
+            }
+        }
+
+        private int GetNumberOfGroupsPerLine(int column)
+        {
+            int size = ContextMenuStripColumnViewMode.Instance(column, Settings.Instance.FirstColumnViewMode, Settings.Instance.SecondColumnViewMode).Value.SizeInBytes;
+            return (BytesPerLine + size - 1) / size;
+        }
+
+        /// <summary>
+        /// The smallest widths that show a whole line: the address digits, and each data
+        /// column's values, with half a character of margin on each side.
+        /// </summary>
+        private void SetMinimumColumnSizes()
+        {
+            float ch = m_SingleCharacterSzie.Width;
+            float address = AddressViewMode == AddressViewMode.Hex
+                ? m_AddressLengthHex * ch * 2.25f
+                : m_AddressLengthDec * ch * 3.25f;
+            userDrawnObjectListView1.AllColumns[0].MinimumWidth = (int)Math.Ceiling(address + ch * 2);
+            for (int i = 0; i < 2; i++)
+            {
+                userDrawnObjectListView1.AllColumns[i + 1].MinimumWidth =
+                    (int)Math.Ceiling(m_NumberOfCharacterGroupsPerLine[i] * m_CharacterGroupWidth[i] + ch * 2);
+            }
+        }
+
+        /// <summary>Shows the second data column only when the settings ask for two.</summary>
+        private void ApplyDataColumnsCount()
+        {
+            bool second = Settings.Instance.DataColumns >= 2;
+            if (userDrawnObjectListView1.GetColumnVisiblity(2) != second)
+            {
+                if (second)
+                    userDrawnObjectListView1.UnHideColumn(2);
+                else
+                    userDrawnObjectListView1.HideColumn(2);
+            }
+        }
+
+        private void ApplyLanguage()
+        {
+            foreach (ToolStripItem item in contextMenuStrip1.Items)
+            {
+                item.Text = Common_Globalization.CommonGlobalization.Instance.Translate(item.Text);
+            }
+        }
+
+        /// <summary>Scrolls the least needed to bring the row into view.</summary>
+        private void EnsureVisible(long row)
+        {
+            long top = TopLineIndex;
+            int lines = Math.Max(1, VisibleLines);
+            if (row < top)
+            {
+                TopLineIndex = row;
+            }
+            else if (row >= top + lines)
+            {
+                TopLineIndex = row - lines + 1;
+            }
+            RedrawItems();
+        }
+
+        private void toolStripComboBoxBytesPErLineValue_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            BytesPerLine = ushort.Parse(((ToolStripItem)sender).Text);
+        }
+
+        /// <summary>Three lines a notch, down for a negative delta, kept within the data.</summary>
+        private void userDrawnObjectListView1_MouseWheelChanged(object sender, GenericEventArg<MouseEventArgs> e)
+        {
+            long lines = -(long)e.Value.Delta * 3 / 120;
+            long last = Math.Max(0, VirtualListSize - VisibleLines);
+            TopLineIndex = Math.Max(0, Math.Min(TopLineIndex + lines, last));
+        }
+
+        #endregion Layout
+
+        #region Cursor, mouse and edit box
+
+        /// <summary>Saves the cursor and selection for Undo.</summary>
+        private void SaveGridPositionForUndo()
+        {
+            var position = new gridPosition();
+            position.setAddressRange(SelectedRange.StartAddress, SelectedRange.EndAddress,
+                mms == null ? 0 : mms.Size - 1, BytesPerLine);
+            position.MovingEnd = SelectedRange.MovingEnd;
+            m_UndoStack.Push(new ReversibleAction { Type = ReversibleActionType.ScreenSelection, previousPosition = position });
+        }
+
+        /// <summary>
+        /// A left click puts the cursor on the value under the mouse and makes its column active;
+        /// with Shift it moves the selection's moving end there instead.
+        /// </summary>
+        private void pxHexViewer_MouseDown(object sender, MouseEventArgs e)
+        {
+            userDrawnObjectListView1.Focus();
+            if (e.Button != MouseButtons.Left || mms == null)
+            {
+                return;
+            }
+            int col;
+            long row;
+            Rectangle cell;
+            int hScroll = VSLV.NativeMethods.GetScrollPosition(userDrawnObjectListView1, true);
+            long address = XY2Address(e.X, e.Y, hScroll, out col, out row, out cell);
+            if (address < 0)
+            {
+                return;
+            }
+            if (col > 0)
+            {
+                ActiveColumn = col;
+            }
+            SaveGridPositionForUndo();
+            if (Control.ModifierKeys == Keys.Shift && SelectedRange.StartAddress >= 0)
+            {
+                SelectedRange.MovingAddress = address;
+            }
+            else
+            {
+                SelectedRange.StartAddress = address;
+            }
+        }
+
+        /// <summary>
+        /// The address of the value under x (unscrolled) in the row: the value's first byte.
+        /// </summary>
+        private long getClickedAddress(long row, int col, int x)
+        {
+            int headerX = VSLV.NativeMethods.GetHeaderPositon(userDrawnObjectListView1, col).X;
+            int size = ContextMenuStripColumnViewMode.Instance(col - 1, Settings.Instance.FirstColumnViewMode, Settings.Instance.SecondColumnViewMode).Value.SizeInBytes;
+            float offset = x - headerX - m_SingleCharacterSzie.Width / 2;
+            int group = m_CharacterGroupWidth[col - 1] > 0 ? (int)(offset / m_CharacterGroupWidth[col - 1]) : 0;
+            group = Math.Max(0, Math.Min(group, m_NumberOfCharacterGroupsPerLine[col - 1] - 1));
+            return row * BytesPerLine + group * size;
+        }
+
+        /// <summary>
+        /// Places an open edit box over the value at the address in the column and loads the
+        /// value. A box that is hidden, or a value that is off screen, is left alone.
+        /// </summary>
+        private void ShowEditBox(long address, int column)
+        {
+            if (m_dynamicEditBox == null || !m_dynamicEditBox.Visible || ShowEdtBoxIgnoreEvents || address < 0 || column < 1 || mms == null)
+            {
+                return;
+            }
+            Point? location = AdressToXY(address, column - 1);
+            if (location == null || location.Value.Y >= VisibleLines * LineHeight)
+            {
+                return;
+            }
+            m_dynamicEditBox.Location = new Point(
+                location.Value.X - VSLV.NativeMethods.GetScrollPosition(userDrawnObjectListView1, true),
+                location.Value.Y + (int)ClipBoundsY);
+            var buffer = new byte[ContextMenuStripColumnViewMode.Instance(column - 1, Settings.Instance.FirstColumnViewMode, Settings.Instance.SecondColumnViewMode).Value.SizeInBytes];
+            mms.Read(ref buffer, address);
+            m_dynamicEditBox.Bytes = buffer;
+        }
+
+        #endregion Cursor, mouse and edit box
+
+        #region Find dialog
+
+        private void m_FindDlg_ShowLocationRequested(ShowLocationEventArgs e)
+        {
+            SaveGridPositionForUndo();
+            SelectedRange.StartAddress = e.Address;
+            EnsureVisible(SelectedRange.StartRow);
+        }
+
+        private void m_FindDlg_CaseSensistiveChangedRequested(Syvenor.HexOrTextInputBox.CaseSensitiveChangedEventArgs e)
+        {
+            OnCaseSensitiveChanged(e);
+        }
+
+        private void m_FindDlg_EncodingChangedRequested(Syvenor.HexOrTextInputBox.EncodingChangedEventArgs e)
+        {
+            OnEncodingChanged(e);
+        }
+
+        #endregion Find dialog
+
+        #region Events
+
+        [Category("Action"), Description("Fires when a file was loaded, or failed to load.")]
+        public event FileLoadedHandler FileLoaded;
+        private void OnFileLoadedChanged(string fileName, TimeSpan duration, FileInfo fi, Exception ex)
+        {
+            FileLoaded?.Invoke(new FileLoadingCompleteEventArgs(fileName, duration, fi, mms, ex));
+        }
+
+        [Category("Action"), Description("Fires when the size of the selection changes.")]
+        public event SelectionChangedRequestHandler SelectionChanged;
+        private void OnSelectionChanged(FileSizeChangedEventArgs e)
+        {
+            SelectionChanged?.Invoke(e);
+        }
+
+        [Category("Action"), Description("Fires when the Find dialog's case sensitivity changes.")]
+        public event CaseSensitiveChangedRequestHandler CaseSensitiveChanged;
+        private void OnCaseSensitiveChanged(Syvenor.HexOrTextInputBox.CaseSensitiveChangedEventArgs e)
+        {
+            CaseSensitiveChanged?.Invoke(e);
+        }
+
+        [Category("Action"), Description("Fires when the view has put data on the clipboard.")]
+        public event ClipboardContentChangedRequestHandler ClipboardContentChanged;
+        private void OnClipboardContentChanged(gridPosition position)
+        {
+            ClipboardContentChanged?.Invoke(new ClipboardSelectionChangedEventArgs(position, mms));
+        }
+
+        [Category("Action"), Description("Fires when the Find dialog's text encoding changes.")]
+        public event EncodingChangedRequestHandler EncodingChanged;
+        private void OnEncodingChanged(Syvenor.HexOrTextInputBox.EncodingChangedEventArgs e)
+        {
+            EncodingChanged?.Invoke(e);
+        }
+
+        [Category("Action"), Description("Fires when a file is dropped on the view.")]
+        public event FileDropRequestHandler FileDropped;
+
+        [Category("Action"), Description("Fires when a bookmark was added.")]
+        public event BookmarkAddedHandler BookmarkAdded;
+        private void OnBookmarkAdded(string streamName, BookmarkItem bookmark)
+        {
+            BookmarkAdded?.Invoke(new BookmarkEventArgs(streamName, bookmark));
+        }
+
+        [Category("Action"), Description("Fires when a data column's view mode changes.")]
+        public event DataColumnViewModeChangedHandler DataColumnViewModeChanged;
+        private void OnDataColumnViewModeChanged(ColumnDisplayMode mode, int column)
+        {
+            DataColumnViewModeChanged?.Invoke(new DataColumnViewModeChangedEventArgs(mode, column));
+        }
+
+        [Category("Action"), Description("Fires when the number of bytes per line changes.")]
+        public event BytesPerLineChangedHandler BytesPerLineChanged;
+        private void OnBytesPerLineChanged(ushort bytesPerLine)
+        {
+            BytesPerLineChanged?.Invoke(new BytesPerLineChangedEventArgs(bytesPerLine));
+        }
+
+        [Category("Action"), Description("Fires with the bytes at the cursor.")]
+        public event EditedItemChangedHandler EditedItemChanged;
+        private void OnEditedItemChanged(long address, byte[] data, int count)
+        {
+            EditedItemChanged?.Invoke(new EditedItemChangedEventArgs(address, data, count));
+        }
+
+        [Category("Action"), Description("Fires with the address under the mouse, -1 when there is none.")]
+        public event EditedItemChangedHandler HotItemChanged;
+        private void OnHotItemChanged(long address, byte[] data, int count)
+        {
+            HotItemChanged?.Invoke(new EditedItemChangedEventArgs(address, data, count));
+        }
+
+        [Category("Action"), Description("Fires when the size of the data changes.")]
+        public event FileSizeChangedChangedHandler FileSizeChanged;
+        private void OnFileSizeChanged(long size)
+        {
+            FileSizeChanged?.Invoke(new FileSizeChangedEventArgs(size));
+        }
+
+        [Category("Action"), Description("Fires when the user picked a new font.")]
+        public new event FontChangedHandler FontChanged;
+        private void OnFontChanged(Font font)
+        {
+            FontChanged?.Invoke(new FontChangedEventArgs(font));
+        }
+
+        [Category("Action"), Description("Fires when a structure is dropped on an address.")]
+        public event BindRequestHandler BindRequested;
+        private void OnBindRequested(long address)
+        {
+            BindRequested?.Invoke(new BindRequestEventArgs(address, mms));
+        }
+
+        [Category("Action"), Description("Fires when the address column changes between hex and decimal.")]
+        public event AddressColumnViewModeChangedHandler AddressColumnViewModeChanged;
+        private void OnAddressColumnViewModeChanged(AddressViewMode mode)
+        {
+            AddressColumnViewModeChanged?.Invoke(new AddressColumnViewModeChangedEventArgs(mode));
+        }
+
+        [Category("Action"), Description("Fires when the grid was clicked.")]
+        public event OnGridMouseClickRequestHandler GridMouseClick;
+        private void OnGridMouseClickRequest(gridPosition position)
+        {
+            GridMouseClick?.Invoke(new GridClickEventArgs(position));
+        }
+
+        #endregion Events
+    }
+}
+
+namespace SyveNor
+{
+    //Commands of the context menu and keys whose work is not written yet
+    public partial class VerySimpleListView
+    {
+        #region Editing
+
+        public void Cut()
+        {
+            throw new NotImplementedException("Cut");
+        }
+
+        public void Copy()
+        {
+            throw new NotImplementedException("Copy");
+        }
+
+        public void Paste()
+        {
+            throw new NotImplementedException("Paste");
+        }
+
+        public void Undo()
+        {
+            throw new NotImplementedException("Undo");
+        }
+
+        public void InsertOverwrite()
+        {
+            throw new NotImplementedException("Insert/Overwrite");
+        }
+
+        public void SaveSelectionToFileAsBinary()
+        {
+            throw new NotImplementedException("Save selection to file (binary)");
+        }
+
+        #endregion Editing
+
+
+        #region Formatted text
+
+        public void SaveSelectionToFileAsText(CopySelectionToFormattingDlg dlg)
+        {
+            throw new NotImplementedException("Save selection to file as text");
+        }
+
+        #endregion Formatted text
+
+
+        #region Find and Go To
+
+        public void ShowFindDialog()
+        {
+            throw new NotImplementedException("Find");
+        }
+
+        private void toolStripMenuItemGoTo_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException("Go To");
+        }
+
+        #endregion Find and Go To
+    }
+}
