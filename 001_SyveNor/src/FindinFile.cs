@@ -1,16 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Windows.Forms;
-using System.Text;
 
 
 
 
 using System.Threading;
+using Win32;
 
-
-using System.Security.Cryptography;
 
 namespace SyveNor
 {
@@ -250,6 +247,15 @@ namespace SyveNor
             }
             return "";
         }
+
+        /// <summary>
+        /// Bytes per character of the text search. The text paths back up by whole characters
+        /// between windows, so UTF-16 text stays aligned on the same bytes as the first window.
+        /// </summary>
+        private static int charLength(TextEncoding Encoding)
+        {
+            return Encoding == TextEncoding.Unicode || Encoding == TextEncoding.BigEndianUnicode ? 2 : 1;
+        }
         #endregion
 
         #region Private search implementation
@@ -451,7 +457,7 @@ namespace SyveNor
                                     return;
                                 }
                                 if (Encoding == TextEncoding.Unicode || Encoding == TextEncoding.BigEndianUnicode)
-                                    intialFindOffset = (mLocalPosition + SearchForText.Length) / 2;
+                                    intialFindOffset = mLocalPosition / 2 + SearchForText.Length;
                                 else
                                     intialFindOffset = mLocalPosition + SearchForText.Length;
                             }
@@ -461,8 +467,8 @@ namespace SyveNor
                                 // overlap back-up still applies.
                                 if ((StartAddress < aaa.Size && aaa.Size > 0) || (StartAddress < aaa.FileLength && aaa.FileLength > 0))
                                 {
-                                    StartAddress += -myCount + 1;
-                                    BytesRead += -myCount + 1;
+                                    StartAddress += -myCount + charLength(Encoding);
+                                    BytesRead += -myCount + charLength(Encoding);
                                 }
                                 position += BufferSize - myCount + 1;
                                 break;
@@ -598,7 +604,7 @@ namespace SyveNor
                                     return;
                                 }
                                 if (Encoding == TextEncoding.Unicode || Encoding == TextEncoding.BigEndianUnicode)
-                                    intialFindOffset = (mLocalPosition + SearchForText.Length) / 2;
+                                    intialFindOffset = mLocalPosition / 2 + SearchForText.Length;
                                 else
                                     intialFindOffset = mLocalPosition + SearchForText.Length;
                             }
@@ -609,8 +615,8 @@ namespace SyveNor
                                 if ((localPositionContainer < Stream.Size && Stream.Size > 0) ||
                                     (localPositionContainer < ((System.IO.Stream)Stream).Length && ((System.IO.Stream)Stream).Length > 0))
                                 {
-                                    localPositionContainer += -myCount + 1;
-                                    BytesRead += -myCount + 1;
+                                    localPositionContainer += -myCount + charLength(Encoding);
+                                    BytesRead += -myCount + charLength(Encoding);
                                 }
                                 break;
                             }
@@ -698,7 +704,7 @@ namespace SyveNor
                         }
                         if (StartPosition < ((Stream)stream).Length && ((Stream)stream).Length > 0)
                         {
-                            StartPosition += -myCount + 1;
+                            StartPosition += -myCount + charLength(Encoding);
                         }
                         OnSearchInProgress(StartPosition, 0);
                         // Raised for every window, on top of the throttled report above.
@@ -775,7 +781,7 @@ namespace SyveNor
                         }
                         if (StartPosition < ((Stream)stream).Length && ((Stream)stream).Length > 0)
                         {
-                            StartPosition += -myCount + 1;
+                            StartPosition += -myCount + charLength(Encoding);
                         }
                         OnSearchInProgress(StartPosition, 0);
                         if (SearchProgress != null)
@@ -863,7 +869,7 @@ namespace SyveNor
                         }
                         if (StartPosition < aaa.Size && aaa.Size > 0)
                         {
-                            StartPosition += -myCount + 1;
+                            StartPosition += -myCount + charLength(Encoding);
                         }
                         bytesRead += BufferSize - myCount + 1;
                         if (SearchProgress != null)

@@ -294,7 +294,7 @@ namespace SyveNor
             this.hexOrTextInputBoxExtended1.ShowCaseSensitive = true;
             this.hexOrTextInputBoxExtended1.Size = new System.Drawing.Size(425, 118);
             this.hexOrTextInputBoxExtended1.TabIndex = 16;
-            this.hexOrTextInputBoxExtended1.ViewMode = Syvenor.HexOrTextInputBox.HexOrTextViewMode.HexView;
+            this.hexOrTextInputBoxExtended1.ViewMode = SyveNor.HexOrTextViewMode.HEX;
             // 
             // InsertOverwriteDlg
             // 

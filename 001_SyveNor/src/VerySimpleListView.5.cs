@@ -81,35 +81,6 @@ namespace SyveNor
         #endregion
     }
 
-    // <summary>
-    /// Defines how edit action occured on data
-    /// </summary>
-    public enum EditAction
-    {
-        Insert,
-        Delete,
-        Replace
-    } ;
-
-    /// <summary>
-    /// Defines how edit actions are stored in history
-    /// </summary>
-    struct EditActionItem
-    {
-        /// <summary>
-        /// One history record; OldValues and NewValues hold the bytes before and after the edit at
-        /// Address.
-        /// </summary>
-        public DateTime TimeStamp;
-        public EditAction EditAction;
-        public long Address;
-        public long lendth;
-
-        public byte[] OldValues;
-        public byte[] NewValues;
-    }
-
-
     /// <summary>
     /// An address span paired with the text to show as a tooltip over it.
     /// </summary>

@@ -174,19 +174,19 @@ namespace SyveNor
             string l1 = "";
             switch (Encoding)
             {
-                case TextEncoding.Ascii:
+                case TextEncoding.ASCII:
                     l1 = System.Text.Encoding.ASCII.GetString(arr, 0, arrLength);
                     break;
 
-                case TextEncoding.Utf16BE:
+                case TextEncoding.BigEndianUnicode:
                     l1 = System.Text.Encoding.BigEndianUnicode.GetString(arr, 0, arrLength);
                     break;
 
-                case TextEncoding.Utf16LE:
+                case TextEncoding.Unicode:
                     l1 = System.Text.Encoding.Unicode.GetString(arr, 0, arrLength);
                     break;
 
-                case TextEncoding.Utf8:
+                case TextEncoding.UTF8:
                     l1 = System.Text.Encoding.UTF8.GetString(arr, 0, arrLength);
                     break;
 
@@ -275,7 +275,7 @@ namespace SyveNor
 
                 fs.Seek(StartPosition, SeekOrigin.Begin);
 
-                if (caseSensistive || ViewMode == HexOrTextViewMode.Hex)
+                if (caseSensistive || ViewMode == HexOrTextViewMode.HEX)
                 {
                     // Reads 1 MiB chunks into TmpArr. The loop stops once a read returns fewer
                     // bytes than the pattern, because no full match can fit in that tail.
