@@ -17,8 +17,8 @@ namespace PInvoke
 namespace Win32
 {
     /// <summary>
-    /// A file, drive (\\.\PhysicalDriveN) or volume (\\?\Volume{...}) opened by its path and read at
-    /// absolute offsets. Reads from several threads are serialised.
+    /// A file, drive (\\.\PhysicalDriveN) or volume (\\?\Volume{...}) opened by its path and
+    /// read at absolute offsets. Reads from several threads are serialised.
     /// </summary>
     public class WinApiFile
     {
