@@ -12,6 +12,8 @@ namespace SyveNor
     public class MainForm : Form
     {
         private TabControl tabControl = new TabControl();
+        private TabPage tabPageHex = new TabPage("Hex");
+        private VerySimpleListView hexView = new VerySimpleListView();
         private TabPage tabPageEncryption = new TabPage("Encryption");
         private EncryptionDlg encryptionDlg = new EncryptionDlg();
 
@@ -20,13 +22,32 @@ namespace SyveNor
             this.Text = "SyveNor";
             this.ClientSize = new Size(900, 640);
 
+            hexView.Dock = DockStyle.Fill;
+            hexView.NamedAddressRanges = new NamedAddressRanges();
+            hexView.FileDropped += hexView_FileDropped;
+            hexView.FileSpec = fileSpec;
+            tabPageHex.Controls.Add(hexView);
+
             encryptionDlg.Dock = DockStyle.Fill;
             encryptionDlg.CloseRequested += encryptionDlg_CloseRequested;
             tabPageEncryption.Controls.Add(encryptionDlg);
 
             tabControl.Dock = DockStyle.Fill;
+            tabControl.TabPages.Add(tabPageHex);
             tabControl.TabPages.Add(tabPageEncryption);
             this.Controls.Add(tabControl);
+        }
+
+        /// <summary>
+        /// A file dropped on the hex view is opened in it.
+        /// </summary>
+        private void hexView_FileDropped(DragEventArgs e)
+        {
+            var files = (string[])e.Data.GetData(DataFormats.FileDrop);
+            if (files != null && files.Length > 0)
+            {
+                hexView.FileSpec = files[0];
+            }
         }
 
         private void encryptionDlg_CloseRequested(object sender, EventArgs e)

@@ -15,22 +15,22 @@ namespace SyveNor
         private long m_StartAddress;
         private bool m_UseStartAddress;
 
-        public FindEventArgs(byte[] SearchPattern, byte[] SearchMask, TextEncoding Encoding, bool CaseSensitive,
+        public FindEventArgs(byte[] Seq, byte[] Mask, TextEncoding Encoding, bool CaseSensitive,
             HexOrTextViewMode ViewMode, VeryGenericStream Stream, long StartAddress,
-            bool UseStartAddress)
+            bool SearchFromSearchAlbleVariable)
         {
             // The pattern and mask arrays are stored as passed, not copied, so a caller that
             // changes them afterwards changes what handlers read.
-            this.m_BinaryPatternToSearch = SearchPattern;
-            this.m_BinarySearchPatternMask = SearchMask;
+            this.m_BinaryPatternToSearch = Seq;
+            this.m_BinarySearchPatternMask = Mask;
             this.m_Encoding = Encoding;
             this.m_CaseSensitive = CaseSensitive;
             this.m_ViewMode = ViewMode;
             this.m_Stream = Stream;
-            // StartAddress is kept even when UseStartAddress is false; handlers should check
-            // UseStartAddress before relying on it.
+            // StartAddress is kept even when SearchFromSearchAlbleVariable is false; handlers
+            // should check UseStartAddress before relying on it.
             this.m_StartAddress = StartAddress;
-            this.m_UseStartAddress = UseStartAddress;
+            this.m_UseStartAddress = SearchFromSearchAlbleVariable;
         }
 
         public VeryGenericStream Stream

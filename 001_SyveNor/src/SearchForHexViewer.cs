@@ -1,29 +1,9 @@
 using BrightIdeasSoftware;
-using Common_EditControls;
 using Common_Globalization;
-using Common_HV_Settings;
-using Common_PrintMaster.UserControls;
-using Common_StructureMapper;
-using Common_Utils;
-using Common_Win32ApI;
-using Common_Win32ApI.Calculators;
-using Common_WindowsNativeAPI;
-using LogServices;
-using MemoryMappedStreamNS;
-using Syvenor.HexOrTextInputBox;
-using ScrollBarEnhancedCntrl;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing;
-using System.IO;
-using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
-using System.Threading;
 using System.Windows.Forms;
-using System.Windows.Forms.VisualStyles;
-using Timer = System.Windows.Forms.Timer;
 
 namespace SyveNor
 {

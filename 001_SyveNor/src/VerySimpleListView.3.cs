@@ -207,6 +207,7 @@ namespace SyveNor
                                 if (this.FileSize == -1 && !m_FileSpec.StartsWith(PHYSICAL_DRIVE_SIG) && !m_FileSpec.StartsWith(VOLUME_SIG))
                                 {
                                     fi = new System.IO.FileInfo(m_FileSpec);
+                                    this.FileSize = fi.Length;
                                     this.OnFileSizeChanged(FileSize);
                                 }
                                 else

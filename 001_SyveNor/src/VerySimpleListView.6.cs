@@ -118,6 +118,20 @@ namespace SyveNor
             get { return m_TmpArr ?? (m_TmpArr = new byte[1024 * 1024]); }
         }
 
+        /// <summary>
+        /// The access the stream is opened with: writable, with edits kept in memory, unless the
+        /// host made the view read-only.
+        /// </summary>
+        private PInvoke.EFileAccess ad
+        {
+            get
+            {
+                return Editable && !LimitedEditing
+                    ? PInvoke.EFileAccess.GENERIC_READ | PInvoke.EFileAccess.GENERIC_WRITE
+                    : PInvoke.EFileAccess.GENERIC_READ;
+            }
+        }
+
         #endregion State
 
         #region Properties
@@ -196,6 +210,7 @@ namespace SyveNor
             set
             {
                 m_AddressViewMode = value;
+                userDrawnObjectListView1.AllColumns[0].Text = value == AddressViewMode.Hex ? "Address (Hex)" : "Address (Dec)";
                 m_CachedTextLines.Clear();
                 SetMinimumColumnSizes();
                 userDrawnObjectListView1.AllColumns[0].Width = userDrawnObjectListView1.AllColumns[0].MinimumWidth;
@@ -478,6 +493,12 @@ namespace SyveNor
             long lines = -(long)e.Value.Delta * 3 / 120;
             long last = Math.Max(0, VirtualListSize - VisibleLines);
             TopLineIndex = Math.Max(0, Math.Min(TopLineIndex + lines, last));
+        }
+
+        /// <summary>A page of the scroll bar is the lines that fit.</summary>
+        private void userDrawnObjectListView1_SizeChanged(object sender, EventArgs e)
+        {
+            scrollBarEnhanced1.LargeChange = Math.Max(1, VisibleLines);
         }
 
         #endregion Layout

@@ -16,6 +16,9 @@ namespace SyveNor {
             this.Load += new System.EventHandler(this.VerySimpleListView_Load);
             this.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.label1_PreviewKeyDown);
             this.userDrawnObjectListView1.MouseWheelChanged += userDrawnObjectListView1_MouseWheelChanged;
+            this.userDrawnObjectListView1.SizeChanged += userDrawnObjectListView1_SizeChanged;
+            // Slot 0 of the scroll bar's marks is the range of the selection (see label1_Paint).
+            this.scrollBarEnhanced1.Bookmarks.Insert(0, new SyveNor.WinForms.ValueRangeScrollBarBookmark());
         }
 
         private System.Windows.Forms.Label label1;

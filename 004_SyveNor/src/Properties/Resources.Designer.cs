@@ -47,5 +47,14 @@ namespace SyveNor.Properties {
                 resourceCulture = value;
             }
         }
+        
+        /// <summary>
+        ///   The bookmark menu icon: a blank 32 by 32 placeholder, drawn in code.
+        /// </summary>
+        internal static global::System.Drawing.Bitmap star_32 {
+            get {
+                return new global::System.Drawing.Bitmap(32, 32);
+            }
+        }
     }
 }
