@@ -23,7 +23,9 @@ namespace SyveNor
             this.ClientSize = new Size(900, 640);
 
             hexView.Dock = DockStyle.Fill;
+            // A plain file has no named address ranges and no alternate data streams.
             hexView.NamedAddressRanges = new NamedAddressRanges();
+            hexView.ADSEnabled = false;
             hexView.FileDropped += hexView_FileDropped;
             hexView.FileSpec = fileSpec;
             tabPageHex.Controls.Add(hexView);

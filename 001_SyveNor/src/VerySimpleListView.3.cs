@@ -365,6 +365,7 @@ namespace SyveNor
             }
             else
             {
+                HexViewer.Settings.Instance.IsFileOpen = value;
                 findToolStripMenuItem.Enabled = value;   //There is Find All and Find
                 goToToolStripMenuItem.Enabled = value;
                 if (errorMessage != null)

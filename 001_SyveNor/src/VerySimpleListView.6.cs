@@ -210,7 +210,6 @@ namespace SyveNor
             set
             {
                 m_AddressViewMode = value;
-                userDrawnObjectListView1.AllColumns[0].Text = value == AddressViewMode.Hex ? "Address (Hex)" : "Address (Dec)";
                 m_CachedTextLines.Clear();
                 SetMinimumColumnSizes();
                 userDrawnObjectListView1.AllColumns[0].Width = userDrawnObjectListView1.AllColumns[0].MinimumWidth;

@@ -13,6 +13,7 @@ namespace SyveNor {
             SelectedRange.MaxValue = 0;
             SelectedRange.OnSelectionChanged += OnSelectionChanged;
             InitializeComponent();
+            this.olvColumnAddress.Text = "Address";
             this.Load += new System.EventHandler(this.VerySimpleListView_Load);
             this.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.label1_PreviewKeyDown);
             this.userDrawnObjectListView1.MouseWheelChanged += userDrawnObjectListView1_MouseWheelChanged;
