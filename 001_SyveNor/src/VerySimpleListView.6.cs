@@ -436,7 +436,9 @@ namespace SyveNor
             float address = AddressViewMode == AddressViewMode.Hex
                 ? m_AddressLengthHex * ch * 2.25f
                 : m_AddressLengthDec * ch * 3.25f;
-            userDrawnObjectListView1.AllColumns[0].MinimumWidth = (int)Math.Ceiling(address + ch * 2);
+            var addressColumn = userDrawnObjectListView1.AllColumns[0];
+            addressColumn.MinimumWidth = (int)Math.Ceiling(address + ch * 2);
+            addressColumn.Width = Math.Max(addressColumn.Width, addressColumn.MinimumWidth);
             for (int i = 0; i < 2; i++)
             {
                 userDrawnObjectListView1.AllColumns[i + 1].MinimumWidth =

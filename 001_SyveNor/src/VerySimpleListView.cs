@@ -1111,6 +1111,8 @@ namespace SyveNor
             // the new height.
             this.RecalculateLineHeight();
             base.OnFontChanged(e);
+            // The children were scaled to the new font; docking places them again.
+            this.PerformLayout();
 
             if (m_dynamicEditBox != null)
             {
