@@ -11,7 +11,6 @@ using Common_WindowsNativeAPI;
 using LogServices;
 using MemoryMappedStreamNS;
 using Syvenor.HexOrTextInputBox;
-using ScrollBarEnhancedCntrl;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
