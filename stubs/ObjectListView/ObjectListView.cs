@@ -1,7 +1,6 @@
 // Stand-in for the ObjectListView library (namespace BrightIdeasSoftware), which no package
 // registry here serves. It holds only the members SyveNor calls, written from those calls, on
 // top of System.Windows.Forms.ListView as Mono implements it.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
