@@ -1,0 +1,213 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SyveNor.Tests
+{
+    /// <summary>
+    /// The hex view on a loaded file, driven through its own handlers as the keys, mouse and
+    /// menus call them.
+    /// </summary>
+    public class HexViewTests : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+        private readonly string m_Dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        private readonly Form m_Form = new Form { ClientSize = new Size(900, 600) };
+
+        public HexViewTests()
+        {
+            Directory.CreateDirectory(m_Dir);
+            // The column drop-downs are shared by every view: each test starts from the defaults.
+            MenuItem(ContextMenuStripColumnViewMode.Instance(0, null, null), "Hex").PerformClick();
+            MenuItem(ContextMenuStripColumnViewMode.Instance(1, null, null), "ASCII Text").PerformClick();
+        }
+
+        public void Dispose()
+        {
+            m_Form.Dispose();
+            Directory.Delete(m_Dir, true);
+        }
+
+        /// <summary>A file whose byte n holds (n + add) mod 256.</summary>
+        private string MakeFile(string name, int size, int add = 0)
+        {
+            string path = Path.Combine(m_Dir, name);
+            File.WriteAllBytes(path, Enumerable.Range(0, size).Select(i => (byte)(i + add)).ToArray());
+            return path;
+        }
+
+        private VerySimpleListView Open(string path)
+        {
+            var view = new VerySimpleListView { Dock = DockStyle.Fill, FileSpec = path };
+            m_Form.Controls.Add(view);
+            m_Form.Show();
+            WaitLoaded(view, new FileInfo(path).Length);
+            return view;
+        }
+
+        private static void WaitLoaded(VerySimpleListView view, long size)
+        {
+            var until = DateTime.Now.AddSeconds(10);
+            while (!(view.Stream != null && view.Stream.Size == size && view.VirtualListSize == (size + view.BytesPerLine - 1) / view.BytesPerLine)
+                   && DateTime.Now < until)
+            {
+                Application.DoEvents();
+            }
+            Application.DoEvents();
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethods(Any).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, Any).GetValue(o);
+        }
+
+        private static ToolStripItem MenuItem(ToolStrip strip, string text)
+        {
+            return strip.Items.Cast<ToolStripItem>().Single(i => i.Text == text);
+        }
+
+        /// <summary>The address, first and second data column of a line as the view paints them.</summary>
+        private static string[] Line(VerySimpleListView view, long line)
+        {
+            var buffer = new byte[view.BytesPerLine];
+            ByteType[] types;
+            int count = view.Stream.Read(ref buffer, line * view.BytesPerLine, out types);
+            var cells = (SubitemTextInfo[])Call(view, "populateSubitemsWithFormattedText", buffer, line * view.BytesPerLine, 0, count, types);
+            return new[]
+            {
+                cells[0].Text,
+                string.Join(" ", cells[1].LineDecorationInfo.Select(c => c.FormattedString)),
+                string.Concat(cells[2].LineDecorationInfo.Select(c => c.FormattedString)),
+            };
+        }
+
+        private static long Cursor(VerySimpleListView view)
+        {
+            return Field<gridPosition>(view, "SelectedRange").StartAddress;
+        }
+
+        private static void Key(VerySimpleListView view, Keys keys)
+        {
+            Call(view, "pxHexViewer_KeyDown", view, new KeyEventArgs(keys));
+        }
+
+        [Fact]
+        public void OpenShowsAddressesAndBothColumnsScrollsAndOpensADroppedFile()
+        {
+            var view = Open(MakeFile("a.bin", 1000, 0x40));
+
+            Assert.Equal(63, view.VirtualListSize);
+            Assert.Equal(new[] { "000000016", "50 51 52 53 54 55 56 57 58 59 5A 5B 5C 5D 5E 5F", "PQRSTUVWXYZ[\\]^_" }, Line(view, 1));
+            Assert.Equal(new[] { "000000992", "20 21 22 23 24 25 26 27", " !\"#$%&'" }, Line(view, 62));
+
+            // Two notches of the wheel down scroll six lines; the scroll bar's page is the lines that fit.
+            Call(view, "userDrawnObjectListView1_MouseWheelChanged", view, new GenericEventArg<MouseEventArgs>(new MouseEventArgs(MouseButtons.None, 0, 0, 0, -240), ""));
+            Assert.Equal(6, view.TopLineIndex);
+        }
+
+        [Fact]
+        public void TheMainWindowOpensAFileDroppedOnTheView()
+        {
+            string second = MakeFile("b.bin", 40);
+            using (var main = new MainForm(MakeFile("a.bin", 1000)))
+            {
+                main.Show();
+                var view = Field<VerySimpleListView>(main, "hexView");
+                WaitLoaded(view, 1000);
+
+                var drop = new DataObject(DataFormats.FileDrop, new[] { second });
+                Call(view, "label1_DragDrop", view, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
+                WaitLoaded(view, 40);
+
+                Assert.Equal(second, view.FileSpec);
+                Assert.Equal(new[] { "000000032", "20 21 22 23 24 25 26 27", " !\"#$%&'" }, Line(view, 2));
+            }
+        }
+
+        [Fact]
+        public void KeysMoveTheCursorCtrlASelectsAllAndAClickSelectsAValue()
+        {
+            var view = Open(MakeFile("a.bin", 1000));
+            var range = Field<gridPosition>(view, "SelectedRange");
+
+            var lineHeight = (float)view.GetType().GetProperty("LineHeight", Any).GetValue(view);
+            var top = (float)view.GetType().GetProperty("ClipBoundsY", Any).GetValue(view);
+            var groupWidth = Field<float[]>(view, "m_CharacterGroupWidth")[0];
+            int x = VSLV.NativeMethods.GetHeaderPositon(Field<ListView>(view, "userDrawnObjectListView1"), 1).X + (int)(groupWidth * 5.5f);
+            Call(view, "label1_MouseDown", view, new MouseEventArgs(MouseButtons.Left, 1, x, (int)(top + lineHeight * 2.5f), 0));
+            Assert.Equal(37, Cursor(view));
+
+            Key(view, Keys.Right);
+            Assert.Equal(38, Cursor(view));
+            Key(view, Keys.Down);
+            Assert.Equal(54, Cursor(view));
+            Key(view, Keys.End);
+            Assert.Equal(63, Cursor(view));
+            Key(view, Keys.Home);
+            Assert.Equal(48, Cursor(view));
+            Key(view, Keys.PageDown);
+            Assert.Equal(48 + 16 * (int)view.GetType().GetProperty("VisibleLines", Any).GetValue(view), Cursor(view));
+            Key(view, Keys.Control | Keys.End);
+            Assert.Equal(999, Cursor(view));
+            Assert.Equal(62 - (int)view.GetType().GetProperty("VisibleLines", Any).GetValue(view) + 1, view.TopLineIndex);
+            Key(view, Keys.PageUp);
+            Key(view, Keys.Control | Keys.Home);
+            Assert.Equal(0, Cursor(view));
+            Assert.Equal(0, view.TopLineIndex);
+
+            Key(view, Keys.Control | Keys.A);
+            Assert.Equal(0, range.StartAddress);
+            Assert.Equal(999, range.EndAddress);
+        }
+
+        [Fact]
+        public void AddressAndDataColumnsChangeModeByMenuAndHeaderClick()
+        {
+            var view = Open(MakeFile("a.bin", 1000));
+
+            Field<ToolStripMenuItem>(view, "hexadecimalToolStripMenuItem").PerformClick();
+            Assert.Equal("00000010", Line(view, 1)[0]);
+            Call(view, "listViewHeader_ColumnClick", null, new ColumnClickEventArgs(0));
+            Assert.Equal("000000016", Line(view, 1)[0]);
+
+            // A header click moves the first column to its next mode, 16-bit little-endian hex.
+            Call(view, "listViewHeader_ColumnClick", null, new ColumnClickEventArgs(1));
+            Assert.StartsWith("1110 1312 ", Line(view, 1)[1]);
+            Assert.Equal("Hex 16-bit LE", Field<ListView>(view, "userDrawnObjectListView1").Columns[1].Text);
+
+            MenuItem(ContextMenuStripColumnViewMode.Instance(1, null, null), "Unsigned 8-bit").PerformClick();
+            Assert.StartsWith("016017018", Line(view, 1)[2]);
+            MenuItem(ContextMenuStripColumnViewMode.Instance(0, null, null), "Octal 8-bit").PerformClick();
+            Assert.StartsWith("020 021 022 ", Line(view, 1)[1]);
+        }
+
+        [Fact]
+        public void BytesPerLineComeFromTheMenuAndAFontChangesTheLayout()
+        {
+            var view = Open(MakeFile("a.bin", 1000));
+
+            Field<ToolStripMenuItem>(view, "toolStripMenuItem8BytesPerLine").PerformClick();
+            Assert.Equal(8, view.BytesPerLine);
+            Assert.Equal(125, view.VirtualListSize);
+            Assert.Equal(new[] { "000000008", "08 09 0A 0B 0C 0D 0E 0F", "........" }, Line(view, 1));
+            Field<ToolStripMenuItem>(view, "toolStripMenuItem32BytesPerLine").PerformClick();
+            Assert.Equal(32, Line(view, 1)[1].Split(' ').Length);
+
+            var list = Field<ListView>(view, "userDrawnObjectListView1");
+            int width = list.Columns[1].Width;
+            var lineHeight = (float)view.GetType().GetProperty("LineHeight", Any).GetValue(view);
+            view.Font = new Font(view.Font.FontFamily, view.Font.Size * 2);
+            Assert.True((float)view.GetType().GetProperty("LineHeight", Any).GetValue(view) > lineHeight * 1.5);
+            Assert.True(list.Columns[1].Width > width * 1.5);
+        }
+    }
+}
