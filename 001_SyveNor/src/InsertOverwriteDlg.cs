@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Common_Globalization;
 using HexViewer;
 using MemoryMappedFiles;
-using Syvenor.HexOrTextInputBox;
 
 
 namespace SyveNor
