@@ -99,6 +99,9 @@ namespace SyveNor
             comboBoxDirection.Items.Clear();
             comboBoxDirection.Items.Add(Common_Globalization.CommonGlobalization.Instance.Translate("Forward(+)"));
             comboBoxDirection.Items.Add(Common_Globalization.CommonGlobalization.Instance.Translate("Backward(-)"));
+            // Forward is chosen before the offset mode is first checked, so its destination is
+            // worked out with a direction.
+            comboBoxDirection.SelectedIndex = 0;
             buttonCancel.Text = Common_Globalization.CommonGlobalization.Instance.Translate("&Close");
             // Setting the index raises comboBoxFormat_SelectedIndexChanged, which sets hexVieMode
             // and converts the text to the selected format.
@@ -444,9 +447,8 @@ namespace SyveNor
             if (radioButtonOffsetAddress.Checked)
             {
                 labelMessage.Visible = false;
-                // After ApplyLanguage clears the items, the index is -1. Forward is used as the
-                // default. Setting it raises comboBoxDirection_SelectedIndexChanged, which calls
-                // this handler.
+                // Should the index be -1, Forward is used as the default. Setting it raises
+                // comboBoxDirection_SelectedIndexChanged, which calls this handler.
                 if (comboBoxDirection.SelectedIndex == -1)
                 {
                     comboBoxDirection.SelectedIndex = 0;
@@ -483,8 +485,13 @@ namespace SyveNor
             labelCalculatedAddress.Visible = radioButtonOffsetAddress.Checked;
         }
 
+        /// <summary>
+        /// Both absolute modes check the typed address again, so leaving the offset mode does not
+        /// keep the state its destination gave.
+        /// </summary>
         private void radioButtonAbsoluteAddress_CheckedChanged(object sender, EventArgs e)
         {
+            textBoxAddress_TextChanged(null, null);
         }
 
         private void comboBoxDirection_SelectedIndexChanged(object sender, EventArgs e)
@@ -658,6 +665,7 @@ namespace SyveNor
             this.radioButtonAbsoluteAddressEO.TabIndex = 11;
             this.radioButtonAbsoluteAddressEO.Text = "Absolute Address  from End of File";
             this.radioButtonAbsoluteAddressEO.UseVisualStyleBackColor = true;
+            this.radioButtonAbsoluteAddressEO.CheckedChanged += new System.EventHandler(this.radioButtonAbsoluteAddress_CheckedChanged);
             // 
             // labelCalculatedAddress
             // 

@@ -776,14 +776,73 @@ namespace SyveNor
 
         #region Find and Go To
 
+        /// <summary>
+        /// Shows the Find dialog, modeless, over the loaded stream. A new dialog starts its search
+        /// at the cursor (at the start of the file when nothing is selected); an open one is
+        /// brought to the front and keeps its place.
+        /// </summary>
         public void ShowFindDialog()
         {
-            throw new NotImplementedException("Find");
+            if (mms == null)
+            {
+                return;
+            }
+            if (m_FindDlg == null || m_FindDlg.IsDisposed)
+            {
+                m_FindDlg = new SearchForHexViewer();
+                m_FindDlg.SetCurrentPosition(SelectedRange.StartAddress);
+            }
+            m_FindDlg.Stream = mms;
+            m_FindDlg.FileSize = mms.Size;
+            m_FindDlg.FileName = m_FileSpec;
+            AssingFindDialogEvents();
+            if (!m_FindDlg.Visible)
+            {
+                m_FindDlg.Show(FindForm());
+            }
+            m_FindDlg.Activate();
+            m_FindDlg.FocusInputBox();
         }
 
+        private void m_FindDlg_GoToDialogRequested(EventArgs e)
+        {
+            toolStripMenuItemGoTo_Click(this, e);
+        }
+
+        /// <summary>
+        /// Shows the Go To dialog, modeless, for the loaded stream's size and the cursor. The
+        /// view keeps its dimensions current as it paints.
+        /// </summary>
         private void toolStripMenuItemGoTo_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException("Go To");
+            if (mms == null)
+            {
+                return;
+            }
+            if (m_GoToDialog == null || m_GoToDialog.IsDisposed)
+            {
+                m_GoToDialog = new GoToDialog();
+                m_GoToDialog.GoToRequested += m_GoToDialog_GoToRequested;
+                m_GoToDialog.FindDialogRequested += m_GoToDialog_FindDialogRequested;
+            }
+            m_GoToDialog.setGridDimensions(mms.Size, SelectedRange.MovingAddress);
+            if (!m_GoToDialog.Visible)
+            {
+                m_GoToDialog.Show(FindForm());
+            }
+            m_GoToDialog.Activate();
+        }
+
+        private void m_GoToDialog_GoToRequested(GoToEventArgs e)
+        {
+            SaveGridPositionForUndo();
+            SelectedRange.StartAddress = e.Address;
+            EnsureVisible(SelectedRange.StartRow);
+        }
+
+        private void m_GoToDialog_FindDialogRequested(EventArgs e)
+        {
+            ShowFindDialog();
         }
 
         #endregion Find and Go To

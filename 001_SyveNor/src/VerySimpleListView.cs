@@ -327,16 +327,21 @@ namespace SyveNor
         }
 
         /// <summary>
-        /// Handlers are attached only to a dialog that exists and is not disposed. Calling this
-        /// twice on the same dialog attaches them twice.
+        /// Handlers are attached only to a dialog that exists and is not disposed. Each is removed
+        /// before it is added, so calling this twice attaches each once.
         /// </summary>
         public void AssingFindDialogEvents()
         {
             if (this.m_FindDlg != null && !this.m_FindDlg.IsDisposed)
             {
+                this.m_FindDlg.ShowLocationRequested -= new SearchForHexViewer.ShowLocationRequestHandler(m_FindDlg_ShowLocationRequested);
                 this.m_FindDlg.ShowLocationRequested += new SearchForHexViewer.ShowLocationRequestHandler(m_FindDlg_ShowLocationRequested);
+                this.m_FindDlg.CaseSensistiveChangedRequested -= new SearchForHexViewer.CaseSensistiveChangedRequestHandler(m_FindDlg_CaseSensistiveChangedRequested);
                 this.m_FindDlg.CaseSensistiveChangedRequested += new SearchForHexViewer.CaseSensistiveChangedRequestHandler(m_FindDlg_CaseSensistiveChangedRequested);
+                this.m_FindDlg.EncodingChangedRequested -= new SearchForHexViewer.EncodingChangedRequestHandler(m_FindDlg_EncodingChangedRequested);
                 this.m_FindDlg.EncodingChangedRequested += new SearchForHexViewer.EncodingChangedRequestHandler(m_FindDlg_EncodingChangedRequested);
+                this.m_FindDlg.GoToDialogRequested -= new SearchForHexViewer.GoToDialogRequestedHandler(m_FindDlg_GoToDialogRequested);
+                this.m_FindDlg.GoToDialogRequested += new SearchForHexViewer.GoToDialogRequestedHandler(m_FindDlg_GoToDialogRequested);
             }
         }
 
@@ -471,6 +476,15 @@ namespace SyveNor
                         }
                         SelectedRange.StartAddress = mms.Size - 1;
                         EnsureVisible(SelectedRange.StartRow);
+                        return;
+
+                    // The menu's own shortcuts for these do not reach the menu under Mono.
+                    case Keys.F:
+                        ShowFindDialog();
+                        return;
+
+                    case Keys.G:
+                        toolStripMenuItemGoTo_Click(this, EventArgs.Empty);
                         return;
 
                     case Keys.A:
