@@ -1,12 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
-using SyveNor;
 
 namespace SyveNor.WinForms{
     public class FileViewer: VirtualPictureBoxScrollable
@@ -58,7 +55,7 @@ namespace SyveNor.WinForms{
 
             // The colour map names are copied in settings order, which is the order shown in the
             // menu.
-            string[] arrayOfNames = new string[HexViewer.Settings.Instance.VisualizerColorMaps.Count];
+            string[] arrayOfNames = m_ColorMaps = new string[HexViewer.Settings.Instance.VisualizerColorMaps.Count];
             int itemCount = 0;
             foreach(var cm in  HexViewer.Settings.Instance.VisualizerColorMaps)
             {
@@ -160,13 +157,13 @@ namespace SyveNor.WinForms{
         }
 
 
-        public FileViewer(String fileName, PixelsPerLineEnum pixelsPerLine, BytesPerPixel bytesPerPixel, System.Drawing.Color[] colorMap, int zoomFactor)
+        public FileViewer(String fileName, PixelsPerLineEnum pixelsPerLine, BytesPerPixel bytesPerPixel, System.Drawing.Color[] colorMap, int zoomFactor) : this()
         {
             this.FileName = fileName;
             this.CommonCtorCode(FileStream, pixelsPerLine, bytesPerPixel, colorMap, zoomFactor);
         }
 
-        public FileViewer(System.IO.FileStream fileStream, PixelsPerLineEnum pixelsPerLine, BytesPerPixel bytesPerPixel, System.Drawing.Color[] colorMap, int zoomFactor)
+        public FileViewer(System.IO.FileStream fileStream, PixelsPerLineEnum pixelsPerLine, BytesPerPixel bytesPerPixel, System.Drawing.Color[] colorMap, int zoomFactor) : this()
         {
             this.CommonCtorCode(fileStream, pixelsPerLine, bytesPerPixel, colorMap, zoomFactor);
         }

@@ -50,6 +50,18 @@ namespace HexViewer
 
         public bool VerboseLogging { get; set; }
 
+        /// <summary>The visualizer's colour maps, in the order its menu shows them.</summary>
+        public System.Collections.Generic.List<VisualizerColorMap> VisualizerColorMaps { get; } =
+            new System.Collections.Generic.List<VisualizerColorMap> { VisualizerColorMap.Grey(), VisualizerColorMap.Rainbow(), VisualizerColorMap.Heat() };
+
+        /// <summary>Name of the visualizer's colour map in use; the first map when none matches.</summary>
+        public string ActiveVisualizerColorMapName { get; set; }
+
+        public VisualizerColorMap ActiveVisualizerColorMap()
+        {
+            return VisualizerColorMaps.Find(cm => cm.Name == ActiveVisualizerColorMapName) ?? VisualizerColorMaps[0];
+        }
+
         public Color DefaultBookmarkColor { get; set; } = Color.Gold;
         public byte DefalutBookmarkAlpha { get; set; } = 100;
 
