@@ -28,16 +28,16 @@ namespace SyveNor
 				switch(m_FormatSetting.FormatStyle)
 				{
 					case FormatStyle.Binary:
-						this.comboBoxFormatStyle.Text=Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Binary");
+						this.comboBoxFormatStyle.Text=Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Binary");
 						break;
 					case FormatStyle.Hexadecimal:
-						this.comboBoxFormatStyle.Text=Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Hexadecimal");
+						this.comboBoxFormatStyle.Text=Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Hexadecimal");
 						break;
 					case FormatStyle.Octal:
-						this.comboBoxFormatStyle.Text=Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Octal");
+						this.comboBoxFormatStyle.Text=Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Octal");
 						break;
 					case FormatStyle.SignedDecimal:
-						this.comboBoxFormatStyle.Text=Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Signed Integer");
+						this.comboBoxFormatStyle.Text=Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Signed Integer");
 						break;
 					case FormatStyle.TextAscii:
 						this.comboBoxFormatStyle.Text=Common_Globalization.CommonGlobalization.Instance.Translate("Text ASCII");
@@ -46,7 +46,7 @@ namespace SyveNor
 						this.comboBoxFormatStyle.Text=Common_Globalization.CommonGlobalization.Instance.Translate("UNICODE");
 						break;
 					case FormatStyle.UnsignedDecimal:
-						this.comboBoxFormatStyle.Text=Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Unsigned Integer");
+						this.comboBoxFormatStyle.Text=Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Unsigned Integer");
 						break;
 				}
 				this.radioButtonLittleEndian.Checked=m_FormatSetting.LittleEndian;
@@ -265,11 +265,11 @@ namespace SyveNor
 				}
 			#endregion
 			#region comboBoxFormatStyle
-				this.comboBoxFormatStyle.Items.Add(Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Binary"));
-				this.comboBoxFormatStyle.Items.Add(Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Octal"));
-				this.comboBoxFormatStyle.Items.Add(Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Hexadecimal"));
-				this.comboBoxFormatStyle.Items.Add(Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Unsigned Integer"));
-				this.comboBoxFormatStyle.Items.Add(Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Signed Integer"));
+				this.comboBoxFormatStyle.Items.Add(Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Binary"));
+				this.comboBoxFormatStyle.Items.Add(Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Octal"));
+				this.comboBoxFormatStyle.Items.Add(Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Hexadecimal"));
+				this.comboBoxFormatStyle.Items.Add(Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Unsigned Integer"));
+				this.comboBoxFormatStyle.Items.Add(Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Signed Integer"));
 				this.comboBoxFormatStyle.Items.Add(Common_Globalization.CommonGlobalization.Instance.Translate("Text ASCII"));
 				this.comboBoxFormatStyle.Items.Add(Common_Globalization.CommonGlobalization.Instance.Translate("UNICODE"));
 				if(HexViewer.Settings.Instance.SaveSelection_comboBoxFormatStyleIndex!=null && UsePersistedormatting)
@@ -313,11 +313,11 @@ namespace SyveNor
 					this.chkAllItemsHaveFixedWidth.Checked=true;
 				}
 			#endregion
-			if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Binary")) m_FormatSetting.FormatStyle=FormatStyle.Binary;
-			else if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Octal")) m_FormatSetting.FormatStyle=FormatStyle.Octal;
-			else if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Hexadecimal")) m_FormatSetting.FormatStyle=FormatStyle.Hexadecimal;
-			else if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Unsigned Integer")) m_FormatSetting.FormatStyle=FormatStyle.UnsignedDecimal;
-			else if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Signed Integer")) m_FormatSetting.FormatStyle=FormatStyle.SignedDecimal;
+			if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Binary")) m_FormatSetting.FormatStyle=FormatStyle.Binary;
+			else if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Octal")) m_FormatSetting.FormatStyle=FormatStyle.Octal;
+			else if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Hexadecimal")) m_FormatSetting.FormatStyle=FormatStyle.Hexadecimal;
+			else if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Unsigned Integer")) m_FormatSetting.FormatStyle=FormatStyle.UnsignedDecimal;
+			else if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Signed Integer")) m_FormatSetting.FormatStyle=FormatStyle.SignedDecimal;
 			else if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("Text ASCII")) m_FormatSetting.FormatStyle=FormatStyle.TextAscii;
 			else if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("UNICODE")) m_FormatSetting.FormatStyle=FormatStyle.TextUnicode;
 			m_FormatSetting.IgnoreNewLines=this.chkIgnoreNewLines.Checked;
@@ -439,27 +439,27 @@ namespace SyveNor
         {
 			this.groupBoxEndianness.Enabled=NumberOFBytesPerGroup()>=2 &&
 				comboBoxFormatStyle.Text!=Common_Globalization.CommonGlobalization.Instance.Translate("Text ASCII");
-			if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Binary"))
+			if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Binary"))
 			{
 	        	this.chkAllItemsHaveFixedWidth.Enabled=false;
 				m_FormatSetting.FormatStyle=FormatStyle.Binary;
 			}
-			else if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Octal"))
+			else if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Octal"))
 			{
 	        	this.chkAllItemsHaveFixedWidth.Enabled=true;
 				m_FormatSetting.FormatStyle=FormatStyle.Octal;
 			}
-			else if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Hexadecimal"))
+			else if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Hexadecimal"))
 			{
 	        	this.chkAllItemsHaveFixedWidth.Enabled=false;
 				m_FormatSetting.FormatStyle=FormatStyle.Hexadecimal;
 			}
-			else if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Unsigned Integer"))
+			else if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Unsigned Integer"))
 			{
 	        	this.chkAllItemsHaveFixedWidth.Enabled=true;
 				m_FormatSetting.FormatStyle=FormatStyle.UnsignedDecimal;
 			}
-			else if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!-SaveSelection-->Signed Integer"))
+			else if(comboBoxFormatStyle.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<!--SaveSelection-->Signed Integer"))
 			{
 	        	this.chkAllItemsHaveFixedWidth.Enabled=true;
 				m_FormatSetting.FormatStyle=FormatStyle.SignedDecimal;
@@ -513,10 +513,11 @@ namespace SyveNor
 			long address=m_FirstLineAddress;
 			for (int line=0; line<m_dataRow.GetLength(0);line++)
 			{
+				// The rows hold the view's bytes per line and the two offsets after them.
 				formatDataRow(m_dataRow[line], address, sb,
-				              m_BytesPerLine.Value,
+				              m_dataRow[line].Length-2,
 				              m_AddressViewMode, m_AddressLengthHex, m_AddressLengthDec);
-				address+=m_BytesPerLine.Value;
+				address+=m_dataRow[line].Length-2;
 			}
         	this.textBoxPreview.Text=sb.ToString();
         }
@@ -666,7 +667,7 @@ namespace SyveNor
 						sb.Append(Converters.toHex(dataRow, item*m_FormatSetting.NumberOFBytesPerGroup, m_FormatSetting.NumberOFBytesPerGroup, endianness==Endianness.LittleEndian, HexViewer.Settings.Instance.ShowHexInUpperCase));
 						break;
 					case FormatStyle.Binary:
-						sb.Append(Convert.ToString(dataRow[item*m_FormatSetting.NumberOFBytesPerGroup], 2).PadLeft(8, '0'));
+						sb.Append(Convert.ToString((long)ArrayToLong(dataRow, item, m_FormatSetting.NumberOFBytesPerGroup, m_FormatSetting.LittleEndian), 2).PadLeft(8*m_FormatSetting.NumberOFBytesPerGroup, '0'));
 						break;
 					case FormatStyle.Octal:
 						if(FormatSetting.FixedWidth)
@@ -757,7 +758,7 @@ namespace SyveNor
 									tempRowOf17Bytes[idx+1]=0x00;
 								}
 							}
-							string unicode=m_fgs.ReplaceAbsent(Encoding.Unicode.GetString(tempRowOf17Bytes, 2*item, 2), Replacement);
+							string unicode=m_fgs.ReplaceAbsent(Encoding.Unicode.GetString(tempRowOf17Bytes, item*m_FormatSetting.NumberOFBytesPerGroup, m_FormatSetting.NumberOFBytesPerGroup), Replacement);
 							sb.Append(unicode);
 						}
 						else
@@ -770,7 +771,7 @@ namespace SyveNor
 									tempRowOf17Bytes[idx+1]=0x00;
 								}
 							}
-							string unicode=m_fgs.ReplaceAbsent(Encoding.BigEndianUnicode.GetString(tempRowOf17Bytes, 2*item, 2), Replacement);
+							string unicode=m_fgs.ReplaceAbsent(Encoding.BigEndianUnicode.GetString(tempRowOf17Bytes, item*m_FormatSetting.NumberOFBytesPerGroup, m_FormatSetting.NumberOFBytesPerGroup), Replacement);
 							sb.Append(unicode);
 						}
 						break;
