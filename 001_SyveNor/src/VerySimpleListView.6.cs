@@ -766,9 +766,38 @@ namespace SyveNor
 
         #region Formatted text
 
+        /// <summary>
+        /// Asks for the file, then writes the selection, formatted by the dialog, on the save
+        /// worker.
+        /// </summary>
         public void SaveSelectionToFileAsText(CopySelectionToFormattingDlg dlg)
         {
-            throw new NotImplementedException("Save selection to file as text");
+            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                m_SaveToFileWorker.RunWorkerAsync(new object[] { saveFileDialog1.FileName, dlg });
+            }
+        }
+
+        /// <summary>The worker sends the cursor to show while it writes.</summary>
+        private void m_SaveToFileWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        {
+            if (e.UserState is Cursor)
+            {
+                this.Cursor = (Cursor)e.UserState;
+            }
+        }
+
+        private void m_SaveToFileWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            this.Cursor = Cursors.Default;
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message, Common_Globalization.CommonGlobalization.Instance.Translate("Cannot Complete"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            else if (!e.Cancelled)
+            {
+                MessageBox.Show((string)e.Result, Common_Globalization.CommonGlobalization.Instance.Translate("Save Selection"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
         }
 
         #endregion Formatted text

@@ -20,6 +20,11 @@ namespace SyveNor {
             this.userDrawnObjectListView1.SizeChanged += userDrawnObjectListView1_SizeChanged;
             // Slot 0 of the scroll bar's marks is the range of the selection (see label1_Paint).
             this.scrollBarEnhanced1.Bookmarks.Insert(0, new SyveNor.WinForms.ValueRangeScrollBarBookmark());
+            // Writes the selection as formatted text (m_SaveToTextFileWorker_DoWork).
+            m_SaveToFileWorker = new System.ComponentModel.BackgroundWorker { WorkerReportsProgress = true };
+            m_SaveToFileWorker.DoWork += m_SaveToTextFileWorker_DoWork;
+            m_SaveToFileWorker.ProgressChanged += m_SaveToFileWorker_ProgressChanged;
+            m_SaveToFileWorker.RunWorkerCompleted += m_SaveToFileWorker_RunWorkerCompleted;
         }
 
         private System.Windows.Forms.Label label1;
