@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -53,13 +54,28 @@ namespace HexViewer
         /// <summary>Opens a file or a folder with the desktop's default program.</summary>
         public static void OpenFile(string path)
         {
-            Process.Start(path);
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                OpenWithDesktop(path);
+            else
+                Process.Start(path);
         }
 
-        /// <summary>Hands a file to the desktop, which lets the user choose the program.</summary>
+        /// <summary>
+        /// Hands a file to the desktop to open with another program: on Windows the "Open with"
+        /// chooser, elsewhere the desktop's opener. The file itself is never run.
+        /// </summary>
         public static void OpenWith(string path)
         {
-            Process.Start(path);
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                OpenWithDesktop(path);
+            else
+                Process.Start("rundll32.exe", "shell32.dll,OpenAs_RunDLL " + path);
+        }
+
+        /// <summary>Runs xdg-open, the opener of Linux desktops, on the path.</summary>
+        private static void OpenWithDesktop(string path)
+        {
+            Process.Start(new ProcessStartInfo("xdg-open", "\"" + path.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"") { UseShellExecute = false });
         }
     }
 }
