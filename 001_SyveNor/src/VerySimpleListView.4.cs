@@ -620,7 +620,8 @@ namespace SyveNor {
 				e.ToolTip = "";
 				return;
 			}
-			if (e.Bookmarks.Count > 0) {
+			// The selection's range mark is no bookmark: over it alone the address is shown.
+			if (e.Bookmarks.Exists(m => !(m is ValueRangeScrollBarBookmark))) {
 				string b = string.Format("Bookmark: {0}", e.Bookmarks[e.Bookmarks.Count - 1].Name);
 				int bookmarkCount = 0;
 				foreach (SyveNor.WinForms.ScrollBarBookmark bm in e.Bookmarks) {
