@@ -389,6 +389,7 @@ namespace SyveNor
                 {
                     m_printMaster = new PrintMaster(this.Font);
                     m_printMaster.RequestFormattedLine += m_printMaster_RequestFormattedLine;
+                    m_PrinterCashedLines.Clear();
                 }
                 return m_printMaster;
             }
@@ -438,9 +439,8 @@ namespace SyveNor
                 }
                 else
                 {
-                    // The selection end address is used as an exclusive bound here, so the last
-                    // selected byte is not read.
-                    to = Math.Min(SelectedRange.EndAddress, from + BytesPerLine * 50);
+                    // The selection end address is inclusive, so the bound is one past it.
+                    to = Math.Min(SelectedRange.EndAddress + 1, from + BytesPerLine * 50);
                 }
             }
             else
@@ -840,7 +840,7 @@ namespace SyveNor
         public void ShowPrintPreview()
         {
             // Setting PrintMaster to null forces the getter to build a fresh instance, which also
-            // empties any stale print cache on the new master.
+            // empties the stale lines of the print cache.
             this.PrintMaster = null;
             this.PrintMaster.Font = this.Font;
             var OldPrintRange = this.PrintMaster.PrinterSettings.PrintRange;
