@@ -175,6 +175,13 @@ namespace SyveNor
 						newBookmarkItem.EndAddress = StartAddress + length;
 						newBookmarkItem.StreamName = StreamName;
 						newBookmarkItem.Comment = Comment;
+						// The stream's scroll bar marks get one under the bookmark's name; the view
+						// places it at the bookmark's row.
+						if (!m_BookmarksForScrollBar.ContainsKey(StreamName))
+						{
+							m_BookmarksForScrollBar.Add(StreamName, new ObservableCollection<ScrollBarBookmark>());
+						}
+						m_BookmarksForScrollBar[StreamName].Add(new ScrollBarBookmark { Name = Name });
 						// The name is registered before the lists are updated; the lists are
 						// sorted so binary search works.
 						m_BookmarksByName.Add(Name, newBookmarkItem);

@@ -148,6 +148,8 @@ namespace SyveNor
 
         private void buttonOK_Click(object sender, EventArgs e)
         {
+            // The handler reads the operation from the sticky settings.
+            SaveStickySettings();
             OnInsertOverwriteRequest();
         }
 
@@ -168,10 +170,9 @@ namespace SyveNor
             {
                 MemoryMappedStream file = new MemoryMappedStream();
                 file.LoadFromFile(openFileDialog1.FileName, 0);
-                // The pattern is always this 128-byte buffer. Any bytes that Read leaves unfilled
-                // stay zero.
+                // The pattern is the file's first bytes, at most 128.
                 byte[] data = new byte[128];
-                file.Read(data);
+                Array.Resize(ref data, file.Read(data));
                 hexOrTextInputBoxExtended1.SequenceToSearchFor = data;
                 m_FileName = openFileDialog1.FileName;
                 textBoxFileName.Text = m_FileName;

@@ -1,6 +1,6 @@
 using System;
 using System.Drawing;
-using System.Globalization;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace SyveNor
@@ -22,7 +22,9 @@ namespace SyveNor
     }
 
     /// <summary>
-    /// Raised when a key tries to leave the edit box. Setting CancelFlag keeps the box open.
+    /// Raised when a key tries to leave the edit box. InitialValue is the box's top and
+    /// MaxAllowedValue the height of the area it lies in; a handler sets CancelFlag when the box
+    /// would overflow that area, and the box then closes.
     /// </summary>
     public class ExitAttemptEventArgs : EventArgs
     {
@@ -43,8 +45,10 @@ namespace SyveNor
     }
 
     /// <summary>
-    /// The in-place editor the view lays over one value: the value's bytes as hex digits, in the
-    /// column's byte order. Enter, Escape and the arrow keys at the box's edges raise ExitAttempt.
+    /// The in-place editor the view lays over one value: a masked box for the digits of one value
+    /// of the column's size, in the column's style (hex, binary, decimal, octal, or one
+    /// character), in the column's byte order. A value the box cannot hold turns the text to the
+    /// error colour. Enter, Escape, Up, Down and Left/Right at the box's edges raise ExitAttempt.
     /// </summary>
     public class NumericEditBox : MaskedTextBox
     {
@@ -53,14 +57,32 @@ namespace SyveNor
         public event ExitAttemptHandler ExitAttempt;
 
         private bool m_Loading;
+        private HexViewerDataDispalyMode m_EditStyle;
+        private Endianness m_Endian;
+        private LengthInBytes m_Length = LengthInBytes.ONE;
+        private Color m_OkColor;
+        private Color m_ErrorColor;
 
+        /// <summary>True once a valid value was typed over the one loaded by Bytes.</summary>
         public bool DirtyFlag { get; private set; }
 
-        public HexViewerDataDispalyMode EditStyle { get; set; }
+        public HexViewerDataDispalyMode EditStyle
+        {
+            get { return m_EditStyle; }
+            set { m_EditStyle = value; ApplyMask(); }
+        }
 
-        public Endianness Endian { get; set; }
+        public Endianness Endian
+        {
+            get { return m_Endian; }
+            set { m_Endian = value; ApplyMask(); }
+        }
 
-        public LengthInBytes Length { get; set; }
+        public LengthInBytes Length
+        {
+            get { return m_Length; }
+            set { m_Length = value; ApplyMask(); }
+        }
 
         public EditControlTextCasing Casing { get; set; }
 
@@ -68,9 +90,12 @@ namespace SyveNor
             int borderWidth, Endianness endian, EditControlTextCasing casing, Font font, Control parent, Rectangle bounds)
         {
             var box = new NumericEditBox();
-            box.EditStyle = mode;
+            box.m_OkColor = okColor;
+            box.m_ErrorColor = errorColor;
+            box.InsertKeyMode = InsertKeyMode.Overwrite;
+            box.m_EditStyle = mode;
+            box.m_Endian = endian;
             box.Length = length;
-            box.Endian = endian;
             box.Casing = casing;
             box.ForeColor = okColor;
             box.Font = font;
@@ -80,57 +105,159 @@ namespace SyveNor
             return box;
         }
 
-        /// <summary>Sizes the box to the digits of one value.</summary>
+        /// <summary>Sizes the box to the characters of one value, and one more.</summary>
         public void AutosizeIt()
         {
-            this.MaxLength = 2 * (int)Length;
-            this.Size = TextRenderer.MeasureText(new string('0', MaxLength + 1), Font);
+            this.Size = new Size(TextRenderer.MeasureText(new string('0', Mask.Length + 1), Font).Width, PreferredHeight);
+        }
+
+        /// <summary>Digits of a number style; 0 for the text styles, which edit one character.</summary>
+        private int Base
+        {
+            get
+            {
+                switch (m_EditStyle)
+                {
+                    case HexViewerDataDispalyMode.Hexadecimal: return 16;
+                    case HexViewerDataDispalyMode.Binary: return 2;
+                    case HexViewerDataDispalyMode.Octal: return 8;
+                    case HexViewerDataDispalyMode.Decimal1: return 10;
+                    default: return 0;
+                }
+            }
+        }
+
+        private ulong MaxValue
+        {
+            get { return m_Length == LengthInBytes.EIGHT ? ulong.MaxValue : (1UL << (8 * (int)m_Length)) - 1; }
+        }
+
+        private string Format(ulong value)
+        {
+            return Base == 10 ? value.ToString() : Convert.ToString(unchecked((long)value), Base);
+        }
+
+        /// <summary>One place a character for the text styles; else the digits of the largest value.</summary>
+        private void ApplyMask()
+        {
+            Mask = Base == 0 ? "C" : new string(Base == 16 ? 'A' : '0', Format(MaxValue).Length);
+            ResetOnSpace = Base != 0;
         }
 
         /// <summary>
-        /// The value's bytes in file order. Digits not typed count as 0.
+        /// The value's bytes in file order. A value the box cannot hold reads as zeros.
         /// </summary>
         public byte[] Bytes
         {
             get
             {
-                int n = (int)Length;
-                string digits = Text.Trim().PadLeft(2 * n, '0');
-                var bytes = new byte[n];
-                for (int i = 0; i < n; i++)
-                {
-                    byte b;
-                    byte.TryParse(digits.Substring(2 * i, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out b);
-                    bytes[Endian == Endianness.LittleEndian ? n - 1 - i : i] = b;
-                }
-                return bytes;
+                byte[] bytes;
+                return TryGetBytes(out bytes) ? bytes : new byte[(int)m_Length];
             }
             set
             {
                 m_Loading = true;
-                Text = Converters.toHex(value, 0, value.Length, Endian == Endianness.LittleEndian, Casing == EditControlTextCasing.UpperCase);
+                Text = ToText(value);
                 m_Loading = false;
+                SelectionStart = 0;
                 DirtyFlag = false;
+                ForeColor = m_OkColor;
             }
+        }
+
+        private string ToText(byte[] bytes)
+        {
+            switch (m_EditStyle)
+            {
+                case HexViewerDataDispalyMode.Text_Ascii:
+                    return bytes[0] >= 0x20 && bytes[0] < 0x7F ? ((char)bytes[0]).ToString() : "";
+                case HexViewerDataDispalyMode.Text_Unicode:
+                    string s = TextEncoding.GetString(bytes, 0, 2);
+                    return char.IsControl(s, 0) ? "" : s;
+            }
+            ulong value = 0;
+            for (int i = 0; i < (int)m_Length; i++)
+            {
+                value |= (ulong)bytes[m_Endian == Endianness.LittleEndian ? i : (int)m_Length - 1 - i] << (8 * i);
+            }
+            string digits = Format(value).PadLeft(Mask.Length, '0');
+            return Casing == EditControlTextCasing.UpperCase ? digits.ToUpperInvariant() : digits;
+        }
+
+        private System.Text.Encoding TextEncoding
+        {
+            get { return m_Endian == Endianness.LittleEndian ? System.Text.Encoding.Unicode : System.Text.Encoding.BigEndianUnicode; }
+        }
+
+        private bool TryGetBytes(out byte[] bytes)
+        {
+            bytes = new byte[(int)m_Length];
+            string text = Base == 0 ? Text : Text.Replace(" ", "");
+            if (text.Length == 0)
+            {
+                return false;
+            }
+            if (m_EditStyle == HexViewerDataDispalyMode.Text_Ascii)
+            {
+                bytes[0] = (byte)text[0];
+                return text[0] < 0x80;
+            }
+            if (m_EditStyle == HexViewerDataDispalyMode.Text_Unicode)
+            {
+                bytes = TextEncoding.GetBytes(text.Substring(0, 1));
+                return true;
+            }
+            ulong value;
+            try
+            {
+                if (Base == 16 && !text.All(Uri.IsHexDigit)) return false;
+                value = Convert.ToUInt64(text, Base);
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+            catch (OverflowException)
+            {
+                return false;
+            }
+            for (int i = 0; i < (int)m_Length; i++)
+            {
+                bytes[m_Endian == Endianness.LittleEndian ? i : (int)m_Length - 1 - i] = (byte)(value >> (8 * i));
+            }
+            return value <= MaxValue;
         }
 
         protected override void OnTextChanged(EventArgs e)
         {
             if (!m_Loading)
             {
-                DirtyFlag = true;
+                byte[] bytes;
+                DirtyFlag = TryGetBytes(out bytes);
+                ForeColor = DirtyFlag ? m_OkColor : m_ErrorColor;
             }
             base.OnTextChanged(e);
         }
 
+        /// <summary>
+        /// A key that leaves the value is handed to ExitAttempt with the box's top and the height
+        /// of the area it lies in: a handler cancels when the box would overflow that area, and
+        /// the box then closes.
+        /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             bool leaves = keyData == Keys.Return || keyData == Keys.Escape || keyData == Keys.Up || keyData == Keys.Down
                 || (keyData == Keys.Left && SelectionStart == 0)
-                || (keyData == Keys.Right && SelectionStart >= Text.Length);
+                || (keyData == Keys.Right && SelectionStart >= Mask.Length);
             if (leaves && ExitAttempt != null)
             {
-                ExitAttempt(this, new ExitAttemptEventArgs(keyData, 0, long.MaxValue));
+                var e = new ExitAttemptEventArgs(keyData, Top, Parent.ClientSize.Height);
+                ExitAttempt(this, e);
+                if (e.CancelFlag)
+                {
+                    Visible = false;
+                    Parent.Focus();
+                }
                 return true;
             }
             return base.ProcessCmdKey(ref msg, keyData);

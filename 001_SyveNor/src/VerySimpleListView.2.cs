@@ -508,6 +508,17 @@ namespace SyveNor
                 }
             }
 
+            // The scroll bar counts rows: each bookmark's mark goes to the row of its start.
+            foreach (var mark in scrollBarEnhanced1.Bookmarks)
+            {
+                BookmarkItem bookmark;
+                if (mark.Name != null && PersistedBookmarks.Instance.ActiveBookmarks.BookmarksByName != null &&
+                    PersistedBookmarks.Instance.ActiveBookmarks.BookmarksByName.TryGetValue(mark.Name, out bookmark))
+                {
+                    mark.Value = bookmark.StartAddress / m_BytesPerLine;
+                }
+            }
+
             //Paint bookmarks only for the current page being viewed
             var hits2 = HexViewer.PersistedBookmarks.Instance.ActiveBookmarks.GetBookmarksPerAddressRange(
                 StartAddress, StartAddress + Length, this.FileSpec);
@@ -660,11 +671,12 @@ namespace SyveNor
             {
                 return null;
             }
-            var startLow = (int)(slines * LineHeight);
+            // Lines start below the headers, and the columns move with the horizontal scroll.
+            var startLow = (int)(slines * LineHeight + ClipBoundsY);
 
             var HeaderBnds = VSLV.NativeMethods.GetHeaderPositon(this.userDrawnObjectListView1, Column + 1);
 
-            var startLeft = HeaderBnds.X;
+            var startLeft = HeaderBnds.X - VSLV.NativeMethods.GetScrollPosition(userDrawnObjectListView1, true);
 
             startLeft += (int)(m_CharacterGroupWidth[Column] * scol) + (int)m_SingleCharacterSzie.Width / 2 + 1;
 

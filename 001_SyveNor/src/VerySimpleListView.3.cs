@@ -310,6 +310,10 @@ namespace SyveNor
 
         void mms_HistoryChanged(HistoryChangedEventArgs e)
         {
+            // An edit, undo or redo can change the size: the rows and the selection's limit follow.
+            SelectedRange.MaxValue = mms.Size - 1;
+            setVirtualListSize((mms.Size + BytesPerLine - 1) / BytesPerLine);
+            OnFileSizeChanged(mms.Size);
             this.OnHistoryChanged(e);
         }
 

@@ -132,7 +132,9 @@ namespace SyveNor {
 			// same name.
 			String bookMarkName = "B" + startAddr.ToString("X2");
 			try {
-				bookmarkItem = PersistedBookmarks.Instance.ActiveBookmarks.Add(bookMarkName, this.FileSpec, startAddr, len, "", Settings.Instance.DefaultBookmarkColor, Settings.Instance.DefalutBookmarkAlpha);
+				// Add takes the length past the first byte: its range ends at start + length.
+				bookmarkItem = PersistedBookmarks.Instance.ActiveBookmarks.Add(bookMarkName, this.FileSpec, startAddr, len - 1, "", Settings.Instance.DefaultBookmarkColor, Settings.Instance.DefalutBookmarkAlpha);
+				RedrawItems();
 			} catch (Exception exc) {
 				MessageBox.Show(exc.Message, CommonGlobalization.Instance.Translate("Cannot create bookmarks"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
@@ -450,7 +452,8 @@ namespace SyveNor {
 				// The edit box is first parked off-screen; vScrollBar_ValueChanged then places it
 				// over the selected cell.
 				m_dynamicEditBox.Left = -100; //the correct values will be applied later in vScrollBar_ValueChanged()
-				m_dynamicEditBox.Visible = true;
+				// Shown with the focus, so typing goes to the box.
+				ShowEditBox(true);
 				vScrollBar_ValueChanged(null, null);
 			}
 		}

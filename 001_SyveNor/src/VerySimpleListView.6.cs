@@ -575,13 +575,11 @@ namespace SyveNor
                 return;
             }
             Point? location = AdressToXY(address, column - 1);
-            if (location == null || location.Value.Y >= VisibleLines * LineHeight)
+            if (location == null || location.Value.Y - ClipBoundsY >= VisibleLines * LineHeight)
             {
                 return;
             }
-            m_dynamicEditBox.Location = new Point(
-                location.Value.X - VSLV.NativeMethods.GetScrollPosition(userDrawnObjectListView1, true),
-                location.Value.Y + (int)ClipBoundsY);
+            m_dynamicEditBox.Location = location.Value;
             var buffer = new byte[ContextMenuStripColumnViewMode.Instance(column - 1, Settings.Instance.FirstColumnViewMode, Settings.Instance.SecondColumnViewMode).Value.SizeInBytes];
             mms.Read(ref buffer, address);
             m_dynamicEditBox.Bytes = buffer;
@@ -731,34 +729,133 @@ namespace SyveNor
     {
         #region Editing
 
+        /// <summary>The clipboard format under which Copy and Cut put the selected bytes.</summary>
+        private const string ClipboardBytesFormat = "SyveNor.Bytes";
+
+        /// <summary>Bytes selected: from the cursor to the selection's end, or the one at the cursor.</summary>
+        private long SelectionLength
+        {
+            get { return SelectedRange.EndAddress == -1 ? 1 : SelectedRange.EndAddress - SelectedRange.StartAddress + 1; }
+        }
+
+        private byte[] ReadSelection()
+        {
+            var data = new byte[Math.Max(0, Math.Min(SelectionLength, mms.Size - SelectedRange.StartAddress))];
+            mms.Read(data, SelectedRange.StartAddress, data.Length);
+            return data;
+        }
+
+        /// <summary>Removes the selected bytes after copying them to the clipboard.</summary>
         public void Cut()
         {
-            throw new NotImplementedException("Cut");
+            if (mms == null || !mms.CanWrite || SelectedRange.StartAddress < 0)
+            {
+                return;
+            }
+            Copy();
+            Settings.Instance.Dirty = true;
+            mms.DeleteValue(SelectedRange.StartAddress, SelectionLength, "Cut");
+            SelectedRange.StartAddress = Math.Min(SelectedRange.StartAddress, Math.Max(0, mms.Size - 1));
         }
 
+        /// <summary>Puts the selected bytes on the clipboard.</summary>
         public void Copy()
         {
-            throw new NotImplementedException("Copy");
+            if (mms == null || SelectedRange.StartAddress < 0)
+            {
+                return;
+            }
+            var data = new DataObject();
+            data.SetData(ClipboardBytesFormat, new MemoryStream(ReadSelection()));
+            Clipboard.SetDataObject(data, true);
+            var position = new gridPosition();
+            position.setAddressRange(SelectedRange.StartAddress, SelectedRange.EndAddress, mms.Size - 1, BytesPerLine);
+            OnClipboardContentChanged(position);
         }
 
+        /// <summary>Inserts the bytes on the clipboard at the cursor.</summary>
         public void Paste()
         {
-            throw new NotImplementedException("Paste");
+            var clip = Clipboard.GetData(ClipboardBytesFormat) as MemoryStream;
+            if (mms == null || !mms.CanWrite || SelectedRange.StartAddress < 0 || clip == null)
+            {
+                return;
+            }
+            Settings.Instance.Dirty = true;
+            mms.InsertValue(SelectedRange.StartAddress, clip.ToArray(), 1, "Paste");
         }
 
+        /// <summary>Undoes the last edit through the stream's history.</summary>
         public void Undo()
         {
-            throw new NotImplementedException("Undo");
+            if (mms != null)
+            {
+                UndoRedo(new UndoRedoRequestEventArgs(true));
+            }
         }
 
+        /// <summary>Opens the Insert/Overwrite dialog at the cursor, with the data's size.</summary>
         public void InsertOverwrite()
         {
-            throw new NotImplementedException("Insert/Overwrite");
+            if (mms == null)
+            {
+                return;
+            }
+            using (m_InsertOverwriteDlg = new InsertOverwriteDlg(SelectedRange.StartAddress, mms.Size))
+            {
+                m_InsertOverwriteDlg.InsertOverwriteRequested += m_InsertOverwriteDlg_InsertOverwriteRequested;
+                m_InsertOverwriteDlg.ShowDialog(this);
+            }
         }
 
+        /// <summary>
+        /// Writes the pattern, RepeatCount times, at the address: inserted, or combined with the
+        /// bytes there by the operation of the settings (the part past the end is dropped).
+        /// </summary>
+        private void m_InsertOverwriteDlg_InsertOverwriteRequested(InsertOverwriteRequestEventArgs e)
+        {
+            var pattern = e.PatternToEnter;
+            if (mms == null || !mms.CanWrite || pattern == null || pattern.Length == 0)
+            {
+                return;
+            }
+            Settings.Instance.Dirty = true;
+            if (e.InsertEditMode)
+            {
+                mms.InsertValue(e.StartAddress, pattern, e.RepeatCount, "Insert");
+                return;
+            }
+            var data = new byte[Math.Max(0, Math.Min((long)pattern.Length * e.RepeatCount, mms.Size - e.StartAddress))];
+            mms.Read(data, e.StartAddress, data.Length);
+            for (int i = 0; i < data.Length; i++)
+            {
+                byte b = pattern[i % pattern.Length];
+                switch (Settings.Instance.InsertOvewriteMode)
+                {
+                    case OverWriteModes.OR: data[i] |= b; break;
+                    case OverWriteModes.AND: data[i] &= b; break;
+                    case OverWriteModes.XOR: data[i] ^= b; break;
+                    default: data[i] = b; break;
+                }
+            }
+            mms.ReplaceValue(e.StartAddress, data, "Overwrite");
+        }
+
+        /// <summary>Asks for a file and writes the selected bytes to it.</summary>
         public void SaveSelectionToFileAsBinary()
         {
-            throw new NotImplementedException("Save selection to file (binary)");
+            if (mms == null || SelectedRange.StartAddress < 0 || saveFileDialog1.ShowDialog(this) != DialogResult.OK)
+            {
+                return;
+            }
+            try
+            {
+                File.WriteAllBytes(saveFileDialog1.FileName, ReadSelection());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Common_Globalization.CommonGlobalization.Instance.Translate("Cannot save selection"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
         }
 
         #endregion Editing

@@ -485,6 +485,16 @@ namespace SyveNor
                         Undo();
                         this.userDrawnObjectListView1.Refresh();
                         break;
+                    // The menu's shortcuts for these do not reach the view under every runtime.
+                    case Keys.X:
+                        Cut();
+                        break;
+                    case Keys.B:
+                        AddBookmark();
+                        break;
+                    case Keys.S:
+                        SaveSelectionToFileAsBinary();
+                        break;
                 }
             }
             // Nothing is selected or the address column is active, so the cursor has nothing to
