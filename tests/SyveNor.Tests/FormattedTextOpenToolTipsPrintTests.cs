@@ -227,6 +227,7 @@ namespace SyveNor.Tests
             var view = Open(1000);
             var list = Field<ListView>(view, "userDrawnObjectListView1");
             var toolTip = Field<ToolTip>(view, "toolTip1");
+            HexViewer.PersistedBookmarks.Instance.ActiveBookmarks.RemoveAll();
             HexViewer.PersistedBookmarks.Instance.ActiveBookmarks.Add("B24", view.FileSpec, 0x24, 4, "", Color.Gold, 100);
             list.Refresh();
 
