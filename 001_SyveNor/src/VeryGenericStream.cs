@@ -13,7 +13,7 @@ namespace SyveNor
     /// through WinApiFile. Edits are kept in memory in an EditInfo, with their undo history; the
     /// source is never written. Reads and edits may come from several threads.
     /// </summary>
-    public class VeryGenericStream : Stream
+    public class VeryGenericStream : OffsetStream
     {
         private const string PHYSICAL_DRIVE_SIG = @"\\.\";
         private const string VOLUME_SIG = @"\\?\";
@@ -36,7 +36,7 @@ namespace SyveNor
         /// <summary>
         /// Reads the edited data at an absolute offset. Returns the number of bytes read.
         /// </summary>
-        public int Read(byte[] dataRow, long Offset, int chunkSize)
+        public override int Read(byte[] dataRow, long Offset, int chunkSize)
         {
             return read(dataRow, Offset, chunkSize, null);
         }
@@ -260,32 +260,7 @@ namespace SyveNor
 
         #endregion
 
-        #region System.IO.Stream
-
         public override bool CanRead { get { return m_EditInfo != null; } }
-        public override bool CanSeek { get { return true; } }
-        public override long Position { get; set; }
-
-        public override int Read(byte[] buffer, int offset, int count)
-        {
-            var data = new byte[count];
-            int n = Read(data, Position, count);
-            Array.Copy(data, 0, buffer, offset, n);
-            Position += n;
-            return n;
-        }
-
-        public override long Seek(long offset, SeekOrigin origin)
-        {
-            Position = offset + (origin == SeekOrigin.Current ? Position : origin == SeekOrigin.End ? Size : 0);
-            return Position;
-        }
-
-        public override void Flush() { }
-        public override void SetLength(long value) { throw new NotSupportedException(); }
-        public override void Write(byte[] buffer, int offset, int count) { throw new NotSupportedException(); }
-
-        #endregion
 
     }
 }
