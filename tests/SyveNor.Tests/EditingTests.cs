@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using HexViewer;
 using Xunit;
+using static SyveNor.Tests.TestViews;
 
 namespace SyveNor.Tests
 {
@@ -15,7 +16,6 @@ namespace SyveNor.Tests
     /// </summary>
     public class EditingTests : IDisposable
     {
-        private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
         private readonly string m_Dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         private readonly Form m_Form = new Form { ClientSize = new Size(900, 600) };
         private VerySimpleListView m_View;
@@ -23,16 +23,7 @@ namespace SyveNor.Tests
         public EditingTests()
         {
             Directory.CreateDirectory(m_Dir);
-            string path = Path.Combine(m_Dir, "a.bin");
-            File.WriteAllBytes(path, Enumerable.Range(0, 1000).Select(i => (byte)i).ToArray());
-            m_View = new VerySimpleListView { Dock = DockStyle.Fill, FileSpec = path };
-            m_Form.Controls.Add(m_View);
-            m_Form.Show();
-            var until = DateTime.Now.AddSeconds(10);
-            while (!(m_View.Stream != null && m_View.Stream.Size == 1000 && m_View.VirtualListSize == 63) && DateTime.Now < until)
-            {
-                Application.DoEvents();
-            }
+            m_View = Open(m_Form, MakeFile(m_Dir, "a.bin", 1000));
         }
 
         public void Dispose()
@@ -41,24 +32,9 @@ namespace SyveNor.Tests
             Directory.Delete(m_Dir, true);
         }
 
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, Any).GetValue(o);
-        }
-
         private gridPosition Range
         {
             get { return Field<gridPosition>(m_View, "SelectedRange"); }
-        }
-
-        private void Select(long start, long end)
-        {
-            Range.setAddressRange(start, end, m_View.Stream.Size - 1, m_View.BytesPerLine);
-        }
-
-        private void Key(Keys keys)
-        {
-            m_View.GetType().GetMethod("pxHexViewer_KeyDown", Any).Invoke(m_View, new object[] { m_View, new KeyEventArgs(keys) });
         }
 
         private void Click(string menuItem)
@@ -77,7 +53,7 @@ namespace SyveNor.Tests
         private static void TypeAndPress(NumericEditBox box, string text, Keys key)
         {
             box.Text = text;
-            box.GetType().GetMethod("ProcessCmdKey", Any).Invoke(box, new object[] { new Message(), key });
+            Call(box, "ProcessCmdKey", new Message(), key);
         }
 
         /// <summary>Runs fill on the view's Insert/Overwrite dialog once it is shown, then presses its OK.</summary>
@@ -100,7 +76,7 @@ namespace SyveNor.Tests
         public void AnInPlaceEditWritesTheValueAndCtrlZRestoresIt()
         {
             Range.StartAddress = 5;
-            m_View.GetType().GetMethod("label1_DoubleClick", Any).Invoke(m_View, new object[] { m_View, EventArgs.Empty });
+            Call(m_View, "label1_DoubleClick", m_View, EventArgs.Empty);
             var box = Field<NumericEditBox>(m_View, "m_dynamicEditBox");
             Assert.True(box.Visible);
             Assert.Equal("05", box.Text);
@@ -120,7 +96,7 @@ namespace SyveNor.Tests
             Assert.False(box.Visible);
             Assert.Equal(6, Bytes(6, 1)[0]);
 
-            Key(Keys.Control | Keys.Z);
+            Key(m_View, Keys.Control | Keys.Z);
             Assert.Equal(5, Bytes(5, 1)[0]);
         }
 
@@ -128,7 +104,7 @@ namespace SyveNor.Tests
         public void TheEditBoxInsertsInInsertModeAndWritesNoValueItCannotHold()
         {
             Range.StartAddress = 5;
-            Key(Keys.F2);
+            Key(m_View, Keys.F2);
             var box = Field<NumericEditBox>(m_View, "m_dynamicEditBox");
 
             box.Text = "ZZ";
@@ -159,8 +135,8 @@ namespace SyveNor.Tests
             m_View.ClipboardContentChanged += e => copied = e.ClipboardPosition;
             m_View.FileSizeChanged += e => size = e.Size;
 
-            Select(2, 5);
-            Key(Keys.Control | Keys.X);
+            Select(m_View, 2, 5);
+            Key(m_View, Keys.Control | Keys.X);
             Assert.Equal(new long[] { 2, 5 }, new[] { copied.StartAddress, copied.EndAddress });
             Assert.Equal(996, size);
             Assert.Equal(new byte[] { 1, 6, 7 }, Bytes(1, 3));
@@ -170,10 +146,10 @@ namespace SyveNor.Tests
             Assert.Equal(1000, size);
             Assert.Equal(new byte[] { 13, 2, 3, 4, 5, 14 }, Bytes(9, 6));
 
-            Select(20, 21);
+            Select(m_View, 20, 21);
             Click("copyToolStripMenuItem");
             Range.StartAddress = 0;
-            Key(Keys.Control | Keys.V);
+            Key(m_View, Keys.Control | Keys.V);
             Assert.Equal(new byte[] { 20, 21, 0, 1 }, Bytes(0, 4));
             Assert.Equal(1002, m_View.Stream.Size);
         }
@@ -182,9 +158,9 @@ namespace SyveNor.Tests
         public void ABookmarkCoversTheSelectedBytesAndIsMarkedOnTheScrollBar()
         {
             PersistedBookmarks.Instance.ActiveBookmarks.RemoveAll();
-            Select(0x20, 0x27);
-            Key(Keys.Control | Keys.B);
-            Select(0x30, 0x30);
+            Select(m_View, 0x20, 0x27);
+            Key(m_View, Keys.Control | Keys.B);
+            Select(m_View, 0x30, 0x30);
             Click("bookmarkSelectionToolStripMenuItem");
             m_View.Refresh();
             Application.DoEvents();
@@ -270,8 +246,8 @@ namespace SyveNor.Tests
                 form.AcceptButton.PerformClick();
             };
             Application.Idle += idle;
-            Select(0x30, 0x37);
-            Key(Keys.Control | Keys.S);
+            Select(m_View, 0x30, 0x37);
+            Key(m_View, Keys.Control | Keys.S);
             Assert.Equal(Enumerable.Range(0x30, 8).Select(i => (byte)i), File.ReadAllBytes(path));
         }
     }

@@ -8,10 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Syvenor.HexOrTextInputBox;
 using Xunit;
-
-// Mono's Windows Forms holds one set of windows for the process: test classes that open windows
-// must not run at the same time on different threads.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+using static SyveNor.Tests.TestViews;
 
 namespace SyveNor.Tests
 {
@@ -21,7 +18,6 @@ namespace SyveNor.Tests
     /// </summary>
     public class FindAndGoToTests : IDisposable
     {
-        private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
         private readonly string m_Path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         private readonly Form m_Form = new Form { ClientSize = new Size(900, 600) };
 
@@ -48,50 +44,10 @@ namespace SyveNor.Tests
             File.Delete(m_Path);
         }
 
-        private VerySimpleListView Open()
-        {
-            var view = new VerySimpleListView { Dock = DockStyle.Fill, FileSpec = m_Path };
-            m_Form.Controls.Add(view);
-            m_Form.Show();
-            WaitFor(() => view.Stream != null && view.Stream.Size == 2000 && view.VirtualListSize == 125);
-            return view;
-        }
-
-        private static void WaitFor(Func<bool> done)
-        {
-            var until = DateTime.Now.AddSeconds(10);
-            while (!done() && DateTime.Now < until)
-            {
-                Application.DoEvents();
-                Thread.Sleep(1);
-            }
-            Application.DoEvents();
-        }
-
-        private static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethods(Any).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, Any).GetValue(o);
-        }
-
-        private static long Cursor(VerySimpleListView view)
-        {
-            return Field<gridPosition>(view, "SelectedRange").StartAddress;
-        }
-
         private static bool Shows(VerySimpleListView view, long row)
         {
             int lines = (int)view.GetType().GetProperty("VisibleLines", Any).GetValue(view);
             return view.TopLineIndex <= row && row < view.TopLineIndex + lines;
-        }
-
-        private static void Key(object target, string handler, Keys keys)
-        {
-            Call(target, handler, target, new KeyEventArgs(keys));
         }
 
         /// <summary>Clicks a search button of the Find dialog and waits until the search is over.</summary>
@@ -109,8 +65,8 @@ namespace SyveNor.Tests
         [Fact]
         public void FindNextFindsAHexPatternThenItsNextHitFindAllListsThemAndADoubleClickShowsOne()
         {
-            var view = Open();
-            Key(view, "pxHexViewer_KeyDown", Keys.Control | Keys.F);
+            var view = Open(m_Form, m_Path);
+            Key(view, Keys.Control | Keys.F);
             var find = Field<Form>(view, "m_FindDlg");
             Assert.True(find.Visible);
             // Opening it again brings back the same dialog, with its handlers attached once.
@@ -144,14 +100,14 @@ namespace SyveNor.Tests
             Assert.Equal(0x300, Cursor(view));
 
             // Ctrl+G in the Find dialog opens Go To.
-            Key(find, "SearchForHexViewer_KeyDown", Keys.Control | Keys.G);
+            Key(find, Keys.Control | Keys.G, "SearchForHexViewer_KeyDown");
             Assert.True(Field<Form>(view, "m_GoToDialog").Visible);
         }
 
         [Fact]
         public void FindNextFindsTextIgnoringCaseUtf16TextAndAMaskedPatternAndTellsTheViewOfCaseAndEncoding()
         {
-            var view = Open();
+            var view = Open(m_Form, m_Path);
             bool? caseSensitive = null;
             TextEncoding? encoding = null;
             view.CaseSensitiveChanged += e => caseSensitive = e.CaseSensitive;
@@ -206,8 +162,8 @@ namespace SyveNor.Tests
         [Fact]
         public void GoToMovesTheCursorThereAndCtrlFInItOpensFind()
         {
-            var view = Open();
-            Key(view, "pxHexViewer_KeyDown", Keys.Control | Keys.G);
+            var view = Open(m_Form, m_Path);
+            Key(view, Keys.Control | Keys.G);
             var goTo = Field<Form>(view, "m_GoToDialog");
             Assert.True(goTo.Visible);
             Field<TextBox>(goTo, "textBoxAddress").Text = "7C0";
@@ -216,7 +172,7 @@ namespace SyveNor.Tests
             Assert.True(Shows(view, 0x7C));
             Assert.True(goTo.Visible);
 
-            Key(goTo, "GoToDialog_KeyDown", Keys.Control | Keys.F);
+            Key(goTo, Keys.Control | Keys.F, "GoToDialog_KeyDown");
             Assert.True(Field<Form>(view, "m_FindDlg").Visible);
         }
 

@@ -11,6 +11,7 @@ using System.Text;
 using System.Windows.Forms;
 using SyveNor.WinForms;
 using Xunit;
+using static SyveNor.Tests.TestViews;
 
 namespace SyveNor.Tests
 {
@@ -30,53 +31,19 @@ namespace SyveNor.Tests
     [Collection("FormattedTextOpenToolTipsPrint")]
     public class FormattedTextOpenToolTipsPrintTests : IDisposable
     {
-        private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
         private readonly string m_Dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         private readonly Form m_Form = new Form { ClientSize = new Size(900, 600) };
 
         public FormattedTextOpenToolTipsPrintTests()
         {
             Directory.CreateDirectory(m_Dir);
-            ContextMenuStripColumnViewMode.Instance(0, null, null).Items.Cast<ToolStripItem>().Single(i => i.Text == "Hex").PerformClick();
-            ContextMenuStripColumnViewMode.Instance(1, null, null).Items.Cast<ToolStripItem>().Single(i => i.Text == "ASCII Text").PerformClick();
+            DefaultColumnModes();
         }
 
         public void Dispose()
         {
             m_Form.Dispose();
             Directory.Delete(m_Dir, true);
-        }
-
-        /// <summary>Opens a file of the given size whose byte n holds n mod 256.</summary>
-        private VerySimpleListView Open(int size)
-        {
-            string path = Path.Combine(m_Dir, "a.bin");
-            File.WriteAllBytes(path, Enumerable.Range(0, size).Select(i => (byte)i).ToArray());
-            var view = new VerySimpleListView { Dock = DockStyle.Fill, FileSpec = path };
-            m_Form.Controls.Add(view);
-            m_Form.Show();
-            var until = DateTime.Now.AddSeconds(10);
-            while (!(view.Stream != null && view.Stream.Size == size && view.VirtualListSize > 0) && DateTime.Now < until)
-            {
-                Application.DoEvents();
-            }
-            Application.DoEvents();
-            return view;
-        }
-
-        private static void Select(VerySimpleListView view, long start, long end)
-        {
-            Field<gridPosition>(view, "SelectedRange").setAddressRange(start, end, view.Stream.Size - 1, view.BytesPerLine);
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, Any).GetValue(o);
-        }
-
-        private static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethods(Any).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
         }
 
         /// <summary>
@@ -113,7 +80,7 @@ namespace SyveNor.Tests
         [Fact]
         public void ATwoLineSelectionGoesToTheClipboardAndToAFileAsFormattedText()
         {
-            var view = Open(1000);
+            var view = Open(m_Form, MakeFile(m_Dir, "a.bin", 1000));
             Select(view, 0x14, 0x29);
             const string expected = "000000016            ,5141,5655,6169,6683,7197,7711\r\n000000032,8225,8739,9253,9767,10281\r\n";
 
@@ -134,11 +101,7 @@ namespace SyveNor.Tests
             WithDialogs(() =>
             {
                 Field<BackgroundWorker>(view, "m_SaveToFileWorker").RunWorkerAsync(new object[] { path, dlg });
-                var until = DateTime.Now.AddSeconds(10);
-                while (caption == null && DateTime.Now < until)
-                {
-                    Application.DoEvents();
-                }
+                WaitFor(() => caption != null);
             }, form => { caption = form.Text; form.Close(); });
             Assert.Equal("Save Selection", caption);
             Assert.Equal(expected, File.ReadAllText(path));
@@ -154,7 +117,7 @@ namespace SyveNor.Tests
         [Fact]
         public void MoreThanTenThousandLinesAreCopiedOnlyAfterConfirmation()
         {
-            var view = Open(16 * 10003);
+            var view = Open(m_Form, MakeFile(m_Dir, "a.bin", 16 * 10003));
             Select(view, 0, 16 * 10003 - 1);
             Clipboard.SetText("before");
             var asked = new List<string>();
@@ -205,14 +168,10 @@ namespace SyveNor.Tests
             Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
             try
             {
-                var view = Open(100);
+                var view = Open(m_Form, MakeFile(m_Dir, "a.bin", 100));
                 Field<ToolStripMenuItem>(view, "openFolderToolStripMenuItem").PerformClick();
                 Field<ToolStripMenuItem>(view, "openFileWithToolStripMenuItem").PerformClick();
-                var until = DateTime.Now.AddSeconds(10);
-                while (!(File.Exists(log) && File.ReadAllLines(log).Length == 2) && DateTime.Now < until)
-                {
-                    System.Threading.Thread.Sleep(50);
-                }
+                WaitFor(() => File.Exists(log) && File.ReadAllLines(log).Length == 2);
                 Assert.Equal(new[] { m_Dir, view.FileSpec }, File.ReadAllLines(log));
             }
             finally
@@ -224,7 +183,7 @@ namespace SyveNor.Tests
         [Fact]
         public void HoverShowsTheBookmarkTheNamedRangeAndTheScrollBarsAddress()
         {
-            var view = Open(1000);
+            var view = Open(m_Form, MakeFile(m_Dir, "a.bin", 1000));
             var list = Field<ListView>(view, "userDrawnObjectListView1");
             var toolTip = Field<ToolTip>(view, "toolTip1");
             HexViewer.PersistedBookmarks.Instance.ActiveBookmarks.RemoveAll();
@@ -261,7 +220,7 @@ namespace SyveNor.Tests
         [Fact]
         public void APrintPreviewOfTheSelectionRendersPagesOfItsLines()
         {
-            var view = Open(4096);
+            var view = Open(m_Form, MakeFile(m_Dir, "a.bin", 4096));
             Select(view, 0x10, 0x10 + 16 * 150 - 1);
 
             // What ShowPrintPreview prepares, rendered by the preview controller without its dialog.

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static SyveNor.Tests.TestViews;
 
 namespace SyveNor.Tests
 {
@@ -14,65 +15,19 @@ namespace SyveNor.Tests
     /// </summary>
     public class HexViewTests : IDisposable
     {
-        private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
         private readonly string m_Dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         private readonly Form m_Form = new Form { ClientSize = new Size(900, 600) };
 
         public HexViewTests()
         {
             Directory.CreateDirectory(m_Dir);
-            // The column drop-downs are shared by every view: each test starts from the defaults.
-            MenuItem(ContextMenuStripColumnViewMode.Instance(0, null, null), "Hex").PerformClick();
-            MenuItem(ContextMenuStripColumnViewMode.Instance(1, null, null), "ASCII Text").PerformClick();
+            DefaultColumnModes();
         }
 
         public void Dispose()
         {
             m_Form.Dispose();
             Directory.Delete(m_Dir, true);
-        }
-
-        /// <summary>A file whose byte n holds (n + add) mod 256.</summary>
-        private string MakeFile(string name, int size, int add = 0)
-        {
-            string path = Path.Combine(m_Dir, name);
-            File.WriteAllBytes(path, Enumerable.Range(0, size).Select(i => (byte)(i + add)).ToArray());
-            return path;
-        }
-
-        private VerySimpleListView Open(string path)
-        {
-            var view = new VerySimpleListView { Dock = DockStyle.Fill, FileSpec = path };
-            m_Form.Controls.Add(view);
-            m_Form.Show();
-            WaitLoaded(view, new FileInfo(path).Length);
-            return view;
-        }
-
-        private static void WaitLoaded(VerySimpleListView view, long size)
-        {
-            var until = DateTime.Now.AddSeconds(10);
-            while (!(view.Stream != null && view.Stream.Size == size && view.VirtualListSize == (size + view.BytesPerLine - 1) / view.BytesPerLine)
-                   && DateTime.Now < until)
-            {
-                Application.DoEvents();
-            }
-            Application.DoEvents();
-        }
-
-        private static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethods(Any).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, Any).GetValue(o);
-        }
-
-        private static ToolStripItem MenuItem(ToolStrip strip, string text)
-        {
-            return strip.Items.Cast<ToolStripItem>().Single(i => i.Text == text);
         }
 
         /// <summary>The address, first and second data column of a line as the view paints them.</summary>
@@ -90,20 +45,10 @@ namespace SyveNor.Tests
             };
         }
 
-        private static long Cursor(VerySimpleListView view)
-        {
-            return Field<gridPosition>(view, "SelectedRange").StartAddress;
-        }
-
-        private static void Key(VerySimpleListView view, Keys keys)
-        {
-            Call(view, "pxHexViewer_KeyDown", view, new KeyEventArgs(keys));
-        }
-
         [Fact]
         public void OpenShowsAddressesAndBothColumnsScrollsAndOpensADroppedFile()
         {
-            var view = Open(MakeFile("a.bin", 1000, 0x40));
+            var view = Open(m_Form, MakeFile(m_Dir, "a.bin", 1000, 0x40));
 
             Assert.Equal(63, view.VirtualListSize);
             Assert.Equal(new[] { "000000016", "50 51 52 53 54 55 56 57 58 59 5A 5B 5C 5D 5E 5F", "PQRSTUVWXYZ[\\]^_" }, Line(view, 1));
@@ -117,8 +62,8 @@ namespace SyveNor.Tests
         [Fact]
         public void TheMainWindowOpensAFileDroppedOnTheView()
         {
-            string second = MakeFile("b.bin", 40);
-            using (var main = new MainForm(MakeFile("a.bin", 1000)))
+            string second = MakeFile(m_Dir, "b.bin", 40);
+            using (var main = new MainForm(MakeFile(m_Dir, "a.bin", 1000)))
             {
                 main.Show();
                 var view = Field<VerySimpleListView>(main, "hexView");
@@ -136,7 +81,7 @@ namespace SyveNor.Tests
         [Fact]
         public void KeysMoveTheCursorCtrlASelectsAllAndAClickSelectsAValue()
         {
-            var view = Open(MakeFile("a.bin", 1000));
+            var view = Open(m_Form, MakeFile(m_Dir, "a.bin", 1000));
             var range = Field<gridPosition>(view, "SelectedRange");
 
             var lineHeight = (float)view.GetType().GetProperty("LineHeight", Any).GetValue(view);
@@ -172,7 +117,7 @@ namespace SyveNor.Tests
         [Fact]
         public void AddressAndDataColumnsChangeModeByMenuAndHeaderClick()
         {
-            var view = Open(MakeFile("a.bin", 1000));
+            var view = Open(m_Form, MakeFile(m_Dir, "a.bin", 1000));
 
             Field<ToolStripMenuItem>(view, "hexadecimalToolStripMenuItem").PerformClick();
             Assert.Equal("00000010", Line(view, 1)[0]);
@@ -193,7 +138,7 @@ namespace SyveNor.Tests
         [Fact]
         public void BytesPerLineComeFromTheMenuAndAFontChangesTheLayout()
         {
-            var view = Open(MakeFile("a.bin", 1000));
+            var view = Open(m_Form, MakeFile(m_Dir, "a.bin", 1000));
 
             Field<ToolStripMenuItem>(view, "toolStripMenuItem8BytesPerLine").PerformClick();
             Assert.Equal(8, view.BytesPerLine);
