@@ -77,7 +77,7 @@ namespace SyveNor
                     case HexViewerDataDispalyMode.Binary:
                         return SizeInBytes * 8;
                     case HexViewerDataDispalyMode.Decimal1:
-                        return (SizeInBytes == 8 ? ulong.MaxValue : (1UL << (8 * SizeInBytes)) - 1).ToString().Length;
+                        return Converters.MaxValue(SizeInBytes).ToString().Length;
                     case HexViewerDataDispalyMode.Octal:
                         return (SizeInBytes * 8 + 2) / 3;
                     default:

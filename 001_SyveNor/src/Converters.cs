@@ -1,3 +1,4 @@
+using System;
 using System.Text;
 
 namespace SyveNor
@@ -61,7 +62,8 @@ namespace SyveNor
             return idx >= 0 && idx < data.Length ? data[idx] : (byte)0;
         }
 
-        private static ulong ToUlong(byte[] data, int offset, int size, bool littleEndian)
+        /// <summary>The value of size bytes from offset, in the given byte order.</summary>
+        internal static ulong ToUlong(byte[] data, int offset, int size, bool littleEndian)
         {
             ulong value = 0;
             for (int i = 0; i < size; i++)
@@ -72,20 +74,15 @@ namespace SyveNor
             return value;
         }
 
-        private static ulong MaxValue(int size)
+        /// <summary>The largest unsigned value of size bytes.</summary>
+        internal static ulong MaxValue(int size)
         {
             return size >= 8 ? ulong.MaxValue : (1UL << (8 * size)) - 1;
         }
 
         private static string ToOctalString(ulong value)
         {
-            var sb = new StringBuilder();
-            do
-            {
-                sb.Insert(0, (char)('0' + (int)(value & 7)));
-                value >>= 3;
-            } while (value != 0);
-            return sb.ToString();
+            return Convert.ToString(unchecked((long)value), 8);
         }
     }
 }

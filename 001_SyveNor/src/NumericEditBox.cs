@@ -129,7 +129,7 @@ namespace SyveNor
 
         private ulong MaxValue
         {
-            get { return m_Length == LengthInBytes.EIGHT ? ulong.MaxValue : (1UL << (8 * (int)m_Length)) - 1; }
+            get { return Converters.MaxValue((int)m_Length); }
         }
 
         private string Format(ulong value)
@@ -175,11 +175,7 @@ namespace SyveNor
                     string s = TextEncoding.GetString(bytes, 0, 2);
                     return char.IsControl(s, 0) ? "" : s;
             }
-            ulong value = 0;
-            for (int i = 0; i < (int)m_Length; i++)
-            {
-                value |= (ulong)bytes[m_Endian == Endianness.LittleEndian ? i : (int)m_Length - 1 - i] << (8 * i);
-            }
+            ulong value = Converters.ToUlong(bytes, 0, (int)m_Length, m_Endian == Endianness.LittleEndian);
             string digits = Format(value).PadLeft(Mask.Length, '0');
             return Casing == EditControlTextCasing.UpperCase ? digits.ToUpperInvariant() : digits;
         }

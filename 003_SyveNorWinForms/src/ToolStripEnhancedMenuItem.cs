@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace SyveNor.WinForms
@@ -73,11 +72,10 @@ namespace SyveNor.WinForms
         {
             var group = new ToolStripRadioGroup<T>();
             int index = insertIndex(item, position);
+            var names = new EnumDescriptionTypeConverter(typeof(T));
             foreach (T value in Enum.GetValues(typeof(T)))
             {
-                var attributes = (DescriptionAttribute[])typeof(T).GetField(value.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false);
-                var text = attributes.Length > 0 ? attributes[0].Description : value.ToString();
-                inject(item, index++, group, value, new ToolStripEnhancedMenuItem { Text = text, AssociatedEnumValue = value }, onChange);
+                inject(item, index++, group, value, new ToolStripEnhancedMenuItem { Text = names.ConvertToString(value), AssociatedEnumValue = value }, onChange);
             }
             return group;
         }
