@@ -8,15 +8,13 @@ namespace FontLibrary
     /// <summary>
     /// Tells which characters a font can draw, so text decoded from binary data shows a
     /// replacement for the rest. Characters that have no glyph in any font (controls, format
-    /// marks, unpaired surrogates, private use and unassigned code points) count as absent.
+    /// marks, unpaired surrogates, private use and unassigned code points) count as absent; the
+    /// font's own coverage is not consulted, so it holds nothing to dispose.
     /// </summary>
     public class FontGlyphSet : IDisposable
     {
-        private Font m_Font;
-
         public FontGlyphSet(Font font)
         {
-            m_Font = (Font)font.Clone();
         }
 
         public string ReplaceAbsent(string text, char replacement)
@@ -48,11 +46,6 @@ namespace FontLibrary
 
         public void Dispose()
         {
-            if (m_Font != null)
-            {
-                m_Font.Dispose();
-                m_Font = null;
-            }
         }
     }
 }

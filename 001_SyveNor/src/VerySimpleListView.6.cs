@@ -591,8 +591,14 @@ namespace SyveNor
 
         private void m_FindDlg_ShowLocationRequested(ShowLocationEventArgs e)
         {
+            ShowAddress(e.Address);
+        }
+
+        /// <summary>Puts the cursor on the address, saving the old one for Undo, and scrolls to it.</summary>
+        private void ShowAddress(long address)
+        {
             SaveGridPositionForUndo();
-            SelectedRange.StartAddress = e.Address;
+            SelectedRange.StartAddress = address;
             EnsureVisible(SelectedRange.StartRow);
         }
 
@@ -724,7 +730,7 @@ namespace SyveNor
 
 namespace SyveNor
 {
-    //Commands of the context menu and keys whose work is not written yet
+    //Commands of the context menu and keys: editing, formatted text, Find and Go To
     public partial class VerySimpleListView
     {
         #region Editing
@@ -961,9 +967,7 @@ namespace SyveNor
 
         private void m_GoToDialog_GoToRequested(GoToEventArgs e)
         {
-            SaveGridPositionForUndo();
-            SelectedRange.StartAddress = e.Address;
-            EnsureVisible(SelectedRange.StartRow);
+            ShowAddress(e.Address);
         }
 
         private void m_GoToDialog_FindDialogRequested(EventArgs e)

@@ -45,7 +45,7 @@ namespace SyveNor.Tests
         }
 
         [Fact]
-        public void OpenShowsAddressesAndBothColumnsScrollsAndOpensADroppedFile()
+        public void OpenShowsAddressesAndBothColumnsAndTheWheelScrolls()
         {
             var view = Open(m_Form, MakeFile(m_Dir, "a.bin", 1000, 0x40));
 
