@@ -434,7 +434,7 @@ namespace SyveNor
             if (m_MovingEnd == MovingEnd.selectionStart) {
                 m_StartAddress += Offset;
                 if (StartAddress < 0)
-                    StartAddress = 0;
+                    m_StartAddress = 0;
                 if (StartAddress > m_maxValue)
                     m_StartAddress = m_maxValue;
             }

@@ -597,12 +597,11 @@ namespace SyveNor
                         {
                             SaveGridPositionForUndo();
                             // Keeps the column within the line. The limit is the same column on
-                            // the last line. Example: 16 bytes per line, Size 100, offset 5 gives
-                            // a limit of 96 + 5 = 101. That can pass the last byte when the last
-                            // line is short.
+                            // the last line, or the last byte when the last line is short.
+                            // Example: 16 bytes per line, Size 100, offset 5 gives 99, not 101.
                             var fraction = (int)(SelectedRange.StartAddress % BytesPerLine);
                             SelectedRange.StartAddress = Math.Min(SelectedRange.StartAddress + VisibleLines * BytesPerLine,
-                                (mms.Size - 1) / BytesPerLine * BytesPerLine + fraction);
+                                Math.Min(mms.Size - 1, (mms.Size - 1) / BytesPerLine * BytesPerLine + fraction));
                             EnsureVisible(SelectedRange.StartRow);
                             return;
                         }
@@ -660,13 +659,13 @@ namespace SyveNor
 
                     case Keys.Home:
                         SaveGridPositionForUndo();
-                        SelectedRange.AddOffset(-SelectedRange.StartAddress + SelectedRange.MovingRow * BytesPerLine);
+                        SelectedRange.AddOffset(SelectedRange.MovingRow * BytesPerLine - SelectedRange.MovingAddress);
                         this.userDrawnObjectListView1.Refresh();
                         break;
 
                     case Keys.End:
                         SaveGridPositionForUndo();
-                        SelectedRange.AddOffset(SelectedRange.StartAddress - SelectedRange.MovingRow * BytesPerLine);
+                        SelectedRange.AddOffset(Math.Min(mms.Size - 1, SelectedRange.MovingRow * BytesPerLine + BytesPerLine - 1) - SelectedRange.MovingAddress);
                         this.userDrawnObjectListView1.Refresh();
                         break;
                     case Keys.PageDown:

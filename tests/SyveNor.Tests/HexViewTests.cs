@@ -111,6 +111,23 @@ namespace SyveNor.Tests
             Key(view, Keys.Control | Keys.A);
             Assert.Equal(0, range.StartAddress);
             Assert.Equal(999, range.EndAddress);
+
+            // PageDown stops on the last byte of a short last line.
+            Select(view, 975, -1);
+            Key(view, Keys.PageDown);
+            Assert.Equal(999, Cursor(view));
+
+            // Shift moves the selection's moving end to the ends of its row, and not below 0.
+            Select(view, 37, -1);
+            Key(view, Keys.Shift | Keys.End);
+            Assert.Equal(new long[] { 37, 47 }, new[] { range.StartAddress, range.EndAddress });
+            Select(view, 37, 40);
+            range.MovingEnd = MovingEnd.selectionEnd;
+            Key(view, Keys.Shift | Keys.Home);
+            Assert.Equal(new long[] { 32, 37 }, new[] { range.StartAddress, range.EndAddress });
+            Select(view, 20, 30);
+            Key(view, Keys.Shift | Keys.PageUp);
+            Assert.Equal(new long[] { 0, 30 }, new[] { range.StartAddress, range.EndAddress });
         }
 
         [Fact]

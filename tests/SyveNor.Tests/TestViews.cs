@@ -87,10 +87,18 @@ namespace SyveNor.Tests
             Field<gridPosition>(view, "SelectedRange").setAddressRange(start, end, view.Stream.Size - 1, view.BytesPerLine);
         }
 
-        /// <summary>Presses keys through target's key handler, the hex view's unless named.</summary>
+        /// <summary>
+        /// Presses keys through target's key handler, the hex view's unless named. Shift and Ctrl
+        /// are held meanwhile in Mono's X11 key table, where Control.ModifierKeys reads them.
+        /// </summary>
         public static void Key(object target, Keys keys, string handler = "pxHexViewer_KeyDown")
         {
+            var keyboard = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var table = Field<byte[]>(keyboard, "key_state_table");
+            table[0x10] = (byte)((keys & Keys.Shift) != 0 ? 0x80 : 0);
+            table[0x11] = (byte)((keys & Keys.Control) != 0 ? 0x80 : 0);
             Call(target, handler, target, new KeyEventArgs(keys));
+            table[0x10] = table[0x11] = 0;
         }
     }
 }
