@@ -229,7 +229,7 @@ namespace SyveNor {
 		private void label1_MouseMove(object sender, MouseEventArgs e) {
 			if (m_DragoverInProgress)
 				return;
-			if (string.IsNullOrEmpty(this.FileSpec))
+			if (string.IsNullOrEmpty(this.FileSpec) || mms == null)
 				return;
 
 			int col;

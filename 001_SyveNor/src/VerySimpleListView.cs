@@ -441,6 +441,14 @@ namespace SyveNor
         /// </summary>
         private void pxHexViewer_KeyDown(object sender, KeyEventArgs e)
         {
+            // The menu's shortcuts for these do not reach their items under Mono.
+            if (e.KeyData == (Keys.Control | Keys.T))
+                SelectFont();
+            if (e.KeyData == (Keys.Alt | Keys.O))
+                openFolderToolStripMenuItem_Click(this, EventArgs.Empty);
+            // With no file loaded there is nothing else for the keys to act on.
+            if (mms == null)
+                return;
             if (e.KeyCode == Keys.Escape)
             {
                 ShowEditBox(false);

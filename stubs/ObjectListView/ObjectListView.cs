@@ -141,6 +141,19 @@ namespace BrightIdeasSoftware
         {
         }
 
+        /// <summary>
+        /// Mono's list raises DoubleClick only for a double-click on one of its rows. A list with
+        /// no rows of its own, whose owner draws them, gets it from the second click's MouseDown.
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            if (e.Clicks == 2 && Items.Count == 0)
+            {
+                OnDoubleClick(e);
+            }
+        }
+
         protected override void OnRetrieveVirtualItem(RetrieveVirtualItemEventArgs e)
         {
             e.Item = MakeItem(m_Objects[e.ItemIndex]);

@@ -74,8 +74,8 @@ namespace SyveNor.Tests
         [Fact]
         public void AnInPlaceEditWritesTheValueAndCtrlZRestoresIt()
         {
-            Range.StartAddress = 5;
-            Call(m_View, "label1_DoubleClick", m_View, EventArgs.Empty);
+            // A double-click reaches the list as a second MouseDown.
+            Call(Field<ListView>(m_View, "userDrawnObjectListView1"), "OnMouseDown", ClickOn(m_View, 5, 2));
             var box = Field<NumericEditBox>(m_View, "m_dynamicEditBox");
             Assert.True(box.Visible);
             Assert.Equal("05", box.Text);

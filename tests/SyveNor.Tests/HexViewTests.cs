@@ -58,22 +58,42 @@ namespace SyveNor.Tests
             Assert.Equal(6, view.TopLineIndex);
         }
 
+        /// <summary>Drops the file on the main window's hex view and waits for it to load.</summary>
+        private static VerySimpleListView Drop(MainForm main, string path)
+        {
+            var view = Field<VerySimpleListView>(main, "hexView");
+            var drop = new DataObject(DataFormats.FileDrop, new[] { path });
+            Call(view, "label1_DragDrop", view, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
+            WaitLoaded(view, new FileInfo(path).Length);
+            Assert.Equal(path, view.FileSpec);
+            return view;
+        }
+
         [Fact]
         public void TheMainWindowOpensAFileDroppedOnTheView()
         {
-            string second = MakeFile(m_Dir, "b.bin", 40);
             using (var main = new MainForm(MakeFile(m_Dir, "a.bin", 1000)))
             {
                 main.Show();
-                var view = Field<VerySimpleListView>(main, "hexView");
-                WaitLoaded(view, 1000);
+                WaitLoaded(Field<VerySimpleListView>(main, "hexView"), 1000);
 
-                var drop = new DataObject(DataFormats.FileDrop, new[] { second });
-                Call(view, "label1_DragDrop", view, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
-                WaitLoaded(view, 40);
-
-                Assert.Equal(second, view.FileSpec);
+                var view = Drop(main, MakeFile(m_Dir, "b.bin", 40));
                 Assert.Equal(new[] { "000000032", "20 21 22 23 24 25 26 27", " !\"#$%&'" }, Line(view, 2));
+            }
+        }
+
+        [Fact]
+        public void AMissingFileLeavesTheViewEmptyToMouseAndKeysUntilAFileIsDropped()
+        {
+            using (var main = new MainForm(Path.Combine(m_Dir, "missing.bin")))
+            {
+                main.Show();
+                var view = Field<VerySimpleListView>(main, "hexView");
+                Call(view, "label1_MouseMove", view, new MouseEventArgs(MouseButtons.None, 0, 200, 100, 0));
+                Key(view, Keys.Control | Keys.End);
+                Assert.Null(view.Stream);
+
+                Drop(main, MakeFile(m_Dir, "b.bin", 40));
             }
         }
 
@@ -83,11 +103,7 @@ namespace SyveNor.Tests
             var view = Open(m_Form, MakeFile(m_Dir, "a.bin", 1000));
             var range = Field<gridPosition>(view, "SelectedRange");
 
-            var lineHeight = (float)view.GetType().GetProperty("LineHeight", Any).GetValue(view);
-            var top = (float)view.GetType().GetProperty("ClipBoundsY", Any).GetValue(view);
-            var groupWidth = Field<float[]>(view, "m_CharacterGroupWidth")[0];
-            int x = VSLV.NativeMethods.GetHeaderPositon(Field<ListView>(view, "userDrawnObjectListView1"), 1).X + (int)(groupWidth * 5.5f);
-            Call(view, "label1_MouseDown", view, new MouseEventArgs(MouseButtons.Left, 1, x, (int)(top + lineHeight * 2.5f), 0));
+            Call(view, "label1_MouseDown", view, ClickOn(view, 37));
             Assert.Equal(37, Cursor(view));
 
             Key(view, Keys.Right);
