@@ -458,6 +458,8 @@ namespace SyveNor
                                 }
                                 if (Encoding == TextEncoding.Unicode || Encoding == TextEncoding.BigEndianUnicode)
                                     intialFindOffset = mLocalPosition / 2 + SearchForText.Length;
+                                else if (Encoding == TextEncoding.UTF8)
+                                    intialFindOffset = System.Text.Encoding.UTF8.GetCharCount(TmpArr, 0, mLocalPosition) + SearchForText.Length;
                                 else
                                     intialFindOffset = mLocalPosition + SearchForText.Length;
                             }
@@ -605,6 +607,8 @@ namespace SyveNor
                                 }
                                 if (Encoding == TextEncoding.Unicode || Encoding == TextEncoding.BigEndianUnicode)
                                     intialFindOffset = mLocalPosition / 2 + SearchForText.Length;
+                                else if (Encoding == TextEncoding.UTF8)
+                                    intialFindOffset = System.Text.Encoding.UTF8.GetCharCount(TmpArr, 0, mLocalPosition) + SearchForText.Length;
                                 else
                                     intialFindOffset = mLocalPosition + SearchForText.Length;
                             }
@@ -1046,8 +1050,10 @@ namespace SyveNor
 
             int postition = s.IndexOf(stringToSearchFor, StartPosition, StringComparison.OrdinalIgnoreCase);
             // UTF-16 uses two bytes per character, so a character index is doubled into a byte
-            // offset, e.g. character 10 becomes byte 20. For ASCII the character index is already
-            // the byte offset.
+            // offset, e.g. character 10 becomes byte 20. In UTF-8 a character takes one to four
+            // bytes and an invalid byte sequence decodes to one replacement character, so the
+            // byte offset is the count of bytes that decode to the characters before the hit. For
+            // ASCII the character index is already the byte offset.
             if (Encoding == TextEncoding.BigEndianUnicode || Encoding == TextEncoding.Unicode)
             {
                 if (postition != -1)
@@ -1055,6 +1061,12 @@ namespace SyveNor
                     //Only good when reading the entire file because we are at pos 0
                     postition *= 2;
                 }
+            }
+            else if (Encoding == TextEncoding.UTF8 && postition > 0)
+            {
+                int charsUsed;
+                bool completed;
+                System.Text.Encoding.UTF8.GetDecoder().Convert(arr, 0, arrLength, new char[postition], 0, postition, false, out postition, out charsUsed, out completed);
             }
             return postition;
         }

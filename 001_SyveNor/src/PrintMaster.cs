@@ -66,6 +66,9 @@ namespace SyveNor
             {
                 dlg.ShowDialog();
             }
+            // The preview leaves its own controller on the document, which prints into a preview
+            // again; the standard one sends the pages to the printer.
+            m_Document.PrintController = new StandardPrintController();
         }
 
         public void ShowPrinterSettings(bool selectionExists, string documentName)

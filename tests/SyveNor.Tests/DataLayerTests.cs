@@ -35,8 +35,8 @@ namespace SyveNor.Tests
 
         /// <summary>
         /// Zeros, a hex pattern across the first 2 MiB window and after it, a masked target,
-        /// ASCII text in mixed case, and UTF-16 text past the first window that would overlap
-        /// with itself.
+        /// ASCII text in mixed case, UTF-16 text past the first window that would overlap
+        /// with itself, and UTF-8 text twice after bytes that decode to fewer characters.
         /// </summary>
         private static byte[] SearchData()
         {
@@ -46,6 +46,7 @@ namespace SyveNor.Tests
             Put(data, 3000, new byte[] { 0x12, 0x34 });
             Put(data, 5000, Encoding.ASCII.GetBytes("hELLo"));
             Put(data, Window + 2000, Encoding.Unicode.GetBytes("NaNaNa"));
+            Put(data, Window + 3000, Encoding.UTF8.GetBytes("GrößeGröße"));
             return data;
         }
 
@@ -57,6 +58,7 @@ namespace SyveNor.Tests
                 { new byte[] { 0x10, 0x30 }, new byte[] { 0xF0, 0xF0 }, TextEncoding.ASCII, HexOrTextViewMode.BINARY, new long[] { 3000 } },
                 { Encoding.ASCII.GetBytes("Hello"), null, TextEncoding.ASCII, HexOrTextViewMode.TEXT, new long[] { 5000 } },
                 { Encoding.Unicode.GetBytes("nana"), null, TextEncoding.Unicode, HexOrTextViewMode.TEXT, new long[] { Window + 2000 } },
+                { Encoding.UTF8.GetBytes("GRÖßE"), null, TextEncoding.UTF8, HexOrTextViewMode.TEXT, new long[] { Window + 3000, Window + 3007 } },
             };
         }
 

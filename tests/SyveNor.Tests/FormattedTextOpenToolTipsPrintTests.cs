@@ -238,5 +238,20 @@ namespace SyveNor.Tests
             Assert.StartsWith("000000016 \t10 11 12 13 14 15 16 17 18 19 1A 1B 1C 1D 1E 1F \t", lines[0]);
             Assert.StartsWith("000002400 \t60 61 62 63 64 65 66 67 68 69 6A 6B 6C 6D 6E 6F \t", lines[149]);
         }
+
+        [Fact]
+        public void PrintingAfterAPrintPreviewMakesAPdf()
+        {
+            var view = Open(m_Form, MakeFile(m_Dir, "a.bin", 1000));
+            string pdfs = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            Func<int> count = () => Directory.Exists(pdfs) ? Directory.GetFiles(pdfs, "*.pdf").Length : 0;
+            int before = count();
+
+            // The preview is drawn, then closed; Print in the print dialog sends the job to cups-pdf.
+            WithDialogs(view.ShowPrintPreview, form => { ((PrintPreviewDialog)form).PrintPreviewControl.Refresh(); form.Close(); });
+            WithDialogs(view.ShowPrinterSettings, form => ((Button)form.AcceptButton).PerformClick());
+            WaitFor(() => count() > before);
+            Assert.True(count() > before);
+        }
     }
 }
