@@ -77,14 +77,14 @@ namespace SyveNor.Tests
             MenuItem(ContextMenuStripColumnViewMode.Instance(1, null, null), "ASCII Text").PerformClick();
         }
 
-        /// <summary>A left click, or double-click, on the first data column's byte at address (16 bytes a line, unscrolled).</summary>
+        /// <summary>A left click, or double-click, on the first data column's byte at address (unscrolled).</summary>
         public static MouseEventArgs ClickOn(VerySimpleListView view, long address, int clicks = 1)
         {
             var lineHeight = (float)view.GetType().GetProperty("LineHeight", Any).GetValue(view);
             var top = (float)view.GetType().GetProperty("ClipBoundsY", Any).GetValue(view);
             var groupWidth = Field<float[]>(view, "m_CharacterGroupWidth")[0];
-            int x = VSLV.NativeMethods.GetHeaderPositon(Field<ListView>(view, "userDrawnObjectListView1"), 1).X + (int)(groupWidth * (address % 16 + 0.5f));
-            return new MouseEventArgs(MouseButtons.Left, clicks, x, (int)(top + lineHeight * (address / 16 + 0.5f)), 0);
+            int x = VSLV.NativeMethods.GetHeaderPositon(Field<ListView>(view, "userDrawnObjectListView1"), 1).X + (int)(groupWidth * (address % view.BytesPerLine + 0.5f));
+            return new MouseEventArgs(MouseButtons.Left, clicks, x, (int)(top + lineHeight * (address / view.BytesPerLine + 0.5f)), 0);
         }
 
         public static long Cursor(VerySimpleListView view)
