@@ -399,6 +399,15 @@ namespace SyveNor.WinForms
                     MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return false;
             }
+            if (this.textBoxPassword.Text.Trim() == "")
+            {
+                this.textBoxPassword.Focus();
+                MessageBox.Show(m_Texts[(int)Texts.MessageBoxPleaseEnterPassword],
+                    m_Texts[(int)Texts.MessageBoxPleaseEnterPasswordTitle],
+                    MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return false;
+            }
+
             if (File.Exists(output))
             {
                 this.tbInput.Focus();
@@ -422,15 +431,6 @@ namespace SyveNor.WinForms
                         return false;
                     }
                 }
-            }
-
-            if (this.textBoxPassword.Text.Trim() == "")
-            {
-                this.textBoxPassword.Focus();
-                MessageBox.Show(m_Texts[(int)Texts.MessageBoxPleaseEnterPassword],
-                    m_Texts[(int)Texts.MessageBoxPleaseEnterPasswordTitle],
-                    MessageBoxButtons.OK, MessageBoxIcon.Information);
-                return false;
             }
 
             return true;

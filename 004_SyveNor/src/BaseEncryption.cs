@@ -64,55 +64,57 @@ namespace SyveNor
         }
         protected void PerformEncryption(ICryptoTransform encryptor, string inputFilePath, string outputFilePath)
         {
-            FileStream fin = new FileStream(inputFilePath, FileMode.Open, FileAccess.Read);
-            FileStream fout = new FileStream(outputFilePath, FileMode.Create, FileAccess.Write);
-
-            CryptoStream cout = new CryptoStream(fout, encryptor, CryptoStreamMode.Write);
-
-            int bytesRead = 0;
-            byte[] buffer = new byte[1024];
-            long totalToRead = fin.Length;
-            long totalRead = 0;
-            while (totalRead < totalToRead)
+            using (FileStream fin = new FileStream(inputFilePath, FileMode.Open, FileAccess.Read))
+            using (FileStream fout = new FileStream(outputFilePath, FileMode.Create, FileAccess.Write))
             {
-                bytesRead = fin.Read(buffer, 0, 1024);
-                cout.Write(buffer, 0, bytesRead);
-                totalRead += bytesRead;
+                CryptoStream cout = new CryptoStream(fout, encryptor, CryptoStreamMode.Write);
+
+                int bytesRead = 0;
+                byte[] buffer = new byte[1024];
+                long totalToRead = fin.Length;
+                long totalRead = 0;
+                while (totalRead < totalToRead)
+                {
+                    bytesRead = fin.Read(buffer, 0, 1024);
+                    cout.Write(buffer, 0, bytesRead);
+                    totalRead += bytesRead;
+                }
+
+                cout.Close();
+                cout.Dispose();
+
+                fin.Close();
+                fin.Dispose();
+                fout.Close();
+                fout.Dispose();
             }
-
-            cout.Close();
-            cout.Dispose();
-
-            fin.Close();
-            fin.Dispose();
-            fout.Close();
-            fout.Dispose();
         }
         protected void PerformDecryption(ICryptoTransform decryptor, string inputFilePath, string outputFilePath)
         {
-            FileStream fin = new FileStream(inputFilePath, FileMode.Open, FileAccess.Read);
-            FileStream fout = new FileStream(outputFilePath, FileMode.Create, FileAccess.Write);
-
-            CryptoStream cout = new CryptoStream(fout, decryptor, CryptoStreamMode.Write);
-
-            int bytesRead = 0;
-            byte[] buffer = new byte[1024];
-            long totalToRead = fin.Length;
-            long totalRead = 0;
-            while (totalRead < totalToRead)
+            using (FileStream fin = new FileStream(inputFilePath, FileMode.Open, FileAccess.Read))
+            using (FileStream fout = new FileStream(outputFilePath, FileMode.Create, FileAccess.Write))
             {
-                bytesRead = fin.Read(buffer, 0, 1024);
-                cout.Write(buffer, 0, bytesRead);
-                totalRead += bytesRead;
+                CryptoStream cout = new CryptoStream(fout, decryptor, CryptoStreamMode.Write);
+
+                int bytesRead = 0;
+                byte[] buffer = new byte[1024];
+                long totalToRead = fin.Length;
+                long totalRead = 0;
+                while (totalRead < totalToRead)
+                {
+                    bytesRead = fin.Read(buffer, 0, 1024);
+                    cout.Write(buffer, 0, bytesRead);
+                    totalRead += bytesRead;
+                }
+
+                cout.Close();
+                cout.Dispose();
+
+                fin.Close();
+                fin.Dispose();
+                fout.Close();
+                fout.Dispose();
             }
-
-            cout.Close();
-            cout.Dispose();
-
-            fin.Close();
-            fin.Dispose();
-            fout.Close();
-            fout.Dispose();
         }
 
         #endregion

@@ -1,8 +1,11 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
+using System.Windows.Forms;
 using SyveNor.WinForms;
 using Xunit;
+using static SyveNor.Tests.TestViews;
 
 namespace SyveNor.Tests
 {
@@ -57,7 +60,32 @@ namespace SyveNor.Tests
             string enc = Path.Combine(m_Dir, "enc.bin");
             AES.Create().Encrypt(Write("plain.bin", data), enc, "right password");
 
-            Assert.ThrowsAny<CryptographicException>(() => AES.Create().Decrypt(enc, Path.Combine(m_Dir, "dec.bin"), "wrong password"));
+            string dec = Path.Combine(m_Dir, "dec.bin");
+            Assert.ThrowsAny<CryptographicException>(() => AES.Create().Decrypt(enc, dec, "wrong password"));
+
+            // The failed run leaves no file open: the right password writes the same output.
+            AES.Create().Decrypt(enc, dec, "right password");
+            Assert.Equal(data, File.ReadAllBytes(dec));
+        }
+
+        [Fact]
+        public void AnEmptyPasswordIsReportedBeforeAnExistingOutputIsDeleted()
+        {
+            string output = Write("out.bin", new byte[] { 1, 2, 3 });
+            using (var form = new Form())
+            using (var timer = new Timer { Interval = 50 })
+            {
+                var dlg = new EncryptionDlg { Dock = DockStyle.Fill };
+                form.Controls.Add(dlg);
+                form.Show();
+                Field<TextBox>(dlg, "tbInput").Text = Write("plain.bin", new byte[100]);
+                Field<TextBox>(dlg, "tbOutput").Text = output;
+                // Each message box is answered Yes: overwrite the output, if asked.
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList().ForEach(f => f.DialogResult = DialogResult.Yes);
+                timer.Start();
+                Field<Button>(dlg, "btnEncrypt").PerformClick();
+            }
+            Assert.True(File.Exists(output));
         }
 
         [Fact]
