@@ -225,6 +225,8 @@ namespace SyveNor.WinForms{
                 {
                     try
                     {
+                        // A stream opened here for an earlier name is closed before the new one.
+                        if (m_FileName != null && m_FileStream != null) m_FileStream.Dispose();
                         m_FileName = value;
                         // FileShare.ReadWrite lets other programs, such as the hex editor itself,
                         // keep writing to the file while it is viewed.
@@ -305,12 +307,12 @@ namespace SyveNor.WinForms{
             }
             set
             {
-                // The ratio uses integer division of the old density by the new one before the
-                // conversion to decimal. Going from 4 to 2 bytes per pixel scales the location by
-                // 2, so it keeps pointing near the same bytes.
+                // The ratio is the old density divided by the new one, in decimal. Going from 4 to
+                // 2 bytes per pixel scales the location by 2, and from 1 to 2 by 0.5, so it keeps
+                // pointing near the same bytes.
                 decimal ratio=0;
                 if ((int)value != 0)
-                    ratio = (decimal)((int)m_BytesPerPixel/(int)value);
+                    ratio = (decimal)(int)m_BytesPerPixel/(int)value;
 
                 // The ratio must be taken before the field changes, because it needs the old
                 // density.
@@ -386,9 +388,7 @@ namespace SyveNor.WinForms{
                     address = m_FileStream.Length - (int)BytesPerPixel;
                 }
                 var bytes = new byte[(int)BytesPerPixel];
-                // The stream is cast to VeryGenericStream for a read at an absolute address, so
-                // any other stream type fails here.
-                var byteCount = ((VeryGenericStream)m_FileStream).Read(bytes, address, (int)BytesPerPixel);
+                var byteCount = ReadAt(bytes, address, (int)BytesPerPixel);
                 int avarage =0;
                 foreach (var b in bytes)
                 {
@@ -447,7 +447,7 @@ namespace SyveNor.WinForms{
 
 
                 var bytes = new byte[(int)BytesPerPixel];
-                var byteCount = ((VeryGenericStream)m_FileStream).Read(bytes, address, (int)BytesPerPixel);
+                var byteCount = ReadAt(bytes, address, (int)BytesPerPixel);
                 int avarage = 0;
                 foreach (var b in bytes)
                 {
@@ -460,6 +460,23 @@ namespace SyveNor.WinForms{
                 var scaledColor = ColorMap[avarage];
                 var args = new LocationChangedEventArgs(address, (int)BytesPerPixel, avarage, scaledColor, GlobalCurrentLocation);
                 CurrentLocationChanged(this, args);
+            }
+        }
+
+        /// <summary>
+        /// Reads at an absolute address: a VeryGenericStream by its own offset read, any other
+        /// stream (the file stream of FileName or of the constructor) by seeking first. Tiles are
+        /// read on several threads, so the seek and the read are done under one lock.
+        /// </summary>
+        private int ReadAt(byte[] buffer, long address, int count)
+        {
+            var stream = m_FileStream as VeryGenericStream;
+            if (stream != null)
+                return stream.Read(buffer, address, count);
+            lock (m_FileStream)
+            {
+                m_FileStream.Position = address;
+                return m_FileStream.Read(buffer, 0, count);
             }
         }
 
@@ -569,7 +586,7 @@ namespace SyveNor.WinForms{
                 if (numBytes >= 0)
                 {
                     initialByteArray = new byte[numBytes];
-                    readBytes = ((VeryGenericStream)m_FileStream).Read(initialByteArray, startAddress, numBytes);
+                    readBytes = ReadAt(initialByteArray, startAddress, numBytes);
                 }
                 else
                 {

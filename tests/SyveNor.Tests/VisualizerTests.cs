@@ -89,5 +89,46 @@ namespace SyveNor.Tests
                 }
             }
         }
+
+        /// <summary>
+        /// A viewer made on a file name reads the plain file stream it opens: the tiles show the
+        /// file's bytes and the current location reports the value of its byte.
+        /// </summary>
+        [Fact]
+        public void ViewerOnFileNameDrawsAndReadsItsFile()
+        {
+            var data = Enumerable.Range(0, 100).Select(i => (byte)(i * 3)).ToArray();
+            File.WriteAllBytes(m_File, data);
+            var colors = HexViewer.Settings.Instance.ActiveVisualizerColorMap().Colors;
+            using (var viewer = new FileViewer(m_File, PixelsPerLineEnum.Pixels_32, BytesPerPixel.Bytes_1, colors, 1) { ClientSize = new Size(200, 300) })
+            {
+                int value = -1;
+                viewer.CurrentLocationChanged += (s, e) => value = e.Value;
+                viewer.CurrentAddress = 37;
+                Assert.Equal(data[37], value);
+                var image = (Bitmap)viewer.Image;
+                Assert.Equal(colors[data[37]].ToArgb(), image.GetPixel(5, 1).ToArgb());
+            }
+        }
+
+        /// <summary>
+        /// A new density keeps the current location on the same bytes: from one byte per pixel
+        /// to two, pixel (10, 4) of a 32-pixel line, byte 138, becomes pixel (5, 2).
+        /// </summary>
+        [Fact]
+        public void DensityKeepsTheCurrentBytes()
+        {
+            File.WriteAllBytes(m_File, new byte[2000]);
+            var stream = new VeryGenericStream();
+            Assert.True(stream.LoadFromFile(m_File, 1, 2000, EFileAccess.GENERIC_READ));
+            using (var viewer = new FileViewer { ClientSize = new Size(200, 300) })
+            {
+                Choose(viewer, "Image Width", "32 Logical Pixels");
+                viewer.FileStream = stream;
+                viewer.CurrentAddress = 138;
+                Choose(viewer, "Density", "2 Bytes per Logical Pixel");
+                Assert.Equal(138, viewer.CurrentAddress);
+            }
+        }
     }
 }
