@@ -173,6 +173,7 @@ namespace SyveNor
                 // The pattern is the file's first bytes, at most 128.
                 byte[] data = new byte[128];
                 Array.Resize(ref data, file.Read(data));
+                file.Close();
                 hexOrTextInputBoxExtended1.SequenceToSearchFor = data;
                 m_FileName = openFileDialog1.FileName;
                 textBoxFileName.Text = m_FileName;

@@ -326,7 +326,7 @@ namespace SyveNor
                         // and draw them with a quarter-character gap. Example: "0000001F" is drawn
                         // as "00" "00" "00" "1F".
                         string s = rowHex.Substring(i * AddressLength, AddressLength);
-                        e.Graphics.DrawString(s, Font, Brushes.Black, smallX, r0.Y, new StringFormat());
+                        e.Graphics.DrawString(s, Font, Brushes.Black, smallX, r0.Y);
                         smallX += (int)(m_SingleCharacterSzie.Width * (AddressLength + 0.25));
                     }
                     if ((SelectedRange.StartRow == (scrollBarEnhanced1.Value + iLayoutLine)))
@@ -399,6 +399,7 @@ namespace SyveNor
             }
             catch (Exception ex)
             {
+                LogServices.Log.LogThis("Paint: " + ex.Message, LogServices.eloglevel.error);
             }
         }
         private void DrawSelections(PaintEventArgs e,
@@ -804,6 +805,7 @@ namespace SyveNor
                 g.FillPath(Brush, myPath);
 
                 g.DrawPath(Pen, myPath);
+                myPath.Dispose();
             }
         }
         public void SelectRange(BookmarkItem range)
@@ -941,6 +943,7 @@ namespace SyveNor
             // update happens.
             if (IgnoreEvents)
             {
+                ShowEdtBoxIgnoreEvents = false;
                 return;
             }
 

@@ -760,6 +760,7 @@ namespace SyveNor
                     {
                         var confirm = new SyveNor.HexViewerControl.ConfirmCopyDialog(lastrow - firstrow);
                         var confirmCopyValue = confirm.ShowDialog();
+                        confirm.Dispose();
                         switch (confirmCopyValue)
                         {
                             case DialogResult.OK:

@@ -396,6 +396,7 @@ namespace SyveNor {
 						copyToClipboard(frm);
 					}
 				}
+				frm.Dispose();
 			}
 		}
 
@@ -489,7 +490,7 @@ namespace SyveNor {
 				if (!structure.Boundable) {
 					string message = CommonGlobalization.Instance.Translate("<!--MappedStructures-->This structure cannot be bind to address.");
 					Size size = TextRenderer.MeasureText(message, m_ppw.Font);
-					Point p = this.PointToScreen(this.Location);
+					Point p = this.PointToScreen(Point.Empty);
 					m_ppw.Left = p.X + (this.Width - size.Width) / 2;
 					m_ppw.Top = p.Y + (this.Height - m_ppw.Height) / 2;
 					m_ppw.Text = message;

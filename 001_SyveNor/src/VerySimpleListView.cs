@@ -119,10 +119,10 @@ namespace SyveNor
                             HexViewer.Settings.Instance.SecondColumnViewMode
                             ).Value.SizeInBytes];
                     mms.Read(ref buffer, SelectedRange.StartAddress);
-                    neb.Bytes = buffer;
-                    // The caret position is read after the new bytes are set. It is then written
+                    // The caret position is read before the new bytes are set. It is then written
                     // back, so Down does not move the caret inside the box.
                     int Intermediate = eb.SelectionStart;
+                    neb.Bytes = buffer;
 
                     if (neb is NumericEditBox)
                     {
@@ -943,7 +943,7 @@ namespace SyveNor
                             {
                                 l8 = System.Text.Encoding.BigEndianUnicode.GetString(dataChunk, 2 * i, 2);
                             }
-                            var byteType2 = byteTypeFor2Bytes(byteType, i + OffsetInData);
+                            var byteType2 = byteTypeFor2Bytes(byteType, 2 * i + OffsetInData);
                             TextChunkInfo tchi = new TextChunkInfo(i, m_CharacterGroupSize[colIdx], byteType2, l8);
                             l1[colIdx + 1].LineDecorationInfo.Add(tchi);
                         }
