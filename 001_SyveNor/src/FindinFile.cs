@@ -252,7 +252,7 @@ namespace SyveNor
         /// Bytes per character of the text search. The text paths back up by whole characters
         /// between windows, so UTF-16 text stays aligned on the same bytes as the first window.
         /// </summary>
-        private static int charLength(TextEncoding Encoding)
+        internal static int charLength(TextEncoding Encoding)
         {
             return Encoding == TextEncoding.Unicode || Encoding == TextEncoding.BigEndianUnicode ? 2 : 1;
         }

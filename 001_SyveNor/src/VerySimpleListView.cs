@@ -297,17 +297,19 @@ namespace SyveNor
                 {
                     while ((numRead = fs.Read(this.TmpArr, 0, m_ChunkSize)) >= patternSize)
                     {
-                        int index = VerySimpleListView.isMatchCaseInsensitive(TmpArr, 0, numRead, this.SearchForText, Encoding);
+                        int index = FindinFile.isMatchCaseInsensitive(TmpArr, 0, numRead, this.SearchForText, Encoding);
 
                         if (index >= 0)
                         {
-                            // This index comes from the decoded text, so it is a byte offset only
-                            // where one character is one byte.
+                            // FindinFile turns the index in the decoded text into the byte offset
+                            // of the hit in this chunk (twice the index for UTF-16).
                             return StartPosition + done + index;
                         }
 
-                        fs.Seek(-patternSize + 1, SeekOrigin.Current);
-                        done += m_ChunkSize - patternSize + 1;
+                        // Steps back by whole characters, so UTF-16 chunks keep the alignment of
+                        // the first one.
+                        fs.Seek(-patternSize + FindinFile.charLength(Encoding), SeekOrigin.Current);
+                        done += m_ChunkSize - patternSize + FindinFile.charLength(Encoding);
                     }
                 }
 
