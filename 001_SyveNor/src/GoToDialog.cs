@@ -135,6 +135,11 @@ namespace SyveNor
                         retVal = m_CurrentAddress - retVal;
                     }
                 }
+                else if (radioButtonAbsoluteAddressEO.Checked == true)
+                {
+                    // Counted from the end as OnGoToRequest does: 0 is the last byte.
+                    retVal = m_maxSize - 1 - retVal;
+                }
                 return retVal;
             }
             else
@@ -151,6 +156,10 @@ namespace SyveNor
                         {
                             retVal = m_CurrentAddress - retVal;
                         }
+                    }
+                    else if (radioButtonAbsoluteAddressEO.Checked == true)
+                    {
+                        retVal = m_maxSize - 1 - retVal;
                     }
                     return retVal;
                 }
@@ -303,7 +312,7 @@ namespace SyveNor
 
         private void comboBoxFormat_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            // Int64.Parse below would throw on empty text, so an empty box becomes "0".
+            // The parse below would fail on empty text, so an empty box becomes "0".
             if (textBoxAddress.Text.Trim().Length == 0)
             {
                 textBoxAddress.Text = "0";
@@ -312,17 +321,20 @@ namespace SyveNor
             // hexVieMode must change before the text is rewritten, because the assignment raises
             // TextChanged, which parses the text in the new format.
             hexVieMode = (comboBoxFormat.SelectedIndex == 0);
+            // Text that is no number in the old format (too long, or pasted) stays as it is, with
+            // the message and the disabled OK that TextChanged gave it.
+            long calcAddress;
             if (this.hexVieMode)
             {
                 // The text still holds the old decimal value, so "255" becomes "FF". The branch
                 // below turns "FF" back into "255".
-                long calcAddress = Int64.Parse(textBoxAddress.Text);
-                textBoxAddress.Text = calcAddress.ToString("X");
+                if (Int64.TryParse(textBoxAddress.Text, out calcAddress))
+                    textBoxAddress.Text = calcAddress.ToString("X");
             }
             else
             {
-                long calcAddress = Int64.Parse(textBoxAddress.Text, NumberStyles.HexNumber);
-                textBoxAddress.Text = calcAddress.ToString();
+                if (Int64.TryParse(textBoxAddress.Text, NumberStyles.HexNumber, null, out calcAddress))
+                    textBoxAddress.Text = calcAddress.ToString();
             }
         }
 

@@ -616,7 +616,9 @@ namespace SyveNor
                 // Rows are boxed longs, so the selection unboxes directly to an address.
                 long address = ((long)objectListView1.SelectedObject);
                 OnShowLocationRequest(address);
-                // Also makes the chosen address the start of the next Find Next.
+                // Also makes the chosen address the start of the next Find Next, from the current
+                // location even after a Find All from the start of the file.
+                this.radioButtonCurrentLocation.Checked = true;
                 this.SetCurrentPosition(address);
             }
         }

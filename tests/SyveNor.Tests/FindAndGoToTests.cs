@@ -96,6 +96,9 @@ namespace SyveNor.Tests
             list.Items[1].Selected = true;
             typeof(Control).GetMethod("OnDoubleClick", Any).Invoke(list, new object[] { EventArgs.Empty });
             Assert.Equal(0x300, Cursor(view));
+            // Find Next then starts at the chosen hit, not at the start of the file.
+            Search(find, "buttonFind");
+            Assert.Equal(0x300, Cursor(view));
 
             // Ctrl+G in the Find dialog opens Go To.
             Key(find, Keys.Control | Keys.G, "SearchForHexViewer_KeyDown");
@@ -204,6 +207,7 @@ namespace SyveNor.Tests
                 Field<RadioButton>(goTo, "radioButtonAbsoluteAddressEO").Checked = true;
                 Assert.Equal(0xFF, go("0"));
                 Assert.Equal(0xEF, go("10"));
+                Assert.Equal(0xEF, goTo.Address());
 
                 Field<RadioButton>(goTo, "radioButtonOffsetAddress").Checked = true;
                 Assert.Equal(0x90, go("10"));
@@ -221,6 +225,11 @@ namespace SyveNor.Tests
                 Field<ComboBox>(goTo, "comboBoxFormat").SelectedIndex = 1;
                 Assert.Equal("129", text.Text);
                 Assert.Equal(129, go("129"));
+                // A number too long for 64 bits stays as typed when the format changes.
+                text.Text = "99999999999999999999";
+                Field<ComboBox>(goTo, "comboBoxFormat").SelectedIndex = 0;
+                Assert.Equal("99999999999999999999", text.Text);
+                Assert.False(ok.Enabled);
             }
         }
     }
