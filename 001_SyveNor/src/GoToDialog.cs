@@ -376,8 +376,9 @@ namespace SyveNor
                     return;
                 }
             }
-            // This is the absolute check. With m_maxSize 0x100, 0xFF passes and 0x100 is rejected.
-            if (calcAddress >= m_maxSize)
+            // This is the absolute check. With m_maxSize 0x100, 0xFF passes and 0x100 is rejected,
+            // as is sixteen hex digits with the top bit set, which parse as a negative number.
+            if (calcAddress >= m_maxSize || calcAddress < 0)
             {
                 labelMessage.Text = Common_Globalization.CommonGlobalization.Instance.Translate("Provided address exceeds open file length");
                 labelMessage.Visible = true;
