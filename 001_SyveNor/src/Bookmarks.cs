@@ -87,12 +87,11 @@ namespace SyveNor
 							m_BookmarksByName.Remove(Name);
 							m_BookmarksByEndAddress.Remove(bmi);
 							m_BookmarksByStartAddress.Remove(bmi);
+							return true;
 						}
 					}
 				}
 			}
-			// The result is false even when a marker was removed, so callers cannot tell whether
-			// anything changed.
 			return false;
 		}
 
@@ -256,10 +255,11 @@ namespace SyveNor
 			}
 
 
-			// Second pass picks up markers that started before StartAddress but reach into it;
-			// Contains skips ones already found.
+			// Second pass picks up markers that started before StartAddress but reach into it, up
+			// to the first marker starting past EndAddress; Contains skips ones already found.
 			StartIdx = FindIndexToInsertEndAddress(StartAddress, 0, m_BookmarksByStartAddress.Count - 1);
-			while (StartIdx < m_BookmarksByEndAddress.Count && m_BookmarksByEndAddress[StartIdx].EndAddress >= StartAddress)
+			while (StartIdx < m_BookmarksByEndAddress.Count && m_BookmarksByEndAddress[StartIdx].EndAddress >= StartAddress
+				&& m_BookmarksByEndAddress[StartIdx].StartAddress <= EndAddress)
 			{
 
 				if (!ret.Contains(m_BookmarksByEndAddress[StartIdx]))
@@ -333,9 +333,10 @@ namespace SyveNor
 			if (m_BookmarksByStartAddress == null || m_BookmarksByStartAddress.Count == 0)
 				return null;
 
-			// Only the middle marker is checked, so for a list of 5 markers only the one at index
-			// 2 can be found.
-			BookmarkItem bi = m_BookmarksByStartAddress[m_BookmarksByStartAddress.Count >> 1];
+			// Markers do not overlap, so only the last one starting at or before Address can
+			// cover it.
+			int idx = FindIndexToInsertAddress(Address + 1, 0, m_BookmarksByStartAddress.Count - 1) - 1;
+			BookmarkItem bi = idx < 0 ? null : m_BookmarksByStartAddress[idx];
 			while (bi != null)
 			{
 				if (Address >= bi.StartAddress)

@@ -187,6 +187,21 @@ namespace SyveNor.Tests
         }
 
         [Fact]
+        public void BookmarksAreFoundByAddressAndWindowAndRemovedByName()
+        {
+            var bookmarks = new Bookmarks();
+            bookmarks.Add("a", "s", 10, 3, "");
+            bookmarks.Add("b", "s", 20, 3, "");
+            bookmarks.Add("c", "s", 30, 3, "");
+            Assert.Equal(new[] { "a", "b", "c", null }, new long[] { 11, 20, 33, 15 }.Select(a => bookmarks.BookmarkStatus(a)?.BookmarkName));
+            // A window holds the markers that reach into it, and none past its end.
+            Assert.Equal(new[] { "a", "b" }, bookmarks.GetBookmarksPerAddressRange(12, 25).Select(b => b.BookmarkName).OrderBy(n => n));
+            Assert.False(bookmarks.Remove("b", "t"));
+            Assert.True(bookmarks.Remove("b", "s"));
+            Assert.Null(bookmarks.BookmarkStatus(20));
+        }
+
+        [Fact]
         public void InsertOverwriteInsertsTheRepeatedPatternAndXorsOverwrites()
         {
             Range.StartAddress = 0x10;
