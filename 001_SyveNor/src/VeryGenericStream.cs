@@ -107,10 +107,13 @@ namespace SyveNor
         {
             bool loaded;
             // Paths with a device prefix go straight to WinApiFile and report success without
-            // checking the open.
+            // checking the open; a file loaded before is closed, as the mapped file wins.
             if (FileSpec.StartsWith(PHYSICAL_DRIVE_SIG) || FileSpec.StartsWith(VOLUME_SIG))
             {
                 wapiFile = new WinApiFile(FileSpec, EFileAccess.GENERIC_READ);
+                if (mms != null)
+                    mms.Close();
+                mms = null;
                 loaded = true;
             }
             else

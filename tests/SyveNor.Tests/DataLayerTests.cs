@@ -107,6 +107,27 @@ namespace SyveNor.Tests
         }
 
         [Fact]
+        public void ADrivePathLoadedAfterAFileIsReadInItsPlace()
+        {
+            var stream = Load(new byte[] { 1, 2, 3, 4 }, EFileAccess.GENERIC_READ);
+            // Here a \\.\ path is a file of that name in the working folder.
+            string device = @"\\.\" + Path.GetFileName(m_File);
+            File.WriteAllBytes(device, new byte[] { 9, 8 });
+            try
+            {
+                Assert.True(stream.LoadFromFile(device, 1, -1, EFileAccess.GENERIC_READ));
+                var data = new byte[4];
+                Assert.Equal(2, stream.Read(data, 0L, 4));
+                Assert.Equal(new byte[] { 9, 8, 0, 0 }, data);
+                stream.Close();
+            }
+            finally
+            {
+                File.Delete(device);
+            }
+        }
+
+        [Fact]
         public void FindAllStopsAtAThousandHits()
         {
             var data = new byte[4000];
