@@ -15,7 +15,7 @@ namespace SyveNor
             {
                 CreateParams cParams = base.CreateParams;
                 cParams.ExStyle |= 0x02000000;  // Turn on WS_EX_COMPOSITED
-                return base.CreateParams;
+                return cParams;
             }
         }
 

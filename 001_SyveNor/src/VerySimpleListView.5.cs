@@ -556,7 +556,7 @@ namespace SyveNor
                     m_EndRow = m_StartRow;
                 }
                 if (m_MovingEnd == MovingEnd.selectionEnd) {
-                    if (value > StartAddress)
+                    if (value >= StartAddress)
                         m_EndAddress = value;
                     else
                     if (value < StartAddress) {

@@ -144,6 +144,22 @@ namespace SyveNor.Tests
             Select(view, 20, 30);
             Key(view, Keys.Shift | Keys.PageUp);
             Assert.Equal(new long[] { 0, 30 }, new[] { range.StartAddress, range.EndAddress });
+
+            // Shift+click on the fixed start of a selection whose end moves leaves that one byte.
+            Select(view, 37, -1);
+            Key(view, Keys.Shift | Keys.Right);
+            Key(view, Keys.Shift, "label1_MouseDown", ClickOn(view, 37));
+            Assert.Equal(new long[] { 37, 37 }, new[] { range.StartAddress, range.EndAddress });
+        }
+
+        [Fact]
+        public void TheFlickerFreePanelsWindowIsCreatedComposited()
+        {
+            var panel = new FlickerFreePanel();
+            m_Form.Controls.Add(panel);
+            m_Form.Show();
+            var hwnd = typeof(Form).Assembly.GetType("System.Windows.Forms.Hwnd").GetMethod("ObjectFromHandle").Invoke(null, new object[] { panel.Handle });
+            Assert.Equal(0x02000000, Convert.ToInt32(Field<object>(hwnd, "initial_ex_style")) & 0x02000000);
         }
 
         [Fact]

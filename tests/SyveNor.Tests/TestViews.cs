@@ -98,16 +98,17 @@ namespace SyveNor.Tests
         }
 
         /// <summary>
-        /// Presses keys through target's key handler, the hex view's unless named. Shift and Ctrl
-        /// are held meanwhile in Mono's X11 key table, where Control.ModifierKeys reads them.
+        /// Presses keys through target's key handler, the hex view's unless named, or hands it
+        /// args (a click) instead. Shift and Ctrl are held meanwhile in Mono's X11 key table,
+        /// where Control.ModifierKeys reads them.
         /// </summary>
-        public static void Key(object target, Keys keys, string handler = "pxHexViewer_KeyDown")
+        public static void Key(object target, Keys keys, string handler = "pxHexViewer_KeyDown", EventArgs args = null)
         {
             var keyboard = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             var table = Field<byte[]>(keyboard, "key_state_table");
             table[0x10] = (byte)((keys & Keys.Shift) != 0 ? 0x80 : 0);
             table[0x11] = (byte)((keys & Keys.Control) != 0 ? 0x80 : 0);
-            Call(target, handler, target, new KeyEventArgs(keys));
+            Call(target, handler, target, args ?? new KeyEventArgs(keys));
             table[0x10] = table[0x11] = 0;
         }
     }
