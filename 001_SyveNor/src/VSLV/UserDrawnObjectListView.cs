@@ -188,12 +188,14 @@ namespace VSLV
                     if (MouseWheelChanged != null)
                     {
                         // The high word of WParam is the signed wheel delta, and the arithmetic
-                        // shift keeps its sign: 0xFF880000 becomes -120, one notch.
-                        var delta = (((int)m.WParam ) >> 16);
+                        // shift keeps its sign: 0xFF880000 becomes -120, one notch. It goes through
+                        // long: in a 64-bit process it may lie above the int range, where a cast
+                        // of the IntPtr to int throws.
+                        var delta = (((int)(long)m.WParam) >> 16);
 
                         // The low byte holds key-state flags that match MouseWheelButtons; Shift
                         // and Control have no MouseButtons value and are dropped.
-                        var key = (((int)m.WParam) & 0xFF);
+                        var key = (((int)(long)m.WParam) & 0xFF);
 
 
                         var x = (((int)m.LParam) >> 16);
