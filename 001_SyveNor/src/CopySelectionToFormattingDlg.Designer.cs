@@ -63,7 +63,7 @@ namespace SyveNor
 					this.comboBoxNumberOfBytesPerGroup.Text=m_FormatSetting.NumberOFBytesPerGroup.ToString()+" "+Common_Globalization.CommonGlobalization.Instance.Translate("Byte");
 				}
 				this.textBoxUserDefinedPrefix.Text="";
-				switch(m_FormatSetting.PrefixByteGroupWith)
+				switch(value.PrefixByteGroupWith)
 				{
 					case "":
 						this.comboBoxGroupPrefix.Text=Common_Globalization.CommonGlobalization.Instance.Translate("<Blank>");
@@ -84,12 +84,12 @@ namespace SyveNor
 						this.comboBoxGroupPrefix.Text=Common_Globalization.CommonGlobalization.Instance.Translate("<Semicolon>");
 						break;
 					default:
-						this.textBoxUserDefinedPrefix.Text=m_FormatSetting.PrefixByteGroupWith;
+						this.textBoxUserDefinedPrefix.Text=value.PrefixByteGroupWith;
 						this.comboBoxGroupPrefix.Text=Common_Globalization.CommonGlobalization.Instance.Translate("<User Defined>");
 						break;
 				}
 				this.textBoxUserDefinedSuffix.Text="";
-				switch(m_FormatSetting.SuffixByteGroupWith)
+				switch(value.SuffixByteGroupWith)
 				{
 					case "":
 						this.comboBoxGroupSuffix.Text=Common_Globalization.CommonGlobalization.Instance.Translate("<Blank>");
@@ -110,7 +110,7 @@ namespace SyveNor
 						this.comboBoxGroupSuffix.Text=Common_Globalization.CommonGlobalization.Instance.Translate("<Semicolon>");
 						break;
 					default:
-						this.textBoxUserDefinedSuffix.Text=m_FormatSetting.SuffixByteGroupWith;
+						this.textBoxUserDefinedSuffix.Text=value.SuffixByteGroupWith;
 						this.comboBoxGroupSuffix.Text=Common_Globalization.CommonGlobalization.Instance.Translate("<User Defined>");
 						break;
 				}

@@ -110,6 +110,8 @@ namespace SyveNor
             // checking the open; a file loaded before is closed, as the mapped file wins.
             if (FileSpec.StartsWith(PHYSICAL_DRIVE_SIG) || FileSpec.StartsWith(VOLUME_SIG))
             {
+                if (wapiFile != null)
+                    wapiFile.Close();
                 wapiFile = new WinApiFile(FileSpec, EFileAccess.GENERIC_READ);
                 if (mms != null)
                     mms.Close();

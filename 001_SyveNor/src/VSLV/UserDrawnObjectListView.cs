@@ -198,8 +198,8 @@ namespace VSLV
                         var key = (((int)(long)m.WParam) & 0xFF);
 
 
-                        var x = (((int)m.LParam) >> 16);
-                        var y = (((int)m.LParam) & 0xFFFF);
+                        var x = (((int)(long)m.LParam) >> 16);
+                        var y = (short)(((int)(long)m.LParam) & 0xFFFF);
 
                         var wheelkeys = (MouseWheelButtons)key;
 
