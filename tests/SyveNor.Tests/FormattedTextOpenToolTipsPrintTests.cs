@@ -168,7 +168,9 @@ namespace SyveNor.Tests
             try
             {
                 var view = Open(m_Form, MakeFile(m_Dir, "a.bin", 100));
+                // Each opener runs on its own, so the second starts once the first has written.
                 Field<ToolStripMenuItem>(view, "openFolderToolStripMenuItem").PerformClick();
+                WaitFor(() => File.Exists(log));
                 Field<ToolStripMenuItem>(view, "openFileWithToolStripMenuItem").PerformClick();
                 WaitFor(() => File.Exists(log) && File.ReadAllLines(log).Length == 2);
                 Assert.Equal(new[] { m_Dir, view.FileSpec }, File.ReadAllLines(log));
