@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using SyveNor.WinForms;
@@ -73,7 +72,6 @@ namespace SyveNor.Tests
         {
             string output = Write("out.bin", new byte[] { 1, 2, 3 });
             using (var form = new Form())
-            using (var timer = new Timer { Interval = 50 })
             {
                 var dlg = new EncryptionDlg { Dock = DockStyle.Fill };
                 form.Controls.Add(dlg);
@@ -81,9 +79,7 @@ namespace SyveNor.Tests
                 Field<TextBox>(dlg, "tbInput").Text = Write("plain.bin", new byte[100]);
                 Field<TextBox>(dlg, "tbOutput").Text = output;
                 // Each message box is answered Yes: overwrite the output, if asked.
-                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList().ForEach(f => f.DialogResult = DialogResult.Yes);
-                timer.Start();
-                Field<Button>(dlg, "btnEncrypt").PerformClick();
+                WithDialogs(Field<Button>(dlg, "btnEncrypt").PerformClick, f => f.DialogResult = DialogResult.Yes);
             }
             Assert.True(File.Exists(output));
         }

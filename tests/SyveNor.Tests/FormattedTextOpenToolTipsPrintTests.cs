@@ -45,28 +45,6 @@ namespace SyveNor.Tests
             Directory.Delete(m_Dir, true);
         }
 
-        /// <summary>
-        /// Runs the action while each modal form it opens is handed to answer, which must close it.
-        /// </summary>
-        private static void WithDialogs(Action action, Action<Form> answer)
-        {
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
-                    if (form != null)
-                    {
-                        timer.Stop();
-                        answer(form);
-                        timer.Start();
-                    }
-                };
-                timer.Start();
-                action();
-            }
-        }
-
         /// <summary>Sets the dialog's format, group size, prefix and byte order as a user picks them.</summary>
         private static void Choose(CopySelectionToFormattingDlg dlg, int format, int groupSize, int prefix, bool littleEndian)
         {

@@ -47,6 +47,28 @@ namespace SyveNor.Tests
             Application.DoEvents();
         }
 
+        /// <summary>
+        /// Runs the action while each modal form it opens is handed to answer, which must close it.
+        /// </summary>
+        public static void WithDialogs(Action action, Action<Form> answer)
+        {
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+                    if (form != null)
+                    {
+                        timer.Stop();
+                        answer(form);
+                        timer.Start();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+        }
+
         /// <summary>A file in dir whose byte n holds (n + add) mod 256.</summary>
         public static string MakeFile(string dir, string name, int size, int add = 0)
         {
