@@ -287,7 +287,7 @@ namespace SyveNor.WinForms{
                     // In Hilbert mode each square tile is filled as a whole, so the height is
                     // rounded up to a whole number of tiles. Four rows with a tile height of 256
                     // give ((4 - 1) / 256) * 256 + 256 = 256.
-                    VirtualSize = new System.Drawing.SizeL((long)tileRect, ((lines - 1) / TileSize.Height) * TileSize.Height + TileSize.Height);
+                    VirtualSize = new System.Drawing.SizeL(tileRect, ((lines - 1) / TileSize.Height) * TileSize.Height + TileSize.Height);
                 }
             }
             else
@@ -608,7 +608,7 @@ namespace SyveNor.WinForms{
                         if (((i + 1) % (int)BytesPerPixel) == 0)
                         {
                             var index = i / (int)BytesPerPixel;
-                            byteArray[index] = (byte)((int)sum / (int)BytesPerPixel);
+                            byteArray[index] = (byte)(sum / (int)BytesPerPixel);
                             sum = 0;
                             k = 0;
                         }
