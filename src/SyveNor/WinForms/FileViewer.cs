@@ -836,13 +836,13 @@ namespace SyveNor.WinForms{
         private System.Windows.Forms.ToolStripMenuItem densityToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem colorMapToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem modeToolStripMenuItem;
-        private System.Windows.Forms.ToolStripSeparator toolStripMenuItem1;
+        private System.Windows.Forms.ToolStripSeparator saveImageSeparator;
         private System.Windows.Forms.ToolStripMenuItem saveImageAsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem copyImageToClipboardToolStripMenuItem;
         private System.Windows.Forms.SaveFileDialog saveFileDialog1;
-        private System.Windows.Forms.ToolStripSeparator toolStripMenuItem2;
+        private System.Windows.Forms.ToolStripSeparator goToSeparator;
         private System.Windows.Forms.ToolStripMenuItem goToToolStripMenuItem;
-        private System.Windows.Forms.ToolStripSeparator toolStripMenuItem3;
+        private System.Windows.Forms.ToolStripSeparator showPropertyGridSeparator;
         private System.Windows.Forms.ToolStripMenuItem showPropertyGridToolStripMenuItem;
 
         /// <summary> 
@@ -857,12 +857,12 @@ namespace SyveNor.WinForms{
             this.densityToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.modeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.colorMapToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
+            this.saveImageSeparator = new System.Windows.Forms.ToolStripSeparator();
             this.saveImageAsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.copyImageToClipboardToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripSeparator();
+            this.goToSeparator = new System.Windows.Forms.ToolStripSeparator();
             this.goToToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripSeparator();
+            this.showPropertyGridSeparator = new System.Windows.Forms.ToolStripSeparator();
             this.showPropertyGridToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
             this.contextMenuStrip1.SuspendLayout();
@@ -876,12 +876,12 @@ namespace SyveNor.WinForms{
             this.densityToolStripMenuItem,
             this.modeToolStripMenuItem,
             this.colorMapToolStripMenuItem,
-            this.toolStripMenuItem1,
+            this.saveImageSeparator,
             this.saveImageAsToolStripMenuItem,
             this.copyImageToClipboardToolStripMenuItem,
-            this.toolStripMenuItem2,
+            this.goToSeparator,
             this.goToToolStripMenuItem,
-            this.toolStripMenuItem3,
+            this.showPropertyGridSeparator,
             this.showPropertyGridToolStripMenuItem});
             this.contextMenuStrip1.Name = "contextMenuStrip1";
             this.contextMenuStrip1.Size = new System.Drawing.Size(208, 242);
@@ -917,10 +917,10 @@ namespace SyveNor.WinForms{
             this.colorMapToolStripMenuItem.Size = new System.Drawing.Size(207, 22);
             this.colorMapToolStripMenuItem.Text = "Color Map";
             // 
-            // toolStripMenuItem1
+            // saveImageSeparator
             // 
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(204, 6);
+            this.saveImageSeparator.Name = "saveImageSeparator";
+            this.saveImageSeparator.Size = new System.Drawing.Size(204, 6);
             // 
             // saveImageAsToolStripMenuItem
             // 
@@ -936,10 +936,10 @@ namespace SyveNor.WinForms{
             this.copyImageToClipboardToolStripMenuItem.Text = "Copy Image to Clipboard";
             this.copyImageToClipboardToolStripMenuItem.Click += new System.EventHandler(this.copyImageToClipboardToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem2
+            // goToSeparator
             // 
-            this.toolStripMenuItem2.Name = "toolStripMenuItem2";
-            this.toolStripMenuItem2.Size = new System.Drawing.Size(204, 6);
+            this.goToSeparator.Name = "goToSeparator";
+            this.goToSeparator.Size = new System.Drawing.Size(204, 6);
             // 
             // goToToolStripMenuItem
             // 
@@ -950,11 +950,11 @@ namespace SyveNor.WinForms{
             this.goToToolStripMenuItem.Visible = false;
             this.goToToolStripMenuItem.Click += new System.EventHandler(this.goToToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem3
+            // showPropertyGridSeparator
             // 
-            this.toolStripMenuItem3.Name = "toolStripMenuItem3";
-            this.toolStripMenuItem3.Size = new System.Drawing.Size(204, 6);
-            this.toolStripMenuItem3.Visible = false;
+            this.showPropertyGridSeparator.Name = "showPropertyGridSeparator";
+            this.showPropertyGridSeparator.Size = new System.Drawing.Size(204, 6);
+            this.showPropertyGridSeparator.Visible = false;
             // 
             // showPropertyGridToolStripMenuItem
             // 
