@@ -36,21 +36,21 @@ namespace SyveNor.WinForms{
             PixelsPerLine = PixelsPerLineEnum.Pixels_512;
             BytesPerPixel = BytesPerPixel.Bytes_1;
             var rgi_z = zoomToolStripMenuItem.InjectEnumRadioGroup<ZoomFactorEnum>(ToolStripInjectPosition.BeforeLast, ZoomValueChaged);
-            zoomToolStripMenuItem.DropDown.Closing += contextMenuStrip1_Closing;
+            zoomToolStripMenuItem.DropDown.Closing += radioDropDown_Closing;
             rgi_z.SetValue(ZoomFactorEnum.z2);
 
             var rgi_w = widthToolStripMenuItem.InjectEnumRadioGroup<PixelsPerLineEnum>(ToolStripInjectPosition.BeforeLast, WidthValueChaged);
-            widthToolStripMenuItem.DropDown.Closing += contextMenuStrip1_Closing;
+            widthToolStripMenuItem.DropDown.Closing += radioDropDown_Closing;
             // This menu default replaces the 512 set a few lines above, because SetValue raises
             // the width handler.
             rgi_w.SetValue(PixelsPerLineEnum.Pixels_256);
 
             var rgi_p = densityToolStripMenuItem.InjectEnumRadioGroup<BytesPerPixel>(ToolStripInjectPosition.BeforeLast, DensityValueChaged);
-            densityToolStripMenuItem.DropDown.Closing += contextMenuStrip1_Closing;
+            densityToolStripMenuItem.DropDown.Closing += radioDropDown_Closing;
             rgi_p.SetValue(BytesPerPixel.Bytes_1);
 
             var rgi_m = modeToolStripMenuItem.InjectEnumRadioGroup<HexViewer.VisualizerDisplayMode>(ToolStripInjectPosition.BeforeLast, VisualizerModeValueChaged);
-            modeToolStripMenuItem.DropDown.Closing += contextMenuStrip1_Closing;
+            modeToolStripMenuItem.DropDown.Closing += radioDropDown_Closing;
             rgi_m.SetValue(HexViewer.VisualizerDisplayMode.Linear);
 
             // The colour map names are copied in settings order, which is the order shown in the
@@ -62,7 +62,7 @@ namespace SyveNor.WinForms{
                 arrayOfNames[itemCount++] = cm.Name;
             }
             var rgi_cm = colorMapToolStripMenuItem.InjectStringArrayRadioGroup(arrayOfNames,  HexViewer.Settings.Instance.ActiveVisualizerColorMap().Name, ToolStripInjectPosition.BeforeLast, ColorMapValueChaged);
-            colorMapToolStripMenuItem.DropDown.Closing += contextMenuStrip1_Closing;
+            colorMapToolStripMenuItem.DropDown.Closing += radioDropDown_Closing;
             rgi_cm.SetValue(HexViewer.Settings.Instance.ActiveVisualizerColorMap().Name);
         }
 
@@ -147,7 +147,7 @@ namespace SyveNor.WinForms{
             }
         }
 
-        void contextMenuStrip1_Closing(object sender, ToolStripDropDownClosingEventArgs e)
+        void radioDropDown_Closing(object sender, ToolStripDropDownClosingEventArgs e)
         {
             if (e.CloseReason == ToolStripDropDownCloseReason.ItemClicked)
             {
