@@ -263,38 +263,38 @@ namespace SyveNor.WinForms{
 
         void AdjustVirtualSize()
         {
-            var tileRect = (int)PixelsPerLine;
+            var width = (int)PixelsPerLine;
             if (FileStream!=null)
             {
                 // An empty file gets zero height, so no tile is ever requested for it.
                 if (FileStream.Length == 0) {
                     
-                    VirtualSize = new System.Drawing.SizeL(tileRect, 0);
+                    VirtualSize = new System.Drawing.SizeL(width, 0);
                     return;
                 }
 
                 // Number of image rows needed to show every byte, rounded up. For example, a
                 // 1000-byte file at 256 pixels per line and 1 byte per pixel gives (999 / 256 / 1)
                 // + 1 = 4 rows.
-                var lines = ((FileStream.Length - 1) / tileRect / (int)BytesPerPixel) + 1;
+                var lines = ((FileStream.Length - 1) / width / (int)BytesPerPixel) + 1;
             
                 if (VisualizerMode== HexViewer.VisualizerDisplayMode.Linear)
                 {
-                    VirtualSize = new System.Drawing.SizeL(tileRect, lines);
+                    VirtualSize = new System.Drawing.SizeL(width, lines);
                 }
                 else
                 {
                     // In Hilbert mode each square tile is filled as a whole, so the height is
                     // rounded up to a whole number of tiles. Four rows with a tile height of 256
                     // give ((4 - 1) / 256) * 256 + 256 = 256.
-                    VirtualSize = new System.Drawing.SizeL(tileRect, ((lines - 1) / TileSize.Height) * TileSize.Height + TileSize.Height);
+                    VirtualSize = new System.Drawing.SizeL(width, ((lines - 1) / TileSize.Height) * TileSize.Height + TileSize.Height);
                 }
             }
             else
             {
                 // With no stream there is nothing to read, so one square tile sized to the line
                 // width is used.
-                VirtualSize = new System.Drawing.SizeL(tileRect, tileRect);
+                VirtualSize = new System.Drawing.SizeL(width, width);
             }
         }
 
