@@ -527,11 +527,11 @@ namespace SyveNor.WinForms{
                     var tileStride = TileSize.Width * TileSize.Height* (int)BytesPerPixel;
                     // Start address of the tile holding the address. Dividing that by the width
                     // and the density gives the tile's first row.
-                    var blockZ = (address / tileStride) * tileStride;
-                    var offset = blockZ / TileSize.Width / (int)BytesPerPixel;
+                    var tileStart = (address / tileStride) * tileStride;
+                    var offset = tileStart / TileSize.Width / (int)BytesPerPixel;
                     var resX = 0;
                     var resY = 0;
-                    Hilbert.d2xy(TileSize.Width, (int)(address - blockZ) / (int)BytesPerPixel, ref resX, ref resY);
+                    Hilbert.d2xy(TileSize.Width, (int)(address - tileStart) / (int)BytesPerPixel, ref resX, ref resY);
                     return (new System.Drawing.PointL(offsetX + resX, offset + resY));
                 default:
                     // Any mode other than the two handled maps to the origin.
