@@ -600,24 +600,24 @@ namespace SyveNor.WinForms{
                     // single value. For example, 5 bytes at 2 per pixel give 3 values.
                     byteArray = new byte[(readBytes + (int)BytesPerPixel - 1) / (int)BytesPerPixel];
                     int sum = 0;
-                    int k = 0;
+                    int bytesInGroup = 0;
                     for (int i = 0; i < readBytes; i++)
                     {
                         sum += initialByteArray[i];
-                        k++;
+                        bytesInGroup++;
                         if (((i + 1) % (int)BytesPerPixel) == 0)
                         {
                             var index = i / (int)BytesPerPixel;
                             byteArray[index] = (byte)(sum / (int)BytesPerPixel);
                             sum = 0;
-                            k = 0;
+                            bytesInGroup = 0;
                         }
                     }
                     // A trailing partial group is averaged over the bytes it actually has, so the
                     // last pixel is not darkened by missing bytes.
-                    if (k != 0)
+                    if (bytesInGroup != 0)
                     {
-                        byteArray[byteArray.Length - 1] =(byte)(sum/k);
+                        byteArray[byteArray.Length - 1] =(byte)(sum/bytesInGroup);
                     }
                 }
                 else
