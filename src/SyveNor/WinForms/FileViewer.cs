@@ -773,9 +773,7 @@ namespace SyveNor.WinForms{
 
         private void GoToRequested(SyveNor.GoToEventArgs gtea)
         {
-            var address = gtea.Address;
-            var location = AddressToXY(address);
-            GlobalCurrentLocation = location;
+            GlobalCurrentLocation = AddressToXY(gtea.Address);
         }
         public long CurrentAddress
         {
