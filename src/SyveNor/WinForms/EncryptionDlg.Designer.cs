@@ -283,7 +283,7 @@ namespace SyveNor.WinForms
             this.comboBoxAlgos.Size = new System.Drawing.Size(148, 21);
             this.comboBoxAlgos.TabIndex = 7;
             this.comboBoxAlgos.DropdownItemSelected += new SyveNor.WinForms.ComboBoxExtended.DropdownItemSelectedEventHandler(this.comboBoxAlgos_DropdownItemSelected);
-            this.comboBoxAlgos.SelectedIndexChanged += new System.EventHandler(this.comboBoxAlgos_CheckedChanged);
+            this.comboBoxAlgos.SelectedIndexChanged += new System.EventHandler(this.comboBoxAlgos_SelectedIndexChanged);
             // 
             // EncryptionDlg
             // 
@@ -296,7 +296,7 @@ namespace SyveNor.WinForms
             this.MinimumSize = new System.Drawing.Size(364, 254);
             this.Name = "EncryptionDlg";
             this.Size = new System.Drawing.Size(364, 254);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.EncryptionDlg_Load);
             this.statusStrip1.ResumeLayout(false);
             this.statusStrip1.PerformLayout();
             this.groupBoxEncryptionDecryption.ResumeLayout(false);

@@ -210,7 +210,7 @@ namespace SyveNor.WinForms
 
         #endregion Text changing region
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void EncryptionDlg_Load(object sender, EventArgs e)
         {
             comboBoxAlgos.SelectedIndex = 0;
         }
@@ -436,7 +436,7 @@ namespace SyveNor.WinForms
             return true;
         }
 
-        private void comboBoxAlgos_CheckedChanged(object sender, EventArgs e)
+        private void comboBoxAlgos_SelectedIndexChanged(object sender, EventArgs e)
         {
             this.m_InfoDlg.Text = this.comboBoxAlgos.Text;
             ApplyInfoDescription();
