@@ -268,7 +268,7 @@ namespace SyveNor.WinForms
 
         private void btnEncrypt_Click(object sender, EventArgs e)
         {
-            if (!this.checkForPassword())
+            if (!this.checkFilesAndPassword())
             {
                 return;
             }
@@ -301,7 +301,7 @@ namespace SyveNor.WinForms
 
         private void btnDecrypt_Click(object sender, EventArgs e)
         {
-            if (!this.checkForPassword())
+            if (!this.checkFilesAndPassword())
             {
                 return;
             }
@@ -370,7 +370,7 @@ namespace SyveNor.WinForms
             }
         }
 
-        private bool checkForPassword()
+        private bool checkFilesAndPassword()
         {
             string input = this.tbInput.Text.Trim();
             string output = this.tbOutput.Text.Trim();
