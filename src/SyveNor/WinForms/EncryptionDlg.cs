@@ -446,42 +446,42 @@ namespace SyveNor.WinForms
 
         private void EncryptDecrypt(Button clickedButton)
         {
-            BaseEncryption b = GetEncryptor();
+            BaseEncryption encryptor = GetEncryptor();
 
             if (clickedButton == btnEncrypt)
             {
-                b.Encrypt(tbInput.Text.Trim(), tbOutput.Text.Trim(), textBoxPassword.Text);
+                encryptor.Encrypt(tbInput.Text.Trim(), tbOutput.Text.Trim(), textBoxPassword.Text);
             }
             else if (clickedButton == btnDecrypt)
             {
-                b.Decrypt(tbInput.Text.Trim(), tbOutput.Text.Trim(), textBoxPassword.Text);
+                encryptor.Decrypt(tbInput.Text.Trim(), tbOutput.Text.Trim(), textBoxPassword.Text);
             }
         }
 
         private SyveNor.BaseEncryption GetEncryptor()
         {
-            BaseEncryption b = null;
+            BaseEncryption encryptor = null;
             if (comboBoxAlgos.Text == "AES")
             {
-                b = AES.Create();
+                encryptor = AES.Create();
             }
             else if (comboBoxAlgos.Text == "DES")
             {
-                b = SyveNor.DES.Create();
+                encryptor = SyveNor.DES.Create();
             }
             else if (comboBoxAlgos.Text == "RC2")
             {
-                b = SyveNor.Rc2.Create();
+                encryptor = SyveNor.Rc2.Create();
             }
             else if (comboBoxAlgos.Text == "Rijndael")
             {
-                b = SyveNor.Rijndael.Create();
+                encryptor = SyveNor.Rijndael.Create();
             }
             else if (comboBoxAlgos.Text == "Triple DES")
             {
-                b = SyveNor.TripleDes.Create();
+                encryptor = SyveNor.TripleDes.Create();
             }
-            return b;
+            return encryptor;
         }
 
         private void checkBoxHelp_CheckedChanged(object sender, EventArgs e)
