@@ -322,12 +322,12 @@ namespace SyveNor.WinForms
             catch (CryptographicException ce)
             {
                 string warnMsg;
-                string unstdTitle = "";
+                string title = "";
 
                 if (senderBtn == btnEncrypt)
                 {
                     warnMsg = string.Format(m_Texts[(int)Texts.StatusBarDecryptionProblem], ce.Message);
-                    unstdTitle = "File cannot be encrypted";
+                    title = "File cannot be encrypted";
 
                     LogServices.Log.LogThis(string.Format("Encryption problem: {0}", ce.Message), LogServices.eloglevel.error);
                 }
@@ -351,12 +351,12 @@ namespace SyveNor.WinForms
                     {}
 
                     warnMsg = "Cannot decrypt the file. Did you provide correct password and encryption algorithm?";
-                    unstdTitle = "File cannot be decrypted.";
+                    title = "File cannot be decrypted.";
 
                     LogServices.Log.LogThis(string.Format("Decryption problem: {0}", ce.Message), LogServices.eloglevel.error);
                 }
                 toolStripStatusLabel1.Text = warnMsg;
-                MessageBox.Show(warnMsg, unstdTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(warnMsg, title, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {
