@@ -79,7 +79,7 @@ namespace SyveNor.WinForms
 
             ApplyLanguage();
             toolTip1.SetToolTip(checkBoxHelp, m_Texts[(int)Texts.TooltipClickForMoreInfo]);
-            toolStripStatusLabel1.Text = m_Texts[(int)Texts.statusBarReady];
+            statusLabel.Text = m_Texts[(int)Texts.statusBarReady];
 
             labelPassword.Text = m_Texts[(int)Texts.lablePassword];
             labelAlgorithm.Text = m_Texts[(int)Texts.labelAlgorithm];
@@ -281,7 +281,7 @@ namespace SyveNor.WinForms
             {
                 EncryptDecrypt(senderBtn);
                 ts = DateTime.Now.Subtract(beg);
-                toolStripStatusLabel1.Text = string.Format(m_Texts[(int)Texts.StatusBarEnryptionComplete], ts.TotalSeconds);
+                statusLabel.Text = string.Format(m_Texts[(int)Texts.StatusBarEnryptionComplete], ts.TotalSeconds);
 
                 MessageBox.Show(m_Texts[(int)Texts.DialogBoxEncyptionCompleteText], m_Texts[(int)Texts.DialogBoxEncyptionCompleteTitle],
                                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -290,7 +290,7 @@ namespace SyveNor.WinForms
             {
                 string format = m_Texts[(int)Texts.StatusBarEnryptionProblem];
                 string msg = string.Format(format, ex.Message);
-                toolStripStatusLabel1.Text = msg;
+                statusLabel.Text = msg;
                 MessageBox.Show(msg, m_Texts[(int)Texts.DialogBoxEnryptionProblemTitle],
                                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -314,9 +314,9 @@ namespace SyveNor.WinForms
             {
                 EncryptDecrypt(senderBtn);
                 ts = DateTime.Now.Subtract(beg);
-                toolStripStatusLabel1.Text = string.Format(m_Texts[(int)Texts.StatusBarDecryptionComplete], ts.TotalSeconds);
+                statusLabel.Text = string.Format(m_Texts[(int)Texts.StatusBarDecryptionComplete], ts.TotalSeconds);
                 
-                MessageBox.Show(toolStripStatusLabel1.Text, m_Texts[(int)Texts.DialogBoxDecryptionCompleteTitle],
+                MessageBox.Show(statusLabel.Text, m_Texts[(int)Texts.DialogBoxDecryptionCompleteTitle],
                                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (CryptographicException ce)
@@ -355,14 +355,14 @@ namespace SyveNor.WinForms
 
                     LogServices.Log.LogThis(string.Format("Decryption problem: {0}", ce.Message), LogServices.eloglevel.error);
                 }
-                toolStripStatusLabel1.Text = warnMsg;
+                statusLabel.Text = warnMsg;
                 MessageBox.Show(warnMsg, title, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {
                 string format = m_Texts[(int)Texts.StatusBarDecryptionProblem];
                 string msg = string.Format(format, ex.Message);
-                toolStripStatusLabel1.Text = msg;
+                statusLabel.Text = msg;
                 MessageBox.Show(msg, m_Texts[(int)Texts.DialogBoxDecryptionProblemTitle],
                                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
 
