@@ -21,13 +21,13 @@ namespace SyveNor
                 password += password;
             }
             byte[] passwordBytes = UnicodeEncoding.Unicode.GetBytes(password);
-            int px = 0;
+            int resultIndex = 0;
             for (int i = 0; i < passwordBytes.Length; i++)
             {
-                result[px++] ^= passwordBytes[i];
-                px %= keySize;
+                result[resultIndex++] ^= passwordBytes[i];
+                resultIndex %= keySize;
                 //reset
-                if (px == 0)
+                if (resultIndex == 0)
                 {
                     i--;
                 }
@@ -43,19 +43,19 @@ namespace SyveNor
                 password += password;
             }
             byte[] passwordBytes = UnicodeEncoding.Unicode.GetBytes(password);
-            int px = 0;
+            int resultIndex = 0;
             for (int i = 0; i < passwordBytes.Length; i++)
             {
                 //add next bytes from the password to result, 
                 //starting at index 0,
                 //but use bitwise XOR
-                result[px++] ^= passwordBytes[i];
+                result[resultIndex++] ^= passwordBytes[i];
 
                 //index always 0 to result.Length-1
-                px %= ivSize;
+                resultIndex %= ivSize;
 
                 //reset indexing
-                if (px == 0)
+                if (resultIndex == 0)
                 {
                     i--;
                 }
