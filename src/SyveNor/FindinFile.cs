@@ -264,11 +264,10 @@ namespace SyveNor
         /// A new thread per call; it is a foreground thread, so it keeps the process alive until
         /// the search ends.
         /// </summary>
-        private void FindAllBinaryPatterns(object xx)
+        private void FindAllBinaryPatterns(object args)
         {
-            var a = new ParameterizedThreadStart(findAllBinaryPatternsOb);
-            var t = new Thread(a);
-            t.Start(xx);
+            var thread = new Thread(new ParameterizedThreadStart(findAllBinaryPatternsOb));
+            thread.Start(args);
         }
 
         private Int64 FindBinaryPatternsInStream(FindInStreamEventArgs e)
@@ -292,11 +291,10 @@ namespace SyveNor
 
 
         Int64 m_position;
-        private void FindBinaryPatterns(object xx)
+        private void FindBinaryPatterns(object args)
         {
-            var a = new ParameterizedThreadStart(findBinaryPatternsOb);
-            var t = new Thread(a);
-            t.Start(xx);
+            var thread = new Thread(new ParameterizedThreadStart(findBinaryPatternsOb));
+            thread.Start(args);
         }
 
         private void findBinaryPatternsOb(object ob)
