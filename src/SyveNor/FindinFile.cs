@@ -499,9 +499,8 @@ namespace SyveNor
         }
 
         /// <summary>
-        /// Same search over a VeryGenericStream read at absolute offsets. The length checks cast
-        /// the stream to System.IO.Stream; if that cast fails, the exception is caught and the hits
-        /// found so far are published.
+        /// Same search over a VeryGenericStream read at absolute offsets. An exception is caught,
+        /// and the hits found so far are published.
         /// </summary>
         private void findAllBinaryPatterns(VeryGenericStream Stream, byte[] binaryPattern, byte[] Mask,
              bool caseSensistive, HexOrTextViewMode ViewMode, TextEncoding Encoding, Int64 StartAddress)
@@ -559,7 +558,7 @@ namespace SyveNor
                             {
                                 // Back up pattern length minus one so a match across the window
                                 // boundary is read whole next time.
-                                if (localPositionContainer < ((System.IO.Stream)Stream).Length && ((System.IO.Stream)Stream).Length > 0)
+                                if (localPositionContainer < Stream.Length && Stream.Length > 0)
                                 {
                                     BytesRead += -myCount + 1;
                                     localPositionContainer += -myCount + 1;
@@ -615,7 +614,7 @@ namespace SyveNor
                                 // Either reported length counts as not yet at the end, so the
                                 // back-up still applies.
                                 if ((localPositionContainer < Stream.Size && Stream.Size > 0) ||
-                                    (localPositionContainer < ((System.IO.Stream)Stream).Length && ((System.IO.Stream)Stream).Length > 0))
+                                    (localPositionContainer < Stream.Length && Stream.Length > 0))
                                 {
                                     localPositionContainer += -myCount + charLength(Encoding);
                                     BytesRead += -myCount + charLength(Encoding);
@@ -682,7 +681,7 @@ namespace SyveNor
 
                         // Re-read the last pattern length minus one bytes so a match split across
                         // two windows is not missed.
-                        if (StartPosition < ((Stream)stream).Length && ((Stream)stream).Length > 0)
+                        if (StartPosition < stream.Length && stream.Length > 0)
                         {
                             StartPosition += -myCount + 1;
                         }
@@ -704,7 +703,7 @@ namespace SyveNor
                         {
                             return localPositionContainer + itemPosInArr;
                         }
-                        if (StartPosition < ((Stream)stream).Length && ((Stream)stream).Length > 0)
+                        if (StartPosition < stream.Length && stream.Length > 0)
                         {
                             StartPosition += -myCount + charLength(Encoding);
                         }
@@ -761,7 +760,7 @@ namespace SyveNor
                             return localPositionContainer + LocalPosition;
                         }
 
-                        if (StartPosition < ((Stream)stream).Length && ((Stream)stream).Length > 0)
+                        if (StartPosition < stream.Length && stream.Length > 0)
                         {
                             StartPosition += -myCount + 1;
                         }
@@ -781,7 +780,7 @@ namespace SyveNor
                         {
                             return localPositionContainer + itemPosInArr;
                         }
-                        if (StartPosition < ((Stream)stream).Length && ((Stream)stream).Length > 0)
+                        if (StartPosition < stream.Length && stream.Length > 0)
                         {
                             StartPosition += -myCount + charLength(Encoding);
                         }
