@@ -28,7 +28,7 @@ namespace SyveNor
             this.olvColumnAddressDecimal.AspectGetter = new AspectGetterDelegate((x) => ((long)x));
             this.olvColumnAddressHex.AspectGetter = new AspectGetterDelegate((x) => ((long)x));
             // The Row column is hidden and has zero width, and its getter returns a constant.
-            this.olvColumnNumber.AspectGetter = new AspectGetterDelegate((x) => ((int)1));
+            this.olvColumnNumber.AspectGetter = new AspectGetterDelegate((x) => 1);
             this.olvColumnNumber.IsVisible = false;
         }
 
@@ -414,11 +414,11 @@ namespace SyveNor
             // Progress is measured against the bytes from the start offset to the end of the file,
             // not against the whole file. Example: FileSize 10,000, a search started at 4,000 and
             // 3,000 bytes searched give 3,000 / 6,000 = 50.
-            uint v = (uint)(100.0 * ((double)e.BytesSearched / (double)(this.FileSize - this.BytesToSearchAdjustment)));
+            uint percent = (uint)(100.0 * ((double)e.BytesSearched / (double)(this.FileSize - this.BytesToSearchAdjustment)));
             // The bar keeps its default Maximum of 100, and Value throws outside Minimum..Maximum,
             // so the percentage is clamped before it is assigned.
-            v = Math.Min(100, v);
-            this.progressBar1.Value = Math.Min(100, (int)v);
+            percent = Math.Min(100, percent);
+            this.progressBar1.Value = Math.Min(100, (int)percent);
             if (e.ItemsFound == 1)
                 labelSearchResult.Text = string.Format(CommonGlobalization.Instance.Translate("Found 1 occurence\nScanned:\n{0:###,##0} bytes"), e.BytesSearched);
             else
@@ -513,7 +513,7 @@ namespace SyveNor
             else
                 MessageBox.Show("there is no event associated with 'ShowLocation'");
         }
-        private void button2_Click(object sender, EventArgs e)
+        private void buttonClose_Click(object sender, EventArgs e)
         {
             this.Close();
         }
@@ -604,7 +604,7 @@ namespace SyveNor
             this.buttonCancelScan_Click(null, null);
         }
 
-        private void radioButton2_CheckedChanged(object sender, EventArgs e)
+        private void radioButtonCurrentLocation_CheckedChanged(object sender, EventArgs e)
         {
 
         }
@@ -690,7 +690,7 @@ namespace SyveNor
             this.buttonClose.TabIndex = 13;
             this.buttonClose.Text = "&Close";
             this.buttonClose.UseVisualStyleBackColor = true;
-            this.buttonClose.Click += new System.EventHandler(this.button2_Click);
+            this.buttonClose.Click += new System.EventHandler(this.buttonClose_Click);
             // 
             // labelSearchResult
             // 
@@ -756,7 +756,7 @@ namespace SyveNor
             this.radioButtonCurrentLocation.TabStop = true;
             this.radioButtonCurrentLocation.Text = "Current location (123,123,123)";
             this.radioButtonCurrentLocation.UseVisualStyleBackColor = true;
-            this.radioButtonCurrentLocation.CheckedChanged += new System.EventHandler(this.radioButton2_CheckedChanged);
+            this.radioButtonCurrentLocation.CheckedChanged += new System.EventHandler(this.radioButtonCurrentLocation_CheckedChanged);
             // 
             // groupBoxStartSearchFrom
             // 
