@@ -17,7 +17,7 @@ namespace SyveNor
 
         public FindEventArgs(byte[] Seq, byte[] Mask, TextEncoding Encoding, bool CaseSensitive,
             HexOrTextViewMode ViewMode, VeryGenericStream Stream, long StartAddress,
-            bool SearchFromSearchAlbleVariable)
+            bool UseStartAddress)
         {
             // The pattern and mask arrays are stored as passed, not copied, so a caller that
             // changes them afterwards changes what handlers read.
@@ -27,10 +27,10 @@ namespace SyveNor
             this.m_CaseSensitive = CaseSensitive;
             this.m_ViewMode = ViewMode;
             this.m_Stream = Stream;
-            // StartAddress is kept even when SearchFromSearchAlbleVariable is false; handlers
+            // StartAddress is kept even when UseStartAddress is false; handlers
             // should check UseStartAddress before relying on it.
             this.m_StartAddress = StartAddress;
-            this.m_UseStartAddress = SearchFromSearchAlbleVariable;
+            this.m_UseStartAddress = UseStartAddress;
         }
 
         public VeryGenericStream Stream

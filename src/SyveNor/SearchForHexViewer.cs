@@ -284,7 +284,7 @@ namespace SyveNor
                     ViewMode: hexOrTextInputBoxExtended1.ViewMode,
                     Stream: this.Stream,
                     StartAddress: StartAddress,
-                    SearchFromSearchAlbleVariable: useSearchAddressVariablrForFindNext
+                    UseStartAddress: useSearchAddressVariablrForFindNext
                     );
 
                 if (this.fif == null)
@@ -386,7 +386,7 @@ namespace SyveNor
                 ViewMode: hexOrTextInputBoxExtended1.ViewMode,
                 Stream: this.Stream,
                 StartAddress: StartAddess,
-                SearchFromSearchAlbleVariable: false
+                UseStartAddress: false
                 );
 
             // Each Find All gets a new FindinFile with its own handlers. A following Find Next
