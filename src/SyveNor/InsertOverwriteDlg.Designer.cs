@@ -42,7 +42,7 @@ namespace SyveNor
             this.buttonChangeStartAddress = new System.Windows.Forms.Button();
             this.labelStartAddress = new System.Windows.Forms.Label();
             this.linkLabelSelectFromFile = new System.Windows.Forms.LinkLabel();
-            this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
+            this.openFileDialogSelectFromFile = new System.Windows.Forms.OpenFileDialog();
             this.panelSelectFromFile = new System.Windows.Forms.Panel();
             this.textBoxFileName = new System.Windows.Forms.TextBox();
             this.labelFileName = new System.Windows.Forms.Label();
@@ -198,9 +198,9 @@ namespace SyveNor
             this.linkLabelSelectFromFile.Text = "Select Inserts From File";
             this.linkLabelSelectFromFile.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelSelectFromFile_LinkClicked);
             // 
-            // openFileDialog1
+            // openFileDialogSelectFromFile
             // 
-            this.openFileDialog1.FileName = "openFileDialog1";
+            this.openFileDialogSelectFromFile.FileName = "openFileDialog1";
             // 
             // panelSelectFromFile
             // 
@@ -347,7 +347,7 @@ namespace SyveNor
         private System.Windows.Forms.Label labelStartAddress;
         private Syvenor.HexOrTextInputBox.HexOrTextInputBoxExtended hexOrTextInputBoxExtended1;
         private System.Windows.Forms.LinkLabel linkLabelSelectFromFile;
-        private System.Windows.Forms.OpenFileDialog openFileDialog1;
+        private System.Windows.Forms.OpenFileDialog openFileDialogSelectFromFile;
         private System.Windows.Forms.Panel panelSelectFromFile;
         private System.Windows.Forms.TextBox textBoxFileName;
         private System.Windows.Forms.Label labelFileName;

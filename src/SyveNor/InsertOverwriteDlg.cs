@@ -166,16 +166,16 @@ namespace SyveNor
 
         private void linkLabelSelectFromFile_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+            if (openFileDialogSelectFromFile.ShowDialog() == DialogResult.OK)
             {
                 MemoryMappedStream file = new MemoryMappedStream();
-                file.LoadFromFile(openFileDialog1.FileName, 0);
+                file.LoadFromFile(openFileDialogSelectFromFile.FileName, 0);
                 // The pattern is the file's first bytes, at most 128.
                 byte[] data = new byte[128];
                 Array.Resize(ref data, file.Read(data));
                 file.Close();
                 hexOrTextInputBoxExtended1.SequenceToSearchFor = data;
-                m_FileName = openFileDialog1.FileName;
+                m_FileName = openFileDialogSelectFromFile.FileName;
                 textBoxFileName.Text = m_FileName;
                 panelSelectFromFile.Visible = true;
                 // The box is locked so a pattern taken from a file is not edited. The current tab
