@@ -391,7 +391,6 @@ namespace SyveNor
             }
 
 
-            bool chkd = radioButtonOffsetAddress.Checked;
             // In offset mode this handler decides labelMessage and buttonOK.Enabled from the
             // computed destination, replacing the absolute check above.
             radioButtonOffsetAddress_CheckedChanged(null, null);
