@@ -278,10 +278,10 @@ namespace SyveNor
 				}
 				else
 				{
-					var dm=ContextMenuStripColumnViewMode.Instance(ActiveColumn-1,
+					var displayMode=ContextMenuStripColumnViewMode.Instance(ActiveColumn-1,
 			                                               HexViewer.Settings.Instance.FirstColumnViewMode,
 			                                               HexViewer.Settings.Instance.SecondColumnViewMode).Value.Mode;
-					switch(dm)
+					switch(displayMode)
 					{
 						case HexViewerDataDispalyMode.Binary:
 							this.comboBoxFormatStyle.SelectedIndex=0;
