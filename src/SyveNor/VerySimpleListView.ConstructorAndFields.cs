@@ -4,7 +4,7 @@ namespace SyveNor {
         private ContextMenuStripColumnViewMode m_ContextMenuStripColumnViewModeInstance2 = null;
 
         /// <summary>
-        /// Builds the layout of .2.Designer.cs, attaches the load and key handlers, and sets up
+        /// Builds the layout of VerySimpleListView.Designer.cs, attaches the load and key handlers, and sets up
         /// the cursor and selection for the default line width.
         /// </summary>
         public VerySimpleListView() {
@@ -67,7 +67,7 @@ namespace SyveNor {
         private System.Windows.Forms.ToolStripMenuItem cmRowCutToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem cmRowDeleteToolStripMenuItem;
         private System.Windows.Forms.ToolTip toolTip1;
-        // Created by .2.Designer.cs.
+        // Created by VerySimpleListView.Designer.cs.
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.ColumnHeader columnHeader2;
         private System.Windows.Forms.ColumnHeader columnHeader3;
