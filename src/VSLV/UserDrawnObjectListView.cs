@@ -198,8 +198,8 @@ namespace VSLV
                         var key = (((int)(long)m.WParam) & 0xFF);
 
 
-                        var x = (((int)(long)m.LParam) >> 16);
-                        var y = (short)(((int)(long)m.LParam) & 0xFFFF);
+                        var y = (((int)(long)m.LParam) >> 16);
+                        var x = (short)(((int)(long)m.LParam) & 0xFFFF);
 
                         var wheelkeys = (MouseWheelButtons)key;
 
@@ -227,10 +227,10 @@ namespace VSLV
                         }
 
 
-                        // Coordinates are passed as (y, x), so the event's X is the low word of
+                        // Per the message layout, the event's X is the low word of
                         // LParam and Y the high word; wheel messages give screen coordinates, not
                         // client ones.
-                        var msea = new MouseEventArgs(mouseButtons, 1,y, x, delta);
+                        var msea = new MouseEventArgs(mouseButtons, 1, x, y, delta);
                         var ea = new SyveNor.GenericEventArg<MouseEventArgs>(msea, "Mouse Scroll");
 
                         MouseWheelChanged?.Invoke(this, ea);
