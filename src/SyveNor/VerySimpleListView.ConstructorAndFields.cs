@@ -15,10 +15,10 @@ namespace SyveNor {
             InitializeComponent();
             this.olvColumnAddress.Text = "Address";
             this.Load += new System.EventHandler(this.VerySimpleListView_Load);
-            this.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.label1_PreviewKeyDown);
+            this.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.userDrawnObjectListView1_PreviewKeyDown);
             this.userDrawnObjectListView1.MouseWheelChanged += userDrawnObjectListView1_MouseWheelChanged;
             this.userDrawnObjectListView1.SizeChanged += userDrawnObjectListView1_SizeChanged;
-            // Slot 0 of the scroll bar's marks is the range of the selection (see label1_Paint).
+            // Slot 0 of the scroll bar's marks is the range of the selection (see userDrawnObjectListView1_Paint).
             this.scrollBarEnhanced1.Bookmarks.Insert(0, new SyveNor.WinForms.ValueRangeScrollBarBookmark());
             // Writes the selection as formatted text (m_SaveToTextFileWorker_DoWork).
             m_SaveToFileWorker = new System.ComponentModel.BackgroundWorker { WorkerReportsProgress = true };

@@ -472,19 +472,19 @@ namespace SyveNor
             this.userDrawnObjectListView1.UseFilterIndicator = false;
             this.userDrawnObjectListView1.View = System.Windows.Forms.View.Details;
             this.userDrawnObjectListView1.VirtualMode = true;
-            this.userDrawnObjectListView1.Paint += new VSLV.OnPaintEventHandler( this.label1_Paint );
+            this.userDrawnObjectListView1.Paint += new VSLV.OnPaintEventHandler( this.userDrawnObjectListView1_Paint );
             this.userDrawnObjectListView1.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler( this.listViewHeader_ColumnClick );
             this.userDrawnObjectListView1.ColumnWidthChanged += new System.Windows.Forms.ColumnWidthChangedEventHandler( this.listViewHeader_ColumnWidthChanged );
-            this.userDrawnObjectListView1.DragDrop += new System.Windows.Forms.DragEventHandler( this.label1_DragDrop );
-            this.userDrawnObjectListView1.DragEnter += new System.Windows.Forms.DragEventHandler( this.label1_DragEnter );
-            this.userDrawnObjectListView1.DragOver += new System.Windows.Forms.DragEventHandler( this.label1_DragOver );
-            this.userDrawnObjectListView1.DragLeave += new System.EventHandler( this.label1_DragLeave );
-            this.userDrawnObjectListView1.DoubleClick += new System.EventHandler( this.label1_DoubleClick );
+            this.userDrawnObjectListView1.DragDrop += new System.Windows.Forms.DragEventHandler( this.userDrawnObjectListView1_DragDrop );
+            this.userDrawnObjectListView1.DragEnter += new System.Windows.Forms.DragEventHandler( this.userDrawnObjectListView1_DragEnter );
+            this.userDrawnObjectListView1.DragOver += new System.Windows.Forms.DragEventHandler( this.userDrawnObjectListView1_DragOver );
+            this.userDrawnObjectListView1.DragLeave += new System.EventHandler( this.userDrawnObjectListView1_DragLeave );
+            this.userDrawnObjectListView1.DoubleClick += new System.EventHandler( this.userDrawnObjectListView1_DoubleClick );
             this.userDrawnObjectListView1.KeyDown += new System.Windows.Forms.KeyEventHandler( this.pxHexViewer_KeyDown );
-            this.userDrawnObjectListView1.MouseDown += new System.Windows.Forms.MouseEventHandler( this.label1_MouseDown );
+            this.userDrawnObjectListView1.MouseDown += new System.Windows.Forms.MouseEventHandler( this.userDrawnObjectListView1_MouseDown );
             this.userDrawnObjectListView1.MouseLeave += new System.EventHandler( this.userDrawnObjectListView1_MouseLeave );
-            this.userDrawnObjectListView1.MouseMove += new System.Windows.Forms.MouseEventHandler( this.label1_MouseMove );
-            this.userDrawnObjectListView1.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler( this.label1_PreviewKeyDown );
+            this.userDrawnObjectListView1.MouseMove += new System.Windows.Forms.MouseEventHandler( this.userDrawnObjectListView1_MouseMove );
+            this.userDrawnObjectListView1.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler( this.userDrawnObjectListView1_PreviewKeyDown );
             // 
             // olvColumnAddress
             // 

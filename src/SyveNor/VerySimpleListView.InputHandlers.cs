@@ -80,7 +80,7 @@ namespace SyveNor {
 			SetViewMode(2);
 		}
 
-		private void label1_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e) {
+		private void userDrawnObjectListView1_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e) {
 			switch (e.KeyCode) {
 				case Keys.ShiftKey:
 				case Keys.ControlKey:
@@ -226,7 +226,7 @@ namespace SyveNor {
 			return bmp;
 		}
 
-		private void label1_MouseMove(object sender, MouseEventArgs e) {
+		private void userDrawnObjectListView1_MouseMove(object sender, MouseEventArgs e) {
 			if (m_DragoverInProgress)
 				return;
 			if (string.IsNullOrEmpty(this.FileSpec) || mms == null)
@@ -419,7 +419,7 @@ namespace SyveNor {
 		private void ADSaddADSFromFileToolStripMenuItem_Click(object sender, EventArgs e) {
 		}
 
-		private void label1_DoubleClick(object sender, EventArgs e) {
+		private void userDrawnObjectListView1_DoubleClick(object sender, EventArgs e) {
 			initiateEditing();
 		}
 
@@ -478,7 +478,7 @@ namespace SyveNor {
 
 		}
 
-		private void label1_DragOver(object sender, DragEventArgs e) {
+		private void userDrawnObjectListView1_DragOver(object sender, DragEventArgs e) {
 			if (e.Data is OLVDataObject) {
 				// Only a compiled mapped structure dragged over an open stream can be dropped;
 				// anything else from the list gets no drop effect.
@@ -562,7 +562,7 @@ namespace SyveNor {
 			}
 		}
 
-		private void label1_DragDrop(object sender, DragEventArgs e) {
+		private void userDrawnObjectListView1_DragDrop(object sender, DragEventArgs e) {
 			if (e.Data.GetDataPresent(DataFormats.FileDrop, false)) {  //opening a new file
 				if (FileDropped != null) { FileDropped(e); }
 			} else {  //d&d structure over data
@@ -581,7 +581,7 @@ namespace SyveNor {
 			}
 		}
 
-		private void label1_DragEnter(object sender, DragEventArgs e) {
+		private void userDrawnObjectListView1_DragEnter(object sender, DragEventArgs e) {
 			if (e.Data.GetDataPresent(DataFormats.FileDrop, false)) {
 				e.Effect = DragDropEffects.All;
 			} else {
@@ -590,7 +590,7 @@ namespace SyveNor {
 				}
 			}
 		}
-		private void label1_DragLeave(object sender, EventArgs e) {
+		private void userDrawnObjectListView1_DragLeave(object sender, EventArgs e) {
 			if (HexViewer.Settings.Instance.IsFileOpen) {
 				m_DragOverAddress = -1;
 				m_ppw.Hide();

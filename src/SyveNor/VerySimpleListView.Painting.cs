@@ -183,7 +183,7 @@ namespace SyveNor
                 userDrawnObjectListView1.OverlayText.TextColor = value;
             }
         }
-        private void label1_Paint(object sender, PaintEventArgs e)
+        private void userDrawnObjectListView1_Paint(object sender, PaintEventArgs e)
         {
             var hScrollPos = VSLV.NativeMethods.GetScrollPosition(userDrawnObjectListView1, true);
 
@@ -988,7 +988,7 @@ namespace SyveNor
         }
 
         #region MouseEvents
-        private void label1_MouseDown(object sender, MouseEventArgs e)
+        private void userDrawnObjectListView1_MouseDown(object sender, MouseEventArgs e)
         {
             pxHexViewer_MouseDown(sender, e);
             RedrawItems();

@@ -174,7 +174,7 @@ namespace SyveNor.Tests
             int x = VSLV.NativeMethods.GetHeaderPositon(list, 1).X + (int)(Field<float[]>(view, "m_CharacterGroupWidth")[0] * 5.5f);
 
             // Over data: the bookmark at the address, and the hot cell is drawn over the list.
-            Call(view, "label1_MouseMove", list, new MouseEventArgs(MouseButtons.None, 0, x, y, 0));
+            Call(view, "userDrawnObjectListView1_MouseMove", list, new MouseEventArgs(MouseButtons.None, 0, x, y, 0));
             Assert.Equal("Bookmark: B24 at address: 24Hex/36Dec\n", toolTip.GetToolTip(list));
             Assert.NotNull(Field<BrightIdeasSoftware.ImageOverlay>(view, "m_MouseHoverOverly").Image);
 
@@ -182,9 +182,9 @@ namespace SyveNor.Tests
             var ranges = new NamedAddressRanges();
             Field<List<NamedAddressRange>>(ranges, "m_Ranges").Add(new NamedAddressRange { m_StartAddress = 0x20, m_Length = 0x100, Name = "Partition 1" });
             view.NamedAddressRanges = ranges;
-            Call(view, "label1_MouseMove", list, new MouseEventArgs(MouseButtons.None, 0, 5, y, 0));
+            Call(view, "userDrawnObjectListView1_MouseMove", list, new MouseEventArgs(MouseButtons.None, 0, 5, y, 0));
             Assert.Equal("Address 32 (dec) belongs to Partition 1", toolTip.GetToolTip(list));
-            Call(view, "label1_MouseMove", list, new MouseEventArgs(MouseButtons.None, 0, 5, y - (int)lineHeight, 0));
+            Call(view, "userDrawnObjectListView1_MouseMove", list, new MouseEventArgs(MouseButtons.None, 0, 5, y - (int)lineHeight, 0));
             Assert.Equal("Address 16 (dec) belongs to Unused disk area", toolTip.GetToolTip(list));
 
             // Over the scroll bar: a bookmark's name, else the address, also over the selection's mark.

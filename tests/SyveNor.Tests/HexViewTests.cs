@@ -63,7 +63,7 @@ namespace SyveNor.Tests
         {
             var view = Field<VerySimpleListView>(main, "hexView");
             var drop = new DataObject(DataFormats.FileDrop, new[] { path });
-            Call(view, "label1_DragDrop", view, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
+            Call(view, "userDrawnObjectListView1_DragDrop", view, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
             WaitLoaded(view, new FileInfo(path).Length);
             Assert.Equal(path, view.FileSpec);
             return view;
@@ -89,7 +89,7 @@ namespace SyveNor.Tests
             {
                 main.Show();
                 var view = Field<VerySimpleListView>(main, "hexView");
-                Call(view, "label1_MouseMove", view, new MouseEventArgs(MouseButtons.None, 0, 200, 100, 0));
+                Call(view, "userDrawnObjectListView1_MouseMove", view, new MouseEventArgs(MouseButtons.None, 0, 200, 100, 0));
                 Key(view, Keys.Control | Keys.End);
                 Assert.Null(view.Stream);
 
@@ -103,7 +103,7 @@ namespace SyveNor.Tests
             var view = Open(m_Form, MakeFile(m_Dir, "a.bin", 1000));
             var range = Field<gridPosition>(view, "SelectedRange");
 
-            Call(view, "label1_MouseDown", view, ClickOn(view, 37));
+            Call(view, "userDrawnObjectListView1_MouseDown", view, ClickOn(view, 37));
             Assert.Equal(37, Cursor(view));
 
             Key(view, Keys.Right);
@@ -148,7 +148,7 @@ namespace SyveNor.Tests
             // Shift+click on the fixed start of a selection whose end moves leaves that one byte.
             Select(view, 37, -1);
             Key(view, Keys.Shift | Keys.Right);
-            Key(view, Keys.Shift, "label1_MouseDown", ClickOn(view, 37));
+            Key(view, Keys.Shift, "userDrawnObjectListView1_MouseDown", ClickOn(view, 37));
             Assert.Equal(new long[] { 37, 37 }, new[] { range.StartAddress, range.EndAddress });
         }
 
