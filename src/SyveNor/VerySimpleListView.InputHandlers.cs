@@ -109,14 +109,14 @@ namespace SyveNor {
 
 		public void AddBookmark() {
 			// A StartAddress of -1 means there is no selection, so no bookmark is made.
-			long startAddr = (long)SelectedRange.StartAddress;
+			long startAddr = SelectedRange.StartAddress;
 			if (startAddr == -1)
 				return;
 			int len = 0;
 			BookmarkItem bookmarkItem = null;
 			if (SelectedRange.EndAddress != -1) {  //not canceled
 				// Inclusive range, so start 10 and end 13 give a length of 4.
-				long selectionLen = (long)SelectedRange.EndAddress - startAddr + 1;
+				long selectionLen = SelectedRange.EndAddress - startAddr + 1;
 				// Bookmarks are limited to 1024 bytes; longer selections are refused with a
 				// message rather than cut short.
 				if (selectionLen > 1024) {
@@ -181,7 +181,7 @@ namespace SyveNor {
 
 			// Addresses at or past the stream size lie beyond the data shown and are reported as
 			// -1, like clicks outside the grid.
-			if (Col < 0 || result >= (long)mms.Size) {
+			if (Col < 0 || result >= mms.Size) {
 				cellRectangle = new Rectangle();
 				return -1;
 			}
@@ -325,23 +325,23 @@ namespace SyveNor {
 
 		public void SaveToFileOrClipboard(bool SaveToFile) {
 			if (SelectedRange.StartAddress == -1) return; //no selection
-			long saveLen = (long)(SelectedRange.EndAddress - SelectedRange.StartAddress + 1);
+			long saveLen = SelectedRange.EndAddress - SelectedRange.StartAddress + 1;
 			if (SelectedRange.EndAddress == -1) saveLen = 1;
 			// At most two rows are copied, so the length is capped at twice BytesPerLine whatever
 			// the selection size.
 			saveLen = Math.Min(saveLen, this.BytesPerLine * 2);
 			if (saveLen > 0) {
-				long startRow = (long)SelectedRange.StartRow;
+				long startRow = SelectedRange.StartRow;
 				// Offset of the selection start within its row; with BytesPerLine 16, StartAddress
 				// 37 and StartRow 2 this is 37 - 32 = 5.
-				int startOffsetBytes = (int)((long)SelectedRange.StartAddress - SelectedRange.StartRow * BytesPerLine);
+				int startOffsetBytes = (int)(SelectedRange.StartAddress - SelectedRange.StartRow * BytesPerLine);
 				int endOffsetbytes;
 				// When the selection spans more than two rows, the second copied row is taken in
 				// full, because the real end lies in a row that is not copied.
 				if (SelectedRange.EndRow <= SelectedRange.StartRow + 1)  //within the same row or spanning 2 consequtive rows
-					endOffsetbytes = (int)((long)SelectedRange.EndAddress - SelectedRange.EndRow * BytesPerLine);
+					endOffsetbytes = (int)(SelectedRange.EndAddress - SelectedRange.EndRow * BytesPerLine);
 				else
-					endOffsetbytes = (int)(BytesPerLine - 1);
+					endOffsetbytes = BytesPerLine - 1;
 				long endRow = Math.Min(SelectedRange.EndRow, SelectedRange.StartRow + 1);  //we're only  copying 1 or 2 selected row at most.
 				// An EndAddress of -1 means a single byte at the start address: the range
 				// collapses to one row with equal start and end offsets.

@@ -354,7 +354,7 @@ namespace SyveNor
 
                     // Column rectangles are shifted left by the horizontal scroll position so the
                     // painted text follows the header.
-                    var r1Clone = new Rectangle((int)(r1.X - hScrollPos), r0.Y, userDrawnObjectListView1.Columns[1].Width, (int)LineHeight);
+                    var r1Clone = new Rectangle(r1.X - hScrollPos, r0.Y, userDrawnObjectListView1.Columns[1].Width, (int)LineHeight);
                     pxHexViewer_DrawSubItem(lineOffset / BytesPerLine, 1, r1Clone, e.Graphics, TextInfo[1]);
 
                     // The second data column is painted only when the settings enable two data
@@ -363,7 +363,7 @@ namespace SyveNor
                         (Settings.Instance.DataColumns >= 2)
                         )
                     {
-                        var r2Clone = new Rectangle((int)(r2.X - hScrollPos), r0.Y, userDrawnObjectListView1.Columns[2].Width, (int)LineHeight);
+                        var r2Clone = new Rectangle(r2.X - hScrollPos, r0.Y, userDrawnObjectListView1.Columns[2].Width, (int)LineHeight);
 
                         pxHexViewer_DrawSubItem(lineOffset / BytesPerLine, 2, r2Clone, e.Graphics, TextInfo[2]);
                     }

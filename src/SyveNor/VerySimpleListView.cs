@@ -1058,7 +1058,7 @@ namespace SyveNor
                         {
                             // The number of bytes to skip after the selection end. Example: 16
                             // bytes per line and the end at offset 5 skips 10 bytes.
-                            endOffset = (int)(this.BytesPerLine - EndOffsetInChunk - 1);
+                            endOffset = this.BytesPerLine - EndOffsetInChunk - 1;
                         }
                         //I am using arrays slots after the data to pass there the beginning and endign offsets
                         lineBytes[(int)BytesPerLine] = (byte)beginOffset;
