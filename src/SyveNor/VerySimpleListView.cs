@@ -200,21 +200,21 @@ namespace SyveNor
         public static int isMatch(byte[] arr, int startPos, int arrLength, byte[] pattern)
         {
             int lastPosToFindAt = arrLength - pattern.Length;
-            int l1 = -1;
+            int matchResult = -1;
             while (startPos <= lastPosToFindAt)
             {
-                l1 = isMatchAt(arr, startPos, pattern);
+                matchResult = isMatchAt(arr, startPos, pattern);
 
                 // isMatchAt encodes a hit at p as -p - 1. A hit at position 0 therefore comes back
                 // as -1 and can be told apart from a miss, which is 0. This line reverses that
                 // encoding.
-                if (l1 < 0)
+                if (matchResult < 0)
                 {
-                    return -l1 - 1;
+                    return -matchResult - 1;
                 }
 
                 // A miss returns 0, so the scan moves forward by exactly one byte.
-                startPos += l1 + 1;
+                startPos += matchResult + 1;
             }
 
             return -1;
@@ -743,10 +743,10 @@ namespace SyveNor
 
             for (int i = 0; i < 3; i++)
             {
-                var l1 = VSLV.NativeMethods.GetHeaderPositon(userDrawnObjectListView1, i);
-                var l2 = Location.X + VSLV.NativeMethods.GetScrollPosition(userDrawnObjectListView1, true);
+                var headerPosition = VSLV.NativeMethods.GetHeaderPositon(userDrawnObjectListView1, i);
+                var scrolledX = Location.X + VSLV.NativeMethods.GetScrollPosition(userDrawnObjectListView1, true);
 
-                if (l1.X <= l2 && l1.X + this.userDrawnObjectListView1.AllColumns[i].Width >= l2)
+                if (headerPosition.X <= scrolledX && headerPosition.X + this.userDrawnObjectListView1.AllColumns[i].Width >= scrolledX)
                 {
                     Col = i;
                     break;
