@@ -164,30 +164,30 @@ namespace SyveNor
         /// </summary>
         public static int isMatchCaseInsensitive(byte[] arr, int StartPosition, int arrLength, string stringToSearchFor, TextEncoding Encoding)
         {
-            string l1 = "";
+            string decodedText = "";
             switch (Encoding)
             {
                 case TextEncoding.ASCII:
-                    l1 = System.Text.Encoding.ASCII.GetString(arr, 0, arrLength);
+                    decodedText = System.Text.Encoding.ASCII.GetString(arr, 0, arrLength);
                     break;
 
                 case TextEncoding.BigEndianUnicode:
-                    l1 = System.Text.Encoding.BigEndianUnicode.GetString(arr, 0, arrLength);
+                    decodedText = System.Text.Encoding.BigEndianUnicode.GetString(arr, 0, arrLength);
                     break;
 
                 case TextEncoding.Unicode:
-                    l1 = System.Text.Encoding.Unicode.GetString(arr, 0, arrLength);
+                    decodedText = System.Text.Encoding.Unicode.GetString(arr, 0, arrLength);
                     break;
 
                 case TextEncoding.UTF8:
-                    l1 = System.Text.Encoding.UTF8.GetString(arr, 0, arrLength);
+                    decodedText = System.Text.Encoding.UTF8.GetString(arr, 0, arrLength);
                     break;
 
                 default:
                     break;
             }
 
-            return l1.IndexOf(stringToSearchFor, StartPosition, StringComparison.OrdinalIgnoreCase);
+            return decodedText.IndexOf(stringToSearchFor, StartPosition, StringComparison.OrdinalIgnoreCase);
         }
 
 
@@ -774,36 +774,36 @@ namespace SyveNor
         /// </summary>
         private SubitemTextInfo[] populateSubitemsWithFormattedText(byte[] dataRow, long offsetAddress, int OffsetInData, int RealNumnerOfBytes, ByteType[] byteType)
         {
-            SubitemTextInfo[] l1 = new SubitemTextInfo[3];
-            l1[0] = new SubitemTextInfo();
-            l1[1] = new SubitemTextInfo();
-            l1[2] = new SubitemTextInfo();
-            l1[0].LineDecorationInfo = null;
-            l1[1].LineDecorationInfo = new List<TextChunkInfo>();
-            l1[2].LineDecorationInfo = new List<TextChunkInfo>();
-            string l2;
+            SubitemTextInfo[] subitems = new SubitemTextInfo[3];
+            subitems[0] = new SubitemTextInfo();
+            subitems[1] = new SubitemTextInfo();
+            subitems[2] = new SubitemTextInfo();
+            subitems[0].LineDecorationInfo = null;
+            subitems[1].LineDecorationInfo = new List<TextChunkInfo>();
+            subitems[2].LineDecorationInfo = new List<TextChunkInfo>();
+            string addressFormat;
             if (this.AddressViewMode == AddressViewMode.Hex)
             {
                 if (this.UseUpperCaseForHex == EditControlTextCasing.UpperCase)
                 {
                     // Two hex digits per address byte. Example: a length of 4 gives "{0:X8}",
                     // which shows address 255 as 000000FF.
-                    l2 = "{0:X" + ((m_AddressLengthHex << 1)).ToString() + "}";
+                    addressFormat = "{0:X" + ((m_AddressLengthHex << 1)).ToString() + "}";
                 }
                 else
                 {
-                    l2 = "{0:x" + ((m_AddressLengthHex << 1)).ToString() + "}";
+                    addressFormat = "{0:x" + ((m_AddressLengthHex << 1)).ToString() + "}";
                 }
             }
             else //dec
             {
                 // The decimal address is zero-padded to three digits per address byte, for example
                 // "000000" for a length of 2.
-                l2 = "{0:" + new string('0', m_AddressLengthDec * 3) + "}";
+                addressFormat = "{0:" + new string('0', m_AddressLengthDec * 3) + "}";
             }
 
 
-            l1[0].Text = string.Format(l2, offsetAddress);
+            subitems[0].Text = string.Format(addressFormat, offsetAddress);
 
             for (int colIdx = 0; colIdx < 2; colIdx++)
             {
@@ -811,16 +811,16 @@ namespace SyveNor
                 // pairs. Example: 7 bytes give a buffer of 8, and the extra byte is 0.
                 byte[] dataChunk = new byte[((RealNumnerOfBytes + 1) >> 1) * 2];
                 string ChunkAsString = "";
-                var l4 = ContextMenuStripColumnViewMode.Instance(colIdx, HexViewer.Settings.Instance.FirstColumnViewMode, HexViewer.Settings.Instance.SecondColumnViewMode).Value;
-                switch (l4.Mode)
+                var columnViewMode = ContextMenuStripColumnViewMode.Instance(colIdx, HexViewer.Settings.Instance.FirstColumnViewMode, HexViewer.Settings.Instance.SecondColumnViewMode).Value;
+                switch (columnViewMode.Mode)
                 {
                     case HexViewerDataDispalyMode.Hexadecimal:
                         // Steps by the value size. When the line length is not a multiple of that
                         // size, the last value can reach past RealNumnerOfBytes.
-                        for (int i = 0; i < RealNumnerOfBytes; i += l4.SizeInBytes)
+                        for (int i = 0; i < RealNumnerOfBytes; i += columnViewMode.SizeInBytes)
                         {
-                            var hex = Converters.toHex(dataRow, i + OffsetInData, l4.SizeInBytes,
-                                l4.Endianness == Endianness.LittleEndian, HexViewer.Settings.Instance.ShowHexInUpperCase);
+                            var hex = Converters.toHex(dataRow, i + OffsetInData, columnViewMode.SizeInBytes,
+                                columnViewMode.Endianness == Endianness.LittleEndian, HexViewer.Settings.Instance.ShowHexInUpperCase);
                             TextChunkInfo tchi;
                             if (byteType == null)
                             {
@@ -830,7 +830,7 @@ namespace SyveNor
                             {
                                 tchi = new TextChunkInfo(i, m_CharacterGroupSize[colIdx], byteType[i + OffsetInData], hex);
                             }
-                            l1[colIdx + 1].LineDecorationInfo.Add(tchi);
+                            subitems[colIdx + 1].LineDecorationInfo.Add(tchi);
                         }
                         break;
                     case HexViewerDataDispalyMode.Binary:
@@ -847,74 +847,74 @@ namespace SyveNor
                                 tchi = new TextChunkInfo(i, m_CharacterGroupSize[colIdx], byteType[i + OffsetInData],
                                     Convert.ToString(dataRow[i + OffsetInData], 2).PadLeft(8, '0'));
                             }
-                            l1[colIdx + 1].LineDecorationInfo.Add(tchi);
+                            subitems[colIdx + 1].LineDecorationInfo.Add(tchi);
                         }
                         break;
                     case HexViewerDataDispalyMode.Decimal1:
-                        for (int i = 0; i < RealNumnerOfBytes; i += l4.SizeInBytes)
+                        for (int i = 0; i < RealNumnerOfBytes; i += columnViewMode.SizeInBytes)
                         {
-                            var int96 = Converters.toUint(dataRow, i + OffsetInData, l4.SizeInBytes,
-                                l4.Endianness == Endianness.LittleEndian, HexViewer.Settings.Instance.UnsignedIntegerFormat.Value);
+                            var decimalText = Converters.toUint(dataRow, i + OffsetInData, columnViewMode.SizeInBytes,
+                                columnViewMode.Endianness == Endianness.LittleEndian, HexViewer.Settings.Instance.UnsignedIntegerFormat.Value);
                             var bt = byteTypeFor2Bytes(byteType, i + OffsetInData);
-                            TextChunkInfo tchi = new TextChunkInfo(i, m_CharacterGroupSize[colIdx], bt, int96);
-                            l1[colIdx + 1].LineDecorationInfo.Add(tchi);
+                            TextChunkInfo tchi = new TextChunkInfo(i, m_CharacterGroupSize[colIdx], bt, decimalText);
+                            subitems[colIdx + 1].LineDecorationInfo.Add(tchi);
                         }
                         break;
                     case HexViewerDataDispalyMode.Octal:
-                        for (int i = 0; i < RealNumnerOfBytes; i += l4.SizeInBytes)
+                        for (int i = 0; i < RealNumnerOfBytes; i += columnViewMode.SizeInBytes)
                         {
-                            var tc1 = Converters.toOctal(dataRow, i + OffsetInData, l4.SizeInBytes,
-                                l4.Endianness == Endianness.LittleEndian, HexViewer.Settings.Instance.UnsignedIntegerFormat.Value);
+                            var octalText = Converters.toOctal(dataRow, i + OffsetInData, columnViewMode.SizeInBytes,
+                                columnViewMode.Endianness == Endianness.LittleEndian, HexViewer.Settings.Instance.UnsignedIntegerFormat.Value);
                             TextChunkInfo tchi;
                             if (byteType == null)
                             {
-                                tchi = new TextChunkInfo(i, m_CharacterGroupSize[colIdx], ByteType.None, tc1);
+                                tchi = new TextChunkInfo(i, m_CharacterGroupSize[colIdx], ByteType.None, octalText);
 
                             }
                             else
                             {
-                                tchi = new TextChunkInfo(i, m_CharacterGroupSize[colIdx], byteType[i + OffsetInData], tc1);
+                                tchi = new TextChunkInfo(i, m_CharacterGroupSize[colIdx], byteType[i + OffsetInData], octalText);
 
                             }
-                            l1[colIdx + 1].LineDecorationInfo.Add(tchi);
+                            subitems[colIdx + 1].LineDecorationInfo.Add(tchi);
                         }
                         break;
                     case HexViewerDataDispalyMode.Text_Ascii:
-                        BitArray l7 = new BitArray(RealNumnerOfBytes);
+                        BitArray nonPrintable = new BitArray(RealNumnerOfBytes);
                         for (int i = 0; i < RealNumnerOfBytes; i++)
                         {
                             // Bytes below 0x20 and 0x7F or above are flagged and left as 0 in
                             // dataChunk. Printable ASCII is copied.
                             if (dataRow[i + OffsetInData] < 0x20 || dataRow[i + OffsetInData] >= 0x7F)
-                                l7[i] = true;
+                                nonPrintable[i] = true;
                             else
                                 dataChunk[i] = dataRow[i + OffsetInData];
                         }
                         for (int i = 0; i < RealNumnerOfBytes; i += m_CharacterGroupSize[colIdx])
                         {
-                            string l6;
+                            string groupText;
 
                             // Only the first byte of each group decides whether the whole group is
                             // shown as the replacement text.
-                            if (l7[i])
+                            if (nonPrintable[i])
                             {
-                                l6 = HexViewer.Settings.Instance.NonAsciCharacterReplacement;
+                                groupText = HexViewer.Settings.Instance.NonAsciCharacterReplacement;
                             }
                             else
                             {
-                                l6 = System.Text.Encoding.ASCII.GetString(dataChunk, i, m_CharacterGroupSize[colIdx]);
+                                groupText = System.Text.Encoding.ASCII.GetString(dataChunk, i, m_CharacterGroupSize[colIdx]);
                             }
                             TextChunkInfo tchi;
                             if (byteType == null)
                             {
-                                tchi = new TextChunkInfo(i, m_CharacterGroupSize[colIdx], ByteType.None, l6);
+                                tchi = new TextChunkInfo(i, m_CharacterGroupSize[colIdx], ByteType.None, groupText);
                             }
                             else
                             {
-                                tchi = new TextChunkInfo(i, m_CharacterGroupSize[colIdx], byteType[i + OffsetInData], l6);
+                                tchi = new TextChunkInfo(i, m_CharacterGroupSize[colIdx], byteType[i + OffsetInData], groupText);
                             }
 
-                            l1[colIdx + 1].LineDecorationInfo.Add(tchi);
+                            subitems[colIdx + 1].LineDecorationInfo.Add(tchi);
                         }
                         break;
                     case HexViewerDataDispalyMode.Text_Unicode:
@@ -922,7 +922,7 @@ namespace SyveNor
                         {
                             dataChunk[i] = dataRow[i + OffsetInData];
                         }
-                        if (l4.Endianness == Endianness.LittleEndian)
+                        if (columnViewMode.Endianness == Endianness.LittleEndian)
                         {
                             // This only sets how many characters are emitted. Each character is
                             // then decoded again from its own 2 bytes, so every chunk maps to
@@ -935,24 +935,24 @@ namespace SyveNor
                         }
                         for (int i = 0; i < ChunkAsString.Length; i++)
                         {
-                            string l8;
+                            string character;
 
-                            if (l4.Endianness == Endianness.LittleEndian)
+                            if (columnViewMode.Endianness == Endianness.LittleEndian)
                             {
-                                l8 = System.Text.Encoding.Unicode.GetString(dataChunk, 2 * i, 2);
+                                character = System.Text.Encoding.Unicode.GetString(dataChunk, 2 * i, 2);
                             }
                             else
                             {
-                                l8 = System.Text.Encoding.BigEndianUnicode.GetString(dataChunk, 2 * i, 2);
+                                character = System.Text.Encoding.BigEndianUnicode.GetString(dataChunk, 2 * i, 2);
                             }
                             var byteType2 = byteTypeFor2Bytes(byteType, 2 * i + OffsetInData);
-                            TextChunkInfo tchi = new TextChunkInfo(i, m_CharacterGroupSize[colIdx], byteType2, l8);
-                            l1[colIdx + 1].LineDecorationInfo.Add(tchi);
+                            TextChunkInfo tchi = new TextChunkInfo(i, m_CharacterGroupSize[colIdx], byteType2, character);
+                            subitems[colIdx + 1].LineDecorationInfo.Add(tchi);
                         }
                         break;
                 }
             }
-            return l1;
+            return subitems;
         }
 
         /// <summary>
@@ -1131,9 +1131,9 @@ namespace SyveNor
         {
             // The cached hover bitmaps were drawn with the old font, so they are disposed and
             // dropped.
-            foreach(Bitmap l1 in this.m_HoverBitmapsCache.Values)
+            foreach(Bitmap bitmap in this.m_HoverBitmapsCache.Values)
             {
-                l1.Dispose();
+                bitmap.Dispose();
             }
             m_HoverBitmapsCache.Clear();
             // Cleared so the top of the drawing area is worked out again for the new font before
