@@ -906,9 +906,9 @@ namespace SyveNor
             cutToolStripMenuItem.Enabled = enable;
             pasteToolStripMenuItem.Enabled = enable;
 
-            var enable2 = SelectedRange.StartAddress >= 0;
+            var hasSelection = SelectedRange.StartAddress >= 0;
             // Copy needs an open file and a selection start at or above 0.
-            copyToolStripMenuItem.Enabled = !HexViewer.Settings.Instance.IsFileOpen ? false : enable2 ? true : false;
+            copyToolStripMenuItem.Enabled = !HexViewer.Settings.Instance.IsFileOpen ? false : hasSelection ? true : false;
 
             toolStripMenuItemSeparatorAfterInsOvr.Visible = insertOverwriteToolStripMenuItem.Visible;
         }

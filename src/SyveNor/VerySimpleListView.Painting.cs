@@ -273,7 +273,7 @@ namespace SyveNor
                 var aFrame = new byte[m_BytesPerLine * Math.Min(VisibleLines, (long)(scrollBarEnhanced1.Maximum - scrollBarEnhanced1.Value))];
 
                 ByteType[] Types;
-                var count1 = mms.Read(ref aFrame, startAddr, out Types);
+                var bytesRead = mms.Read(ref aFrame, startAddr, out Types);
 
 
                 // Address column row rectangle: starts below the clip offset and moves one line
@@ -305,7 +305,7 @@ namespace SyveNor
                 {
                     // Bytes for this line: a full line, or whatever is left of what was read. Zero
                     // means the data ended before the visible area did.
-                    var subrow = Math.Min(count1 - idx, (int)BytesPerLine);
+                    var subrow = Math.Min(bytesRead - idx, (int)BytesPerLine);
                     var lineOffset =
                         (long)(scrollBarEnhanced1.Value + iLayoutLine) * m_BytesPerLine;
                     // Stop at the first line with no data, or at the first line past the virtual
@@ -521,11 +521,11 @@ namespace SyveNor
             }
 
             //Paint bookmarks only for the current page being viewed
-            var hits2 = HexViewer.PersistedBookmarks.Instance.ActiveBookmarks.GetBookmarksPerAddressRange(
+            var visibleBookmarks = HexViewer.PersistedBookmarks.Instance.ActiveBookmarks.GetBookmarksPerAddressRange(
                 StartAddress, StartAddress + Length, this.FileSpec);
-            if (hits2 != null)
+            if (visibleBookmarks != null)
             {
-                foreach (var item in hits2)
+                foreach (var item in visibleBookmarks)
                 {
                     SolidBrush Brush;
 

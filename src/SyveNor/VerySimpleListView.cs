@@ -619,11 +619,11 @@ namespace SyveNor
                     case Keys.PageUp:
                         {
                             SaveGridPositionForUndo();
-                            var fraction1 = (int)(SelectedRange.StartAddress % BytesPerLine);
+                            var fraction = (int)(SelectedRange.StartAddress % BytesPerLine);
                             // The floor is the same column in the first row, so PageUp never gives
                             // a negative address.
                             SelectedRange.StartAddress = Math.Max(SelectedRange.StartAddress - VisibleLines * BytesPerLine,
-                                fraction1);
+                                fraction);
                             EnsureVisible(SelectedRange.StartRow);
                             return;
                         }
@@ -997,8 +997,8 @@ namespace SyveNor
             DateTime tmrStarted = System.DateTime.Now;
             m_SaveToFileWorker.ReportProgress(0, Cursors.AppStarting);
 
-            var dbl1 = DateTime.Now.Subtract(tmrStarted);
-            double totalSeconds = dbl1.TotalSeconds;
+            var elapsed = DateTime.Now.Subtract(tmrStarted);
+            double totalSeconds = elapsed.TotalSeconds;
 
             Thread.Sleep(0);
 
@@ -1011,7 +1011,7 @@ namespace SyveNor
 
                 StringBuilder strToWrite = new StringBuilder(500 * 1000 + 200);
 
-                System.IO.TextWriter tw2 = System.IO.File.CreateText(sFilePath);
+                System.IO.TextWriter writer = System.IO.File.CreateText(sFilePath);
 
                 long startAddrMod = this.SelectedRange.StartRow;
                 int StartOffsetInChunk = (int)(this.SelectedRange.StartAddress - this.SelectedRange.StartRow * BytesPerLine);
@@ -1070,7 +1070,7 @@ namespace SyveNor
                         if (strToWrite.Length > 500 * 1000)
                         {
                             Thread.Sleep(0);
-                            tw2.Write(strToWrite.ToString());
+                            writer.Write(strToWrite.ToString());
                             strToWrite.Remove(0, strToWrite.Length);
                             m_SaveToFileWorker.ReportProgress((int)((double)(i + 1) / (double)(totalRows) * 100));
                         }
@@ -1081,13 +1081,13 @@ namespace SyveNor
                 // already done are kept in the file.
                 if (strToWrite.Length > 0)
                 {
-                    tw2.Write(strToWrite.ToString());
+                    writer.Write(strToWrite.ToString());
                     strToWrite.Remove(0, strToWrite.Length);
 
                     m_SaveToFileWorker.ReportProgress(100);
                 }
 
-                tw2.Close();
+                writer.Close();
 
             }
             m_SaveToFileWorker.ReportProgress(0, Cursors.Default);
