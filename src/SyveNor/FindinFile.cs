@@ -346,10 +346,10 @@ namespace SyveNor
             List<Int64> Positions = new List<Int64>();
 
             Int64 BytesRead = 0;
-            WinApiFile aaa = null;
+            WinApiFile file = null;
             try
             {
-                aaa = new WinApiFile(sFileSpec, PInvoke.EFileAccess.GENERIC_READ);
+                file = new WinApiFile(sFileSpec, PInvoke.EFileAccess.GENERIC_READ);
 
                 Int64 position = StartAddress;
 
@@ -360,7 +360,7 @@ namespace SyveNor
                 {
                     // A window shorter than the pattern cannot contain it, which also ends the
                     // loop at end of file.
-                    while ((BytesRd = aaa.Read(ref TmpArr, StartAddress, BufferSize)) >= myCount && !Cancel) //the flat out fastest featureless search alg
+                    while ((BytesRd = file.Read(ref TmpArr, StartAddress, BufferSize)) >= myCount && !Cancel) //the flat out fastest featureless search alg
                     {
                         StartAddress += BytesRd;
                         BytesRead += BytesRd;
@@ -401,7 +401,7 @@ namespace SyveNor
                             }
                             else
                             {
-                                if (StartAddress < aaa.Size && aaa.Size > 0)
+                                if (StartAddress < file.Size && file.Size > 0)
                                 {
                                     // Back up by pattern length minus one so a match that
                                     // straddles two windows is found whole in the next read. With
@@ -427,7 +427,7 @@ namespace SyveNor
                 }
                 else
                 {
-                    while ((BytesRd = aaa.Read(ref TmpArr, StartAddress, BufferSize)) >= myCount && !Cancel)
+                    while ((BytesRd = file.Read(ref TmpArr, StartAddress, BufferSize)) >= myCount && !Cancel)
                     {
                         StartAddress += BytesRd;
                         BytesRead += BytesRd;
@@ -465,7 +465,7 @@ namespace SyveNor
                             {
                                 // Either reported length counts as not yet at the end, so the
                                 // overlap back-up still applies.
-                                if ((StartAddress < aaa.Size && aaa.Size > 0) || (StartAddress < aaa.FileLength && aaa.FileLength > 0))
+                                if ((StartAddress < file.Size && file.Size > 0) || (StartAddress < file.FileLength && file.FileLength > 0))
                                 {
                                     StartAddress += -myCount + charLength(Encoding);
                                     BytesRead += -myCount + charLength(Encoding);
@@ -494,7 +494,7 @@ namespace SyveNor
             finally
             {
                 // Close the file.
-                if (aaa != null) aaa.Close();
+                if (file != null) file.Close();
             }
         }
 
@@ -808,10 +808,10 @@ namespace SyveNor
         /// </summary>
         private Int64 doesFileContainsBinaryPattern(string sFileSpec, Int64 StartPosition, byte[] binaryPattern, byte[] Mask, bool caseSensistive, HexOrTextViewMode ViewMode, TextEncoding Encoding)
         {
-            WinApiFile aaa = null;
+            WinApiFile file = null;
             try
             {
-                aaa = new WinApiFile(sFileSpec, PInvoke.EFileAccess.GENERIC_READ);
+                file = new WinApiFile(sFileSpec, PInvoke.EFileAccess.GENERIC_READ);
 
                 Int64 bytesRead = 0;
 
@@ -824,7 +824,7 @@ namespace SyveNor
 
                 if (caseSensistive || ViewMode == HexOrTextViewMode.HEX || ViewMode == HexOrTextViewMode.BINARY)
                 {
-                    while ((finalArrLength = aaa.Read(ref TmpArr, StartPosition, BufferSize)) >= myCount && !Cancel)  //the flat out fastest featureless search alg
+                    while ((finalArrLength = file.Read(ref TmpArr, StartPosition, BufferSize)) >= myCount && !Cancel)  //the flat out fastest featureless search alg
                     {
                         StartPosition += finalArrLength;
                         finalArrLength = Math.Min(finalArrLength, BufferSize);
@@ -844,7 +844,7 @@ namespace SyveNor
                         }
 
                         // Back up so a match straddling two windows is found in the next read.
-                        if (StartPosition < aaa.Size && aaa.Size > 0)
+                        if (StartPosition < file.Size && file.Size > 0)
                         {
                             StartPosition += -myCount + 1;
                         }
@@ -859,7 +859,7 @@ namespace SyveNor
                 }
                 else
                 {
-                    while ((finalArrLength = aaa.Read(ref TmpArr, StartPosition, BufferSize)) >= myCount && !Cancel)  //the flat out fastest featureless search alg
+                    while ((finalArrLength = file.Read(ref TmpArr, StartPosition, BufferSize)) >= myCount && !Cancel)  //the flat out fastest featureless search alg
                     {
                         StartPosition += finalArrLength;
                         finalArrLength = Math.Min(finalArrLength, BufferSize);
@@ -868,7 +868,7 @@ namespace SyveNor
                         {
                             return positionContainer + itemPosInArr;
                         }
-                        if (StartPosition < aaa.Size && aaa.Size > 0)
+                        if (StartPosition < file.Size && file.Size > 0)
                         {
                             StartPosition += -myCount + charLength(Encoding);
                         }
@@ -891,9 +891,9 @@ namespace SyveNor
             }
             finally
             {
-                if (aaa != null)
+                if (file != null)
                 {
-                    aaa.Close();
+                    file.Close();
                 }
             }
         }
@@ -938,23 +938,23 @@ namespace SyveNor
             //loop through, but stop loop when end of file is reached
             //likewise, stop loop when we reach search pattern length from end of file,
             //no need to go any further
-            int a;
+            int matchResult;
             // startPos <= max keeps the comparison inside arrLength. An empty pattern matches at
             // once at startPos.
             while (startPos <= max)
             {
                 // isMatchAt returns -(offset + 1) on a hit and 0 on a miss, so a hit at 0 stays
                 // distinct from a miss. A hit at 5 gives -6, and -(-6) - 1 = 5.
-                a = isMatchAt(arr, startPos, pattern);
+                matchResult = isMatchAt(arr, startPos, pattern);
                 // A miss returns 0, so startPos moves forward by one byte.
-                if (a < 0)
+                if (matchResult < 0)
                 {
-                    return -a - 1;
+                    return -matchResult - 1;
                 }
                 else
                 {
                     //otherwise, start just after startPosition (by array size)
-                    startPos += a + 1;
+                    startPos += matchResult + 1;
                 }
             } //end while
             return -1;
@@ -972,18 +972,18 @@ namespace SyveNor
             //loop through, but stop loop when end of file is reached
             //likewise, stop loop when we reach search pattern length from end of file,
             //no need to go any further
-            int a;
+            int matchResult;
             while (startPos <= max)
             {
-                a = isMatchAt(arr, startPos, pattern, mask);
-                if (a < 0)
+                matchResult = isMatchAt(arr, startPos, pattern, mask);
+                if (matchResult < 0)
                 {
-                    return -a - 1;
+                    return -matchResult - 1;
                 }
                 else
                 {
                     //otherwise, start just after startPosition (by array size)
-                    startPos += a + 1;
+                    startPos += matchResult + 1;
                 }
             } //end while
             return -1;
