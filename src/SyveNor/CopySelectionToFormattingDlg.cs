@@ -487,7 +487,7 @@ namespace SyveNor
 			m_FormatSetting.LittleEndian=radioButtonLittleEndian.Checked;
         }
 
-        private void textBoxUserDefinedPrefix_TextAlignChanged(object sender, EventArgs e)
+        private void textBoxUserDefinedPrefix_TextChanged(object sender, EventArgs e)
         {
         	if(this.comboBoxGroupPrefix.Text==Common_Globalization.CommonGlobalization.Instance.Translate("<User Defined>"))
         	{
@@ -1059,7 +1059,7 @@ namespace SyveNor
             this.textBoxUserDefinedPrefix.Name = "textBoxUserDefinedPrefix";
             this.textBoxUserDefinedPrefix.Size = new System.Drawing.Size(130, 20);
             this.textBoxUserDefinedPrefix.TabIndex = 12;
-            this.textBoxUserDefinedPrefix.TextChanged += new System.EventHandler(this.textBoxUserDefinedPrefix_TextAlignChanged);
+            this.textBoxUserDefinedPrefix.TextChanged += new System.EventHandler(this.textBoxUserDefinedPrefix_TextChanged);
             // 
             // groupBoxEndianness
             // 

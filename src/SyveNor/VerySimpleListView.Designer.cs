@@ -261,7 +261,7 @@ namespace SyveNor
             // 
             this.toolStripMenuItemSeparatorAfterFindAndGo.Name = "toolStripMenuItemSeparatorAfterFindAndGo";
             this.toolStripMenuItemSeparatorAfterFindAndGo.Size = new System.Drawing.Size( 285, 6 );
-            this.toolStripMenuItemSeparatorAfterFindAndGo.Click += new System.EventHandler( this.toolStripMenuItem1_Click );
+            this.toolStripMenuItemSeparatorAfterFindAndGo.Click += new System.EventHandler( this.toolStripMenuItemSeparatorAfterFindAndGo_Click );
             // 
             // insertOverwriteToolStripMenuItem
             // 

@@ -46,7 +46,7 @@ namespace SyveNor
             }
         }
 
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        private void toolStripMenuItemSeparatorAfterFindAndGo_Click(object sender, EventArgs e)
         {
         }
 
