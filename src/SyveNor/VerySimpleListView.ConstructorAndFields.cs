@@ -87,7 +87,7 @@ namespace SyveNor {
         private System.Windows.Forms.ToolStripMenuItem saveSelectionToFileBinaryToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem alternateDataStreamsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem addressColumnViewModeToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem fontToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem fontToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem bytesPerLineToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem8BytesPerLine;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem16BytesPerLine;

@@ -64,7 +64,7 @@ namespace SyveNor
             this.firstDataColumnViewModeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem( );
             this.secondDataColumnViewModeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem( );
             this.toolStripMenuItemSeparatorAfterColumnsViewMode = new System.Windows.Forms.ToolStripSeparator( );
-            this.fontToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem( );
+            this.fontToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem( );
             this.bytesPerLineToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem( );
             this.toolStripMenuItem8BytesPerLine = new System.Windows.Forms.ToolStripMenuItem( );
             this.toolStripMenuItem16BytesPerLine = new System.Windows.Forms.ToolStripMenuItem( );
@@ -187,7 +187,7 @@ namespace SyveNor
             this.firstDataColumnViewModeToolStripMenuItem,
             this.secondDataColumnViewModeToolStripMenuItem,
             this.toolStripMenuItemSeparatorAfterColumnsViewMode,
-            this.fontToolStripMenuItem1,
+            this.fontToolStripMenuItem,
             this.bytesPerLineToolStripMenuItem,
             this.toolStripMenuItem3,
             this.openFileWithToolStripMenuItem,
@@ -380,13 +380,13 @@ namespace SyveNor
             this.toolStripMenuItemSeparatorAfterColumnsViewMode.Name = "toolStripMenuItemSeparatorAfterColumnsViewMode";
             this.toolStripMenuItemSeparatorAfterColumnsViewMode.Size = new System.Drawing.Size( 285, 6 );
             // 
-            // fontToolStripMenuItem1
+            // fontToolStripMenuItem
             // 
-            this.fontToolStripMenuItem1.Name = "fontToolStripMenuItem1";
-            this.fontToolStripMenuItem1.ShortcutKeys = ( (System.Windows.Forms.Keys)( ( System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.T ) ) );
-            this.fontToolStripMenuItem1.Size = new System.Drawing.Size( 288, 22 );
-            this.fontToolStripMenuItem1.Text = "Font...";
-            this.fontToolStripMenuItem1.Click += new System.EventHandler( this.fontToolStripMenuItem_Click );
+            this.fontToolStripMenuItem.Name = "fontToolStripMenuItem";
+            this.fontToolStripMenuItem.ShortcutKeys = ( (System.Windows.Forms.Keys)( ( System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.T ) ) );
+            this.fontToolStripMenuItem.Size = new System.Drawing.Size( 288, 22 );
+            this.fontToolStripMenuItem.Text = "Font...";
+            this.fontToolStripMenuItem.Click += new System.EventHandler( this.fontToolStripMenuItem_Click );
             // 
             // bytesPerLineToolStripMenuItem
             // 
